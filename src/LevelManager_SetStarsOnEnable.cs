@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LevelManager_SetStarsOnEnable : MonoBehaviour
+{
+    void Start()
+    {
+    }
+}
