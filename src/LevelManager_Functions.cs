@@ -166,7 +166,7 @@ public class LevelManager_Functions:MonoBehaviour
 		UnlockGroup(GroupName);
 	}
 	
-	public static string GetGroupNameForSave(int GroupNum, string GroupNameForSave)
+	public static string GetGroupNameForSave(int GroupNum, string GroupNameForSave = "")
 	{
 		GroupNameForSave = "Unlocked_"+ GroupNum;
 		return GroupNameForSave;

@@ -27,7 +27,7 @@ public class UI_LevelInfoMenu : MonoBehaviour
     {
         if (LevelManager_Data.MissionLoadLevelNum != levelNum || LevelManager_Data.MissionLoadGroupsNum != GroupNum || Data.LevelFinished)
         {
-            if (LevelManager_Data.LevelManager_SelectedButton != LevelManager_Data.LevelManager_Mod.Null)
+            if (LevelManager_Data.LevelManager_SelectedButton != 0)
             {
                 LevelNum_text.text = "Level " + LevelManager_Data.MissionLoadLevelNum;
 

@@ -1,0 +1,60 @@
+// Part of the start, not of the game: plays the engine's player. It registers the scenes, loads scene 0,
+// runs frames, delivers taps as a finger on the screen would, and reads back what the screen shows.
+using System;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Game
+{
+    /// <summary>Starts the game from scene 0 and lets it settle for the given seconds.</summary>
+    public static void Start(float seconds = 8f)
+    {
+        EngineHost.Reset();
+        Build.Canvases.Clear();
+        Scenes.Register();
+        EngineHost.LoadScene(0);
+        EngineHost.RunSeconds(seconds);
+    }
+
+    /// <summary>
+    /// Taps the active object with that name: its Button is clicked, its Toggle flipped; "name:Method"
+    /// sends Method to its scripts instead. Returns false when nothing can take the tap.
+    /// </summary>
+    public static bool Tap(string tap, float seconds = 2f)
+    {
+        var parts = tap.Split(':');
+        var go = GameObject.Find(parts[0]);
+        var done = go != null;
+        if (!done)
+            Debug.Log("[host] tap " + tap + ": no active object of that name");
+        else if (parts.Length > 1)
+            go.SendMessage(parts[1]);
+        else if (go.GetComponent<Button>() is Button b && b.interactable)
+            b.onClick.Invoke();
+        else if (go.GetComponent<Toggle>() is Toggle t && t.interactable)
+            t.isOn = !t.isOn;
+        else
+        {
+            Debug.Log("[host] tap " + tap + ": nothing to tap there");
+            done = false;
+        }
+        EngineHost.RunSeconds(seconds);
+        return done;
+    }
+
+    /// <summary>The active canvases and the texts they show, one line each.</summary>
+    public static string Screen()
+    {
+        var s = new StringBuilder();
+        foreach (var canvas in Build.Canvases.Where(c => c != null && c.activeInHierarchy))
+        {
+            s.AppendLine("[" + canvas.name + "]");
+            foreach (var text in canvas.GetComponentsInChildren<Text>())
+                if (text.enabled && !string.IsNullOrEmpty(text.text))
+                    s.AppendLine("  " + text.name + ": " + text.text);
+        }
+        return s.ToString();
+    }
+}

@@ -1,0 +1,96 @@
+// Stand-in for the Unity engine: Component, Behaviour and MonoBehaviour (coroutines, Invoke, SendMessage).
+using System;
+using System.Collections;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        public GameObject gameObject { get; internal set; }
+        public Transform transform => gameObject.transform;
+
+        public override string name
+        {
+            get => gameObject.name;
+            set => gameObject.name = value;
+        }
+
+        public string tag
+        {
+            get => gameObject.tag;
+            set => gameObject.tag = value;
+        }
+
+        public bool CompareTag(string tag) => gameObject.tag == tag;
+        public T GetComponent<T>() => gameObject.GetComponent<T>();
+        public Component GetComponent(Type type) => gameObject.GetComponent(type);
+        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
+        public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
+        public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
+        public void SendMessage(string methodName) => gameObject.SendMessage(methodName, null);
+        public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
+    }
+
+    public class Behaviour : Component
+    {
+        internal bool enabledFlag = true;
+
+        public virtual bool enabled
+        {
+            get => enabledFlag;
+            set
+            {
+                enabledFlag = value;
+                if (this is MonoBehaviour mb)
+                {
+                    Engine.Refresh(mb);
+                }
+            }
+        }
+
+        public bool isActiveAndEnabled => enabledFlag && gameObject.activeInHierarchy;
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        // Lifecycle state kept by the engine.
+        internal bool lcAwoken;
+        internal bool lcOn;
+        internal bool lcStarted;
+
+        public static void print(object message) => Debug.Log(message);
+
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
+
+        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
+
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            MethodInfo m = Engine.FindMethod(GetType(), methodName);
+            if (m == null)
+            {
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+                return null;
+            }
+            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
+            return Engine.StartCoroutine(this, routine, methodName);
+        }
+
+        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.methodName == methodName);
+        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.routine == routine);
+        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
+        public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
+
+        public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.InvokeEntry(this, methodName, Time.time + time, -1f));
+
+        public void InvokeRepeating(string methodName, float time, float repeatRate) =>
+            Engine.invokes.Add(new Engine.InvokeEntry(this, methodName, Time.time + time, repeatRate));
+
+        public void CancelInvoke() => Engine.invokes.RemoveAll(e => e.owner == (object)this);
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(e => e.owner == (object)this && e.method == methodName);
+        public bool IsInvoking() => Engine.invokes.Exists(e => e.owner == (object)this);
+        public bool IsInvoking(string methodName) => Engine.invokes.Exists(e => e.owner == (object)this && e.method == methodName);
+    }
+}

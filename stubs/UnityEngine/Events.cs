@@ -1,0 +1,77 @@
+// Stand-in for the Unity engine: UnityEngine.Events (UnityAction, UnityEvent) with runtime listeners only.
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public abstract class UnityEventBase
+    {
+        // Runtime listeners, kept outside the event's fields so that Instantiate, which copies fields,
+        // does not copy them (Unity copies only persistent listeners, and there are none here).
+        static readonly ConditionalWeakTable<UnityEventBase, List<Delegate>> calls = new ConditionalWeakTable<UnityEventBase, List<Delegate>>();
+
+        protected List<Delegate> listeners
+        {
+            get { return calls.GetValue(this, e => new List<Delegate>()); }
+        }
+
+        public void RemoveAllListeners()
+        {
+            listeners.Clear();
+        }
+
+        // A snapshot, so a listener may add or remove listeners while the event runs.
+        protected Delegate[] Snapshot()
+        {
+            return listeners.ToArray();
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call)
+        {
+            listeners.Add(call);
+        }
+
+        public void RemoveListener(UnityAction call)
+        {
+            listeners.Remove(call);
+        }
+
+        public void Invoke()
+        {
+            foreach (Delegate d in Snapshot())
+            {
+                ((UnityAction)d)();
+            }
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call)
+        {
+            listeners.Add(call);
+        }
+
+        public void RemoveListener(UnityAction<T0> call)
+        {
+            listeners.Remove(call);
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (Delegate d in Snapshot())
+            {
+                ((UnityAction<T0>)d)(arg0);
+            }
+        }
+    }
+}

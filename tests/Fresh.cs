@@ -1,0 +1,16 @@
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a new, empty PlayerPrefs file: a first launch.</summary>
+public abstract class Fresh
+{
+    protected readonly string PrefsPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs");
+
+    protected Fresh()
+    {
+        Environment.SetEnvironmentVariable("GAME_PLAYERPREFS", PrefsPath);
+    }
+}
