@@ -29,6 +29,14 @@ public static partial class Scenes
         Button("GroupSelectButton", main, menu.Open_GroupSelect_CanvasMenu);
         Button("MissionSelectButton", main, menu.Open_MissionSelect_CanvasMenu);
         Button("CarsShopButton", main, menu.Open_CarsShop_CanvasMenu);
+        MissionSelect(menu);
+        Showroom(menu);
+        Options(menu);
         End();
+    }
+
+    /// <summary>Group select and mission select: seasons, level rows, level info, versus.</summary>
+    static void MissionSelect(UI_MainMenuCanvasController menu)
+    {
     }
 }
