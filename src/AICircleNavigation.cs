@@ -35,7 +35,7 @@ public class AICircleNavigation  : MonoBehaviour {
         for (int y = 0; y <= WayPoinCount; y++)
         {
           float distanceWay = Vector3.Distance(waypointsContainer.waypoints[currentWaypoint].position, transform.position);
-            currentWaypoint++;
+            currentWaypoint = (currentWaypoint + 1) % WayPoinCount;
             if (distanceWay<5)
             {
                 waypointsContainerNew[0] = waypointsContainer.waypoints[currentWaypoint];

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class GameAnalytics
 {
+    [RuntimeInitializeOnLoadMethod]
     public static void GameStart()
     {
 

@@ -61,6 +61,8 @@ public class GameManager : MonoBehaviour
         Data.GO_FuelOff = false;
         Data.GO_WaterOff = false;
         Data.GO_TimeOff = false;
+        Data.GO_ExplodeCar = false;
+        Data.AI_LevelFinished = false;
 
         Data.GameOver = false;
 

@@ -90,7 +90,7 @@ public class GameStatistic : MonoBehaviour
         // exists.
         for (int i = 1; i < _LM_ModeLevelGroups.ModeObject_.Count; i++)
         {
-            if (PlayerPrefs.HasKey(LevelManager_Functions.GetGroupNameForSave(i, string.Empty)))
+            if (PlayerPrefs.HasKey(LevelManager_Functions.GetGroupNameForSave(LevelManager_Functions.FindGroupNumForMode(0, _LM_ModeLevelGroups.ModeObject_[i].GroupName), string.Empty)))
             {
                 if (i == 1)
                 {

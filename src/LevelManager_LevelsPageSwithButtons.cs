@@ -6,7 +6,7 @@ public class LevelManager_LevelsPageSwithButtons : MonoBehaviour {
 	public SwipeControl swipeControl;
     private LM_ModeLevelGroups _LM_ModeLevelGroups;
     /// <summary>
-    /// Restores the saved group, defaulting to ModeObject_[1]. The page is the matching mode index
+    /// Restores the saved group, defaulting to ModeObject_[0]. The page is the matching mode index
     /// plus one, so pages start at 1.
     /// </summary>
     void Start()
@@ -14,7 +14,7 @@ public class LevelManager_LevelsPageSwithButtons : MonoBehaviour {
         _LM_ModeLevelGroups = Resources.Load("LM_ModeLevelGroups", typeof(LM_ModeLevelGroups)) as LM_ModeLevelGroups;
 
         LevelManager_Data.SelectedGroups = PlayerPrefs.GetString("SelectedGroups", 
-            _LM_ModeLevelGroups.ModeObject_[1].GroupName);
+            _LM_ModeLevelGroups.ModeObject_[0].GroupName);
 
         LevelManager_Data.GroupNameForSave = LevelManager_Functions.GetGroupNameForSave(LevelManager_Functions.FindGroupNumForMode(0, LevelManager_Data.SelectedGroups));
 

@@ -73,8 +73,8 @@ public class UI_MissionSelectMenu : MonoBehaviour {
             UI_VersusBattleInfo.gameObject.SetActive(false);
             UI_SeasonsInfo.gameObject.SetActive(false);
         }
-        // With no saved choice, the season at index 1 of ModeObject_ is the default.
-        LevelManager_Data.SelectedGroups = PlayerPrefs.GetString("SelectedGroups", LM_ModeLevelGroups.ModeObject_[1].GroupName);
+        // With no saved choice, the first season is the default.
+        LevelManager_Data.SelectedGroups = PlayerPrefs.GetString("SelectedGroups", LM_ModeLevelGroups.ModeObject_[0].GroupName);
         LevelManager_Data.MissionLoadGroupsNum = LevelManager_Functions.FindGroupNumForMode(0, LevelManager_Data.SelectedGroups);
 
         // There is no break, so if several entries share a GroupName, the last match wins.
@@ -236,9 +236,6 @@ public class UI_MissionSelectMenu : MonoBehaviour {
                 "target", LevelManager_Data.MissionLoadLevelNum
             );
             }
-            // Ads_data is indexed from 0 while level numbers start at 1, so level 3 uses slot 2.
-            Ads_data[LevelManager_Data.MissionLoadLevelNum - 1] = Ads_data_UnlokedLevel;
-
             // Saves the remaining count so progress survives a restart.
             LevelManager_Functions.SetMissionData2_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum, Ads_data_UnlokedLevel);
             Analytics.SendEvent("REWARDED_OK");
@@ -379,9 +376,9 @@ public class UI_MissionSelectMenu : MonoBehaviour {
             // MissionGroupNum already advanced.
             Next_Season();
 
-            if (Mathf.RoundToInt(StatusBarSeasons_ * 100) >= LM_ModeLevelGroups.ModeObject_[LevelManager_Data.MissionGroupNum + 1].UnLockedPercentage) {
+            if (Mathf.RoundToInt(StatusBarSeasons_ * 100) >= LM_ModeLevelGroups.ModeObject_[LevelManager_Data.MissionGroupNum].UnLockedPercentage) {
                 LevelManager_Functions.UnlockLevel(LevelManager_Data.SelectedGroups, 1);
-                LevelManager_Functions.SetMissionData2_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum + 1, 1, 0);
+                LevelManager_Functions.SetMissionData2_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, 1, 0);
                 LevelManager_Data.LevelIsLocked = false;
             }
         }

@@ -73,6 +73,7 @@ public class UI_SeasonsInfo : MonoBehaviour {
         } 
         else
         {
+            if (!PlayerPrefs.HasKey (_MissionGroupName)) LevelManager_Functions.UnlockGroup (_GroupName);
             string GroupDone = LevelManager_Functions.Get_NewCharSaveforPlayerPrefs (PlayerPrefs.GetString (LevelManager_Functions.GetGroupNameForSave (GroupNumForLevelsContainer, string.Empty)), 1); // Обновить Comlete LockedImage.
             // "****" is the only value treated as not completed. Any other stored value counts as
             // unlocked.

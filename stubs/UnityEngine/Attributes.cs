@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the attributes the scripts carry (editor hints, no effect here but RequireComponent).
+// Stand-in for the Unity engine: the attributes the scripts carry (editor hints, no effect here but RequireComponent and RuntimeInitializeOnLoadMethod).
 using System;
 
 namespace UnityEngine
@@ -94,5 +94,11 @@ namespace UnityEngine
         }
 
         public int order { get; }
+    }
+
+    // Marks a static method the engine calls once at launch, after the first scene has loaded.
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute
+    {
     }
 }

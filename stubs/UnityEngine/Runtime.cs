@@ -556,6 +556,7 @@ namespace UnityEngine
                 }
             }
             pendingDestroys.RemoveAll(d => !d.obj);
+            bool first = currentScene.buildIndex < 0;
             currentScene = new SceneManagement.Scene(scenes[i].index, scenes[i].name);
             suspend++;
             try
@@ -571,6 +572,31 @@ namespace UnityEngine
                 if (go.transform.parent == null)
                 {
                     RefreshTree(go);
+                }
+            }
+            if (first)
+            {
+                RunInitializeOnLoadMethods();
+            }
+        }
+
+        // The static methods marked [RuntimeInitializeOnLoadMethod] run once, after the first scene has woken.
+        static void RunInitializeOnLoadMethods()
+        {
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (Array.Exists(a.GetReferencedAssemblies(), n => n.Name == "UnityEngine"))
+                {
+                    foreach (Type t in a.GetTypes())
+                    {
+                        foreach (MethodInfo m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        {
+                            if (m.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute)))
+                            {
+                                m.Invoke(null, null);
+                            }
+                        }
+                    }
                 }
             }
         }
