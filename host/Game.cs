@@ -44,17 +44,29 @@ public static class Game
         return done;
     }
 
-    /// <summary>The active canvases and the texts they show, one line each.</summary>
+    /// <summary>The active canvases, the texts they show, one line each, and the buttons that take a tap.</summary>
     public static string Screen()
     {
         var s = new StringBuilder();
         foreach (var canvas in Build.Canvases.Where(c => c != null && c.activeInHierarchy))
         {
             s.AppendLine("[" + canvas.name + "]");
-            foreach (var text in canvas.GetComponentsInChildren<Text>())
+            foreach (var text in canvas.GetComponentsInChildren<Text>().Where(t => Owner(t) == canvas))
                 if (text.enabled && !string.IsNullOrEmpty(text.text))
                     s.AppendLine("  " + text.name + ": " + text.text);
+            var buttons = canvas.GetComponentsInChildren<Button>().Where(b => b.interactable && Owner(b) == canvas).Select(b => b.name).ToArray();
+            if (buttons.Length > 0)
+                s.AppendLine("  buttons: " + string.Join(", ", buttons));
         }
         return s.ToString();
+    }
+
+    // The nearest canvas above a UI element: a nested canvas shows its own texts.
+    static GameObject Owner(Component c)
+    {
+        var t = c.transform;
+        while (!Build.Canvases.Contains(t.gameObject))
+            t = t.parent;
+        return t.gameObject;
     }
 }

@@ -22,6 +22,8 @@ public class PlayerPrefsCheck : MonoBehaviour
             PlayerPrefs.SetFloat("MusicVolume", 0.8f);
         }
 
+        Cars_Parameters_MeshAndIcon.UnLockedAll_CarIsUnlocked_inPlayerPrefs();
+
         Data.MusicVolume    =   PlayerPrefs.GetFloat("MusicVolume");
         Data.SoundEffects   =   PlayerPrefs.GetFloat("SoundEffectsVolume");
     }

@@ -52,7 +52,7 @@ public class ControlsTests : Fresh
 
         Game.Start();
         Input.touchPressureSupported = true;
-        Play(1, false);
+        Play(false);
         Game.Tap("PauseButton");
         Game.Tap("3DTouchNext");
         Assert.Equal(1, PlayerPrefs.GetInt("3dTouch_Control"));
@@ -76,7 +76,7 @@ public class ControlsTests : Fresh
         Data.PortationMode = true;
         Screen.width = 2436;
         Screen.height = 1125;
-        Play(1, false);
+        Play(false);
         Assert.Equal(new Vector3(800, 300, 0), Go("MoveButtons").transform.position);
         Assert.NotNull(Go("RestartCheckPoint_Portrait"));
         Assert.Null(Go("RestartCheckPoint_Landscape"));

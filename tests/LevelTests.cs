@@ -9,31 +9,22 @@ using Xunit;
 public class LevelTests : Fresh
 {
     /// <summary>
-    /// From the start to a level, as Play in the mission select does: the season's save (written when its
-    /// buttons show), what the level button's LoadLevel sets, then LoadLevelByLevelName.
+    /// To the first level as a player gets there: mission select, then Play. Not from the start: first back to
+    /// the menu through the code of a level's main-menu button.
     /// </summary>
-    internal static void Play(int level = 1, bool fromStart = true)
+    internal static void Play(bool fromStart = true)
     {
         if (fromStart)
+        {
             Game.Start();
-        LevelManager_Functions.UnlockGroup("Season1");
-        Cars_Parameters_MeshAndIcon.AddUnLockedAll_CarIsUnlocked_inPlayerPrefs();
-        LevelManager_Data.SelectedGroups = "Season1";
-        LevelManager_Data.MissionLoadGroupsNum = 1;
-        LevelManager_Data.MissionLoadLevelNum = level;
-        LevelManager_Data.Argument = "1";
-        LevelManager_Data.Argument_2 = "60";
-        LevelManager_Data.AdsRestartLevel = Data.SaveAdsRestartLevel = 3;
-        LevelManager_Data.LevelManager_SelectedButton = level;
-        LevelManager_Data.LevelIsLocked = false;
-        LevelManager_Data.LevelManager_LevelNameToLoad = "Season1" + level;
-        // What leaving a level by its menu button resets.
-        SkillMissionController.intSavePoint = SkillMissionController.intCheckPointRestart = 0;
-        SkillMissionController.RestartTime = true;
-        for (var i = 0; i < Data.FindLootBoxInLevel.Length; i++)
-            Data.FindLootBoxInLevel[i] = 0;
-        LevelManager_Functions.LoadLevelByLevelName("Season1" + level);
-        EngineHost.RunSeconds(1);
+            Game.Tap("MissionSelectButton");
+        }
+        else
+        {
+            new GameObject("MainMenuButton").AddComponent<LevelManager_LoadLevelFromFunction>()._1_LoadMainMenu();
+            EngineHost.RunSeconds(2);
+        }
+        Game.Tap("Play", 1);
     }
 
     internal static GameObject Go(string name) => GameObject.Find(name);
@@ -107,7 +98,7 @@ public class LevelTests : Fresh
     {
         Game.Start();
         PlayerPrefs.SetString("CarConfig_Season1", "00005");
-        Play(1, false);
+        Play(false);
         Assert.Equal(37.5f, FuelSystem.FuelTank);
         Assert.Equal(25f / 37.5f, Data.Fuel_fillAmount, 3);
         Assert.False(Data.GO_FuelOff);
@@ -117,7 +108,7 @@ public class LevelTests : Fresh
 
         // An empty tank ends the run: the fail reason reads it.
         PlayerPrefs.SetFloat("FuelInTank_Season1", 0);
-        Play(1, false);
+        Play(false);
         Assert.True(Data.GO_FuelOff);
         Data.AI_LevelFinished = true;
         EngineHost.RunFrames(3);
@@ -187,7 +178,7 @@ public class LevelTests : Fresh
         DriveTo(300);
         Enter("Finish", "PlayerCar");
         Assert.Equal("1", LevelManager_Functions.Get_LootBoxData_forPlayerPrefs(1, 1, 1));
-        Play(1, false);
+        Play(false);
         Assert.Null(Go("Crate_1"));
     }
 
@@ -428,7 +419,7 @@ public class LevelTests : Fresh
 
         // A mission level afterwards starts clean.
         Game.Tap("Failed_MainMenuButton", 4);
-        Play(1, false);
+        Play(false);
         EngineHost.RunFrames(3);
         Assert.DoesNotContain("[Failed_Canvas]", Game.Screen());
     }
@@ -451,10 +442,10 @@ public class LevelTests : Fresh
         Play();
         Game.Tap("LevelManager:_7_LoadShop");
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
-        Play(1, false);
+        Play(false);
         Game.Tap("LevelManager:_9_LoadFpsTest", 0.5f);
         Assert.Equal("FpsTest", SceneManager.GetActiveScene().name);
-        Play(1, false);
+        Play(false);
         Game.Tap("LevelManager:_LoadNextLevel");
         Assert.Equal("Level_1", SceneManager.GetActiveScene().name);
         Assert.Equal("Season12", LevelManager_Data.LevelManager_LevelNameToLoad);
@@ -464,7 +455,7 @@ public class LevelTests : Fresh
         Game.Tap("LevelManager:NexLvlv");
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 
-        Play(1, false);
+        Play(false);
         Game.Tap("LevelManager:_DeleteSaves");
         Assert.False(PlayerPrefs.HasKey("Unlocked_1"));
     }

@@ -109,13 +109,13 @@ public class SeasonsTests : Fresh
         Assert.True(LevelButton(3, "SelectionFrame").activeSelf);
         Assert.Equal("Level 3", Text("LevelNum_Text"));
 
-        Game.Tap("Level 1:LoadLevel");
+        Game.Tap("Level 1");
         Assert.Equal("Level 1", Text("LevelNum_Text"));
         Assert.Equal("00:50", Text("BestTimeData_Text"));
         Assert.Equal("01:00", Text("FinishInData_Text"));
         Assert.Equal("3/3", Text("GoalNum_Text"));
 
-        Game.Tap("Level 2:LoadLevel");
+        Game.Tap("Level 2");
         Assert.Equal("01:20", Text("BestTimeData_Text"));
         Assert.Equal("01:15", Text("FinishInData_Text"));
         Assert.Equal("1/3", Text("GoalNum_Text"));
@@ -141,7 +141,7 @@ public class SeasonsTests : Fresh
     public void LockedLevelNeedsItsRewardedVideosToOpen()
     {
         OpenMissionSelect();
-        Game.Tap("Level 2:LoadLevel");
+        Game.Tap("Level 2");
         Assert.True(Active("Locked"));
         Assert.Equal("3", Text("AdsUnlokedLevel_Text"));
         Assert.False(Game.Tap("AdsUnlokedLevel"));
@@ -185,7 +185,7 @@ public class SeasonsTests : Fresh
         Assert.Equal(1, LevelManager_Functions.Get_SumOpenLootBox_forPlayerPref(1));
         Assert.False(LevelButton(2, "Lock").activeSelf);
         Assert.Equal("GoldCheckDone", LevelButton(1, "Check").GetComponent<Image>().sprite.name);
-        Game.Tap("Level 1:LoadLevel");
+        Game.Tap("Level 1");
         Assert.Equal("00:42", Text("BestTimeData_Text"));
     }
 

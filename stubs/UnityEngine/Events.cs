@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: UnityEngine.Events (UnityAction, UnityEvent) with runtime listeners only.
+// Stand-in for the Unity engine: UnityEngine.Events (UnityAction, UnityEvent): runtime listeners, and
+// persistent ones (set in a scene or prefab) sent by name to their target.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -8,8 +9,29 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 
+    // A listener set in the editor: a field of the event, so Instantiate copies it and points it into the copy.
+    [Serializable]
+    public class PersistentCall
+    {
+        public GameObject target;
+        public string method;
+    }
+
     public abstract class UnityEventBase
     {
+        public List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+
+        protected void InvokePersistent()
+        {
+            foreach (PersistentCall c in m_PersistentCalls)
+            {
+                if (c.target != null)
+                {
+                    c.target.SendMessage(c.method);
+                }
+            }
+        }
+
         // Runtime listeners, kept outside the event's fields so that Instantiate, which copies fields,
         // does not copy them (Unity copies only persistent listeners, and there are none here).
         static readonly ConditionalWeakTable<UnityEventBase, List<Delegate>> calls = new ConditionalWeakTable<UnityEventBase, List<Delegate>>();
@@ -46,6 +68,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent();
             foreach (Delegate d in Snapshot())
             {
                 ((UnityAction)d)();
