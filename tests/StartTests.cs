@@ -15,4 +15,33 @@ public class StartTests : Fresh
         Assert.Equal(1, PlayerPrefs.GetInt("ControlType"));
         Assert.Equal("SMART TOP", IronSource.Agent.BannerRequest);
     }
+
+    [Fact]
+    public void LaterLaunchAppliesTheSavedPresetWithoutTheBenchmark()
+    {
+        PlayerPrefs.SetInt("QualityLevel", 3);
+        PlayerPrefs.Save();
+
+        Game.Start();
+
+        Assert.Equal(3, PlayerPrefs.GetInt("QualityLevel"));
+        Assert.Equal(190f, Camera.main.farClipPlane);
+        Assert.Equal(ShadowQuality.All, QualitySettings.shadows);
+        Assert.Equal(50f, QualitySettings.shadowDistance);
+    }
+
+    [Fact]
+    public void OnlyAStoredMinusOneHidesLowQualityObjects()
+    {
+        foreach (var (level, shown) in new[] { (-1, false), (1, true) })
+        {
+            EngineHost.Reset();
+            PlayerPrefs.SetInt("QualityLevel", level);
+            var go = Build.Go("Tree");
+            Build.Add<DisableObjectOnLowQuality>(go);
+            Build.End();
+            EngineHost.RunFrames(1);
+            Assert.Equal(shown, go.activeSelf);
+        }
+    }
 }
