@@ -76,7 +76,7 @@ public class CityPropsTests : Fresh
         Assert.Equal("NoTriggerCheck", pieces[1].tag);
         Assert.NotNull(pole.GetComponent<Trigger_Ped>());
         Assert.True(sparks.gameObject.activeSelf);
-        Assert.DoesNotContain("[error]", Log.ToString());
+        Assert.DoesNotContain("[error]", Output.ToString());
     }
 
     [Fact]
@@ -131,7 +131,7 @@ public class CityPropsTests : Fresh
             EngineHost.RunFrames(1);
         Assert.True(trains[0].activeSelf && OnActiveTrain.OnActive);   // the last car gone, the lead starts again
         Assert.False(trains[1].activeSelf || trains[2].activeSelf);
-        Assert.DoesNotContain("[error]", Log.ToString());
+        Assert.DoesNotContain("[error]", Output.ToString());
     }
 
     [Fact]
@@ -182,7 +182,7 @@ public class CityPropsTests : Fresh
         Assert.True(wheel.motorTorque > 0f && wheel.GetComponent<WheelPush>() != null);   // its wheels are freed
         EngineHost.RunSeconds(0.2f);
         Assert.False(left.activeSelf);   // blinking
-        Assert.DoesNotContain("[error]", Log.ToString());
+        Assert.DoesNotContain("[error]", Output.ToString());
     }
 
     [Fact]
@@ -225,7 +225,7 @@ public class CityPropsTests : Fresh
         EngineHost.RunFrames(2);
         Assert.True(beam.enabled);
         Data.IsNight = false;
-        Assert.DoesNotContain("[error]", Log.ToString());
+        Assert.DoesNotContain("[error]", Output.ToString());
     }
 
     [Fact]
@@ -272,6 +272,6 @@ public class CityPropsTests : Fresh
         Assert.Equal((false, true), (parkedNear.gameObject.activeSelf, parkedFar.gameObject.activeSelf));
         Assert.Equal((false, true), (lightsNear.gameObject.activeSelf, lightsFar.gameObject.activeSelf));
         Assert.True(barrel.activeSelf);
-        Assert.DoesNotContain("[error]", Log.ToString());
+        Assert.DoesNotContain("[error]", Output.ToString());
     }
 }

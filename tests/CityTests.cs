@@ -10,13 +10,13 @@ using static Build;
 public class CityTests : Fresh
 {
     // The log of the current test's run.
-    internal static StringWriter Log;
+    internal static StringWriter Output;
 
     // Starts a fresh engine, capturing the log, with a main camera at the origin.
     internal static GameObject NewScene()
     {
         EngineHost.Reset();
-        Console.SetOut(Log = new StringWriter());
+        Console.SetOut(Output = new StringWriter());
         Data.IsNight = false;
         Data.PowerUp_StopAICars = false;
         var cam = Go("Main Camera");
@@ -123,7 +123,7 @@ public class CityTests : Fresh
         Assert.Equal(0, spawn.intclone);
         Assert.NotNull(spawn.Clone[0]);
         Assert.False(spawn.Clone[0].activeSelf);
-        Assert.DoesNotContain("[error]", Log.ToString());
+        Assert.DoesNotContain("[error]", Output.ToString());
     }
 
     [Fact]
@@ -158,7 +158,7 @@ public class CityTests : Fresh
         EngineHost.RunSeconds(1f);   // the free car is placed on the spawn point again
         Assert.True(car.activeSelf);
         Assert.Equal(1, spawn.intclone);
-        Assert.DoesNotContain("[error]", Log.ToString());
+        Assert.DoesNotContain("[error]", Output.ToString());
     }
 
     [Fact]
@@ -197,7 +197,7 @@ public class CityTests : Fresh
             EngineHost.RunFrames(3);
         }
         Assert.Equal((1, 4), (nav.lap, nav.totalWaypointPassed));
-        Assert.DoesNotContain("[error]", Log.ToString());
+        Assert.DoesNotContain("[error]", Output.ToString());
     }
 
     // A walker prefab: sensor, look (random material and model, animator values) and the navigation agent.
@@ -291,6 +291,6 @@ public class CityTests : Fresh
         EngineHost.RunFrames(4);
         Assert.False(spawn.Clone[0].activeSelf);
         Assert.Equal(1, spawn.clone);   // 2 - 1: the hit walker was not the spawner's to count
-        Assert.DoesNotContain("[error]", Log.ToString());
+        Assert.DoesNotContain("[error]", Output.ToString());
     }
 }

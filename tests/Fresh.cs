@@ -13,4 +13,21 @@ public abstract class Fresh
     {
         Environment.SetEnvironmentVariable("GAME_PLAYERPREFS", PrefsPath);
     }
+
+    /// <summary>What the game logs while the action runs.</summary>
+    internal static string Log(Action run)
+    {
+        var old = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            run();
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return log.ToString();
+    }
 }

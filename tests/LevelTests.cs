@@ -44,22 +44,6 @@ public class LevelTests : Fresh
         EngineHost.RunFrames(3);
     }
 
-    internal static string Log(Action run)
-    {
-        var old = Console.Out;
-        var w = new StringWriter();
-        Console.SetOut(w);
-        try
-        {
-            run();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return w.ToString();
-    }
-
     [Fact]
     public void CheckpointMissionSavesProgressAndRespawnsThere()
     {

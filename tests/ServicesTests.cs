@@ -10,22 +10,6 @@ public class ServicesTests : Fresh
 {
     static string Shown(string path) => GameObject.Find(path).GetComponent<Text>().text;
 
-    static string Log(Action run)
-    {
-        var old = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            run();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return log.ToString();
-    }
-
     [Theory]
     [InlineData(1, 2, 3)]
     [InlineData(3, 4, 1)]
