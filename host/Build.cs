@@ -2,7 +2,6 @@
 // and set the fields the editor would have set, before the objects wake up, as a scene load does.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -38,21 +37,6 @@ public static class Build
         var c = go.AddComponent<T>();
         init?.Invoke(c);
         return c;
-    }
-
-    /// <summary>Sets a field the scene file would set, private [SerializeField] ones too.</summary>
-    public static void Set(object target, string field, object value)
-    {
-        for (var t = target.GetType(); t != null; t = t.BaseType)
-        {
-            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null)
-            {
-                f.SetValue(target, value);
-                return;
-            }
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
     }
 
     public static GameObject Canvas(string name, GameObject parent = null, bool active = true)

@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Game
@@ -32,9 +33,15 @@ public static class Game
         else if (parts.Length > 1)
             go.SendMessage(parts[1]);
         else if (go.GetComponent<Button>() is Button b && b.interactable)
+        {
+            Select(go);
             b.onClick.Invoke();
+        }
         else if (go.GetComponent<Toggle>() is Toggle t && t.interactable)
+        {
+            Select(go);
             t.isOn = !t.isOn;
+        }
         else
         {
             Debug.Log("[host] tap " + tap + ": nothing to tap there");
@@ -42,6 +49,13 @@ public static class Game
         }
         EngineHost.RunSeconds(seconds);
         return done;
+    }
+
+    // A press on a button makes it the event system's selection, as in Unity.
+    static void Select(GameObject go)
+    {
+        if (EventSystem.current != null)
+            EventSystem.current.SetSelectedGameObject(go);
     }
 
     /// <summary>The active canvases, the texts they show, one line each, and the buttons that take a tap.</summary>

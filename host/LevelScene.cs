@@ -28,12 +28,10 @@ public static partial class Scenes
         Add<Drivetrain>(car);
         Add<Axles>(car);
         Add<Arcader>(car, a => a.enabled = false);
-        Add<CarDamage>(car, d => d.meshFilters = new[] { Add<MeshFilter>(Go("Body", car)) });
         Add<CarUpgradeApplyer>(car);
         Add<FuelSystem>(car);
         Add<CarColliderCounterForStars>(car, c => c.enabled = false);
         var wheel = Go("Wheel", car);
-        Add<MeshFilter>(wheel);
         var ragdoll = Go("PedestrianRagdoll", null, false);
         Add<CharacterRandomTexture>(ragdoll, p =>
         {
@@ -50,15 +48,10 @@ public static partial class Scenes
             e.ExpoldeEffect = Go("ExplosionFX", null, false);
             e._AxisController = axis;
         });
-        var bumper = Go("Bumper", car);
-        Add<BoxCollider>(bumper);
-        Add<CarTriggerCounterForStars>(bumper);
+        Add<CarTriggerCounterForStars>(Go("Bumper", car));
 
         // Cameras: the follow camera and the older switchable one.
-        var cam = Go("Main Camera");
-        cam.tag = "MainCamera";
-        Add<Camera>(cam);
-        Add<CarCameras1>(cam, c =>
+        Add<CarCameras1>(Go("Main Camera"), c =>
         {
             c.target = car.transform;
             c.simpleTownes = Asset<Material>("Town");
@@ -85,7 +78,6 @@ public static partial class Scenes
 
         var crate = Go("Crate_1");
         crate.transform.position = new Vector3(20, 0, 150);
-        Add<BoxCollider>(crate);
         Add<LootBoxPoint>(crate, l =>
         {
             l.NumLootBoxInMaps = 1;
@@ -94,7 +86,6 @@ public static partial class Scenes
             l.LightBeam = Go("LightBeam", crate);
             Renderer("Beam", l.LightBeam);
             l.RotatorIcon = Renderer("Icon", crate).gameObject;
-            Renderer("IconInner", l.RotatorIcon);
             l.FX_ExclaimationIcon = Add<ParticleSystem>(Go("FX", crate));
         });
         var killZone = Go("KillZone");
@@ -191,7 +182,7 @@ public static partial class Scenes
     static GameObject RestartButton(string name, GameObject parent, LevelManager_LoadLevelFromFunction load)
     {
         var b = Button(name, parent, load._Restart_for_CheckPoint).gameObject;
-        Add<Animator>(Go("Anim", b));
+        Add<Animator>(b);
         return b;
     }
 
@@ -282,7 +273,7 @@ public static partial class Scenes
         info.VB_Num1_Text = Text("VB_Num1_Text", standings);
         info.VB_Num2_Text = Text("VB_Num2_Text", standings);
         var crates = Go("Crates", panel);
-        info.CratesPanel = new[] { Image("Crate1", crates), Image("Crate2", crates), Image("Crate3", crates), Image("Crate4", crates) };
+        info.CratesPanel = Images("Crate", crates, 4, 1);
         info.CratesNoDone = Asset<Sprite>("CrateNoDone");
         info.CratesDone = Asset<Sprite>("CrateDone");
         info.Comlete_Crates = Image("Complete_Image", panel);
@@ -315,7 +306,7 @@ public static partial class Scenes
         info.BestTimeData_text = Text("Finish_BestTimeData_Text", done);
         info.GoalNum_text = Text("Finish_GoalNum_Text", done);
         info.Finish_In_Data_text = Text("Finish_FinishIn_Text", done);
-        info.CratesPanel = new[] { Image("FCrate1", done), Image("FCrate2", done), Image("FCrate3", done), Image("FCrate4", done) };
+        info.CratesPanel = Images("FCrate", done, 4, 1);
         info.CratesNoDone = info.ComleteNoDone = Asset<Sprite>("NoDone");
         info.CratesDone = info.ComleteDone = Asset<Sprite>("Done");
         info.Comlete_Level_Image = Image("CompleteLevel", done);
@@ -342,7 +333,7 @@ public static partial class Scenes
         revenue.AdsButton = Go("AdsCrate", crateMenu);
         Add<Animator>(Button("AdsCrateButton", revenue.AdsButton, revenue.OpenCrateForAds).gameObject);
         revenue.CrateButton = Button("OpenCrateButton", crateMenu, revenue.OpenCrate).gameObject;
-        Add<Animator>(Go("Anim", revenue.CrateButton));
+        Add<Animator>(revenue.CrateButton);
         revenue.NumCrateText = Text("NumCrate_Text", revenue.CrateButton);
         revenue.LootBoxisClose = Image("LootBoxClosed", crateMenu);
         revenue.LootBoxisOpen = Image("LootBoxOpen", crateMenu);

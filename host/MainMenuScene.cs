@@ -8,7 +8,7 @@ public static partial class Scenes
 {
     static void MainMenu()
     {
-        Add<EventSystem>(Go("EventSystem"));
+        var events = Add<EventSystem>(Go("EventSystem"));
         var cam = Go("Main Camera");
         cam.tag = "MainCamera";
         Add<Camera>(cam);
@@ -44,6 +44,7 @@ public static partial class Scenes
         Add<CloseWindowsTouch>(main, c => c.ConfirmWindows = window);
 
         MissionSelect(menu);
+        events.firstSelectedGameObject = menu.MissionSelect_CanvasMenu.transform.Find("StartHint").gameObject;
         Showroom(menu);
         Options(menu);
         End();
@@ -138,7 +139,7 @@ public static partial class Scenes
             l.Finish_In_Data_text = Text("FinishInData_Text", m.BestTime_Object);
             l.GoalNum_text = Text("GoalNum_Text", level);
             var crates = Go("Crates", level);
-            l.CratesPanel = new[] { Image("Crate_1", crates), Image("Crate_2", crates), Image("Crate_3", crates), Image("Crate_4", crates) };
+            l.CratesPanel = Images("Crate_", crates, 4, 1);
             l.CratesNoDone = Asset<Sprite>("CratesNoDone");
             l.CratesDone = Asset<Sprite>("CratesDone");
             l.ComleteNoDone = Asset<Sprite>("ComleteNoDone");
@@ -151,7 +152,6 @@ public static partial class Scenes
             l.VersusBattleDisabled = new GameObject[0];
         });
         m.Locked = Go("Locked", level, false);
-        Text("Locked_Text", m.Locked, "LEVEL LOCKED");
 
         var vs = Go("VersusBattleInfo", panels, false);
         m.UI_VersusBattleInfo = Add<UI_VersusBattleInfo>(vs, v =>
@@ -189,7 +189,6 @@ public static partial class Scenes
         m.AdsUnlokedSeason_Button = Button("AdsUnlokedSeason", canvas, m.AdsUnlokedSeason).gameObject;
         m.Ads_data_UnlokedSeasons_Text = Text("AdsUnlokedSeason_Text", m.AdsUnlokedSeason_Button);
         m.PopUpWindow = Go("PopUpWindow", canvas, false);
-        Text("PopUp_Text", m.PopUpWindow, "SEASON COMPLETE");
         Button("ClosePopUpWindow", m.PopUpWindow, m.ClosePopUpWindow);
         Add<LevelManager_DisableStartButton>(Go("StartHint", canvas));
 
@@ -200,15 +199,11 @@ public static partial class Scenes
         {
             u.UI_Menu = Add<Animator>(popup);
             u.MenuText = Text("UnlockMenu_Text", popup);
-            u.Unlock_button = Button("Unlock_Button", popup).gameObject;
-            u.No_button = Button("No_Button", popup).gameObject;
-            u.Fuel_button_No = Button("FuelNo_Button", popup).gameObject;
-            u.BuyFuel_button_Yes = Button("BuyFuel_Button", popup).gameObject;
+            u.Unlock_button = Button("Unlock_Button", popup, u.UnlockedLevel).gameObject;
+            u.No_button = Button("No_Button", popup, u.UIClose).gameObject;
+            u.Fuel_button_No = Button("FuelNo_Button", popup, u.UIClose).gameObject;
+            u.BuyFuel_button_Yes = Button("BuyFuel_Button", popup, u.Open_BuyFuel).gameObject;
         });
-        unlock.Unlock_button.GetComponent<Button>().onClick.AddListener(unlock.UnlockedLevel);
-        unlock.No_button.GetComponent<Button>().onClick.AddListener(unlock.UIClose);
-        unlock.BuyFuel_button_Yes.GetComponent<Button>().onClick.AddListener(unlock.Open_BuyFuel);
-        unlock.Fuel_button_No.GetComponent<Button>().onClick.AddListener(unlock.UIClose);
         Button("UnlockInfoButton", canvas, unlock.UIOpen);
     }
 }

@@ -15,7 +15,7 @@ public static partial class Scenes
 
         // What MainMenu_Controller finds by tag and name when it wakes: these roots wake before it.
         var walker = Go("Walker");
-        Add<splineMove>(walker, s => s.onStart = true);
+        Add<splineMove>(walker);
         Go("Directional Light").tag = "Directional_Light";
         Go("Options_Menu_Object").tag = "OptionsMenu";
         Go("CarsShop_Menu_Object").tag = "CarsShop_Menu_Object";
@@ -50,11 +50,9 @@ public static partial class Scenes
         pages.PagePrev_icon = Button("OptionsPagePrev", opts, pages.Prev).gameObject;
 
         var audio = Go("Page_Audio", opts);
-        Localized("Music_Label", audio, "MUSIC");
         var music = Add<MusicSwitch>(Go("Music_Stepper", audio), m => m.text = Text("Music_Value", m.gameObject));
         Button("MusicNext", audio, music.Next);
         Button("MusicPrev", audio, music.Prev);
-        Localized("SoundEffects_Label", audio, "SOUND_EFFECTS");
         var effects = Add<SoundEffectsSwitch>(Go("SoundEffects_Stepper", audio), m => m.text = Text("SoundEffects_Value", m.gameObject));
         Button("SoundEffectsNext", audio, effects.Next);
         Button("SoundEffectsPrev", audio, effects.Prev);

@@ -36,8 +36,6 @@ public static partial class Scenes
 
     static void Loading()
     {
-        var canvas = Canvas("Loading_Canvas");
-        Text("Loading_Text", canvas, "LOADING...");
         Add<LevelManager_LoadSceneFromLoadingScreen>(Go("Loader"));
         End();
     }
@@ -47,7 +45,6 @@ public static partial class Scenes
     {
         var canvas = Canvas("FpsTest_Canvas");
         var cam = Go("Main Camera");
-        cam.tag = "MainCamera";
         Add<Camera>(cam);
         Add<AutoQualityTest>(cam, t =>
         {

@@ -122,10 +122,10 @@ public static partial class Scenes
             b.BottonEnableColor = Color.green;
             b.TopEnableColor = Color.red;
             b.DisableColor = Color.gray;
-            b.AccelerationUpgradeImages = Bars("EngineBar_", upgrade);
-            b.GripUpgradeImages = Bars("GripBar_", upgrade);
-            b.BrakeUpgradeImages = Bars("BrakeBar_", upgrade);
-            b.FuelTankUpgradeImages = Bars("TankBar_", upgrade);
+            b.AccelerationUpgradeImages = Images("EngineBar_", upgrade, 10);
+            b.GripUpgradeImages = Images("GripBar_", upgrade, 10);
+            b.BrakeUpgradeImages = Images("BrakeBar_", upgrade, 10);
+            b.FuelTankUpgradeImages = Images("TankBar_", upgrade, 10);
         });
         Add<CarUpgrade>(upgrade, u =>
         {
@@ -190,12 +190,13 @@ public static partial class Scenes
         return button;
     }
 
-    static Image[] Bars(string name, GameObject parent)
+    /// <summary>count images named name + first, name + (first + 1)...</summary>
+    static Image[] Images(string name, GameObject parent, int count, int first = 0)
     {
-        var bars = new Image[10];
-        for (var i = 0; i < bars.Length; i++)
-            bars[i] = Image(name + i, parent);
-        return bars;
+        var images = new Image[count];
+        for (var i = 0; i < count; i++)
+            images[i] = Image(name + (first + i), parent);
+        return images;
     }
 
     static Image UpgradeColumn(string name, GameObject parent, out Text buttonName, out Animator info)

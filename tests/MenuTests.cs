@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -77,5 +78,19 @@ public class MenuTests : Fresh
         Game.Tap("UnlockLevelWindow:offClick");
         TapOutside();
         Assert.False(window.GetBool("Open"));
+    }
+
+    [Fact]
+    public void TheStartHintGoesWhenAnotherButtonIsPressed()
+    {
+        UI_MainMenuCanvasController.GroupSelectisOpened = UI_MainMenuCanvasController.CarsShopisOpened = false;
+        UI_MainMenuCanvasController.MissionSelectisOpened = true; // back from a level: mission select opens at once
+        Game.Start();
+        var hint = EventSystem.current.currentSelectedGameObject;
+        Assert.True(hint.activeInHierarchy);
+
+        Game.Tap("Level 1");
+
+        Assert.True(hint == null);
     }
 }

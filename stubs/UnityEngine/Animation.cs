@@ -31,11 +31,6 @@ namespace UnityEngine
             parameters[name] = value;
         }
 
-        public float GetFloat(string name)
-        {
-            return Get<float>(name);
-        }
-
         public void SetInteger(string name, int value)
         {
             parameters[name] = value;

@@ -53,7 +53,6 @@ namespace UnityEngine
     {
         public string fileName { get; set; }
         public string menuName { get; set; }
-        public int order { get; set; }
     }
 
     // AddComponent adds the required components first, as the engine does.
@@ -61,22 +60,10 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0;
-        public Type m_Type1;
-        public Type m_Type2;
 
         public RequireComponent(Type requiredComponent)
         {
             m_Type0 = requiredComponent;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent)
-        {
-            m_Type1 = requiredComponent2;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2)
-        {
-            m_Type2 = requiredComponent3;
         }
     }
 
@@ -90,10 +77,7 @@ namespace UnityEngine
     {
         public DefaultExecutionOrder(int order)
         {
-            this.order = order;
         }
-
-        public int order { get; }
     }
 
     // Marks a static method the engine calls once at launch, after the first scene has loaded.

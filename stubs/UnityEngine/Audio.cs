@@ -13,17 +13,12 @@ namespace UnityEngine
         public bool loop;
         public bool playOnAwake = true;
 
-        // Nothing plays out, so a started clip never ends on its own: isPlaying stays true until Stop or Pause.
+        // Nothing plays out, so a started clip never ends on its own: isPlaying stays true until Pause.
         public bool isPlaying { get; private set; }
 
         public void Play()
         {
             isPlaying = true;
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
         }
 
         public void Pause()

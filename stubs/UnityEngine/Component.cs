@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Component, Behaviour and MonoBehaviour (coroutines, Invoke, SendMessage).
+// Stand-in for the Unity engine: Component, Behaviour and MonoBehaviour (coroutines, Invoke).
 using System;
 using System.Collections;
 using System.Reflection;
@@ -24,12 +24,9 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) => gameObject.tag == tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-        public void SendMessage(string methodName) => gameObject.SendMessage(methodName, null);
         public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
     }
 
@@ -79,18 +76,10 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.methodName == methodName);
-        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.routine == routine);
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
-        public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.InvokeEntry(this, methodName, Time.time + time, -1f));
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.InvokeEntry(this, methodName, Time.time + time, repeatRate));
-
-        public void CancelInvoke() => Engine.invokes.RemoveAll(e => e.owner == (object)this);
-        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(e => e.owner == (object)this && e.method == methodName);
-        public bool IsInvoking() => Engine.invokes.Exists(e => e.owner == (object)this);
-        public bool IsInvoking(string methodName) => Engine.invokes.Exists(e => e.owner == (object)this && e.method == methodName);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.EventSystems (EventSystem selection, event data, handler
+// Stand-in for the Unity engine: UnityEngine.EventSystems (EventSystem, event data, handler
 // interfaces, ExecuteEvents, EventTrigger). No pointer raycasting: the host and tests deliver events.
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -25,20 +25,29 @@ namespace UnityEngine.EventSystems
         public PointerEventData(EventSystem eventSystem) : base(eventSystem)
         {
         }
-
-        public Vector2 position;
     }
 
     public class EventSystem : UIBehaviour
     {
-        public static EventSystem current { get; set; }
+        public static EventSystem current { get; private set; }
 
-        GameObject selected;
-        bool pointerOver;
+        public GameObject firstSelectedGameObject;
+        public GameObject currentSelectedGameObject { get; private set; }
 
-        public GameObject currentSelectedGameObject
+        void Start()
         {
-            get { return selected; }
+            SetSelectedGameObject(firstSelectedGameObject);
+        }
+
+        // What a press on a UI object does: it becomes the selection, and the old one gets OnDeselect.
+        public void SetSelectedGameObject(GameObject selected)
+        {
+            GameObject old = currentSelectedGameObject;
+            currentSelectedGameObject = selected;
+            if (old != selected)
+            {
+                ExecuteEvents.Execute<IDeselectHandler>(old, new BaseEventData(this), (h, e) => h.OnDeselect(e));
+            }
         }
 
         void OnEnable()
@@ -54,73 +63,12 @@ namespace UnityEngine.EventSystems
             }
         }
 
-        public void SetSelectedGameObject(GameObject selected)
-        {
-            SetSelectedGameObject(selected, new BaseEventData(this));
-        }
-
-        public void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
-        {
-            if (selected == this.selected)
-            {
-                return;
-            }
-            GameObject old = this.selected;
-            if (old != null)
-            {
-                ExecuteEvents.Execute(old, pointer, ExecuteEvents.deselectHandler);
-            }
-            this.selected = selected;
-            if (selected != null)
-            {
-                ExecuteEvents.Execute(selected, pointer, ExecuteEvents.selectHandler);
-            }
-        }
-
-        // No pointer raycasting here: false unless the host or a test says otherwise.
-        public bool IsPointerOverGameObject(int pointerId = -1)
-        {
-            return pointerOver;
-        }
-
-        public void SetPointerOverGameObject(bool over)
-        {
-            pointerOver = over;
-        }
+        // No pointer raycasting here.
+        public bool IsPointerOverGameObject(int pointerId = -1) => false;
     }
 
     public interface IEventSystemHandler
     {
-    }
-
-    public interface IPointerEnterHandler : IEventSystemHandler
-    {
-        void OnPointerEnter(PointerEventData eventData);
-    }
-
-    public interface IPointerExitHandler : IEventSystemHandler
-    {
-        void OnPointerExit(PointerEventData eventData);
-    }
-
-    public interface IPointerDownHandler : IEventSystemHandler
-    {
-        void OnPointerDown(PointerEventData eventData);
-    }
-
-    public interface IPointerUpHandler : IEventSystemHandler
-    {
-        void OnPointerUp(PointerEventData eventData);
-    }
-
-    public interface IPointerClickHandler : IEventSystemHandler
-    {
-        void OnPointerClick(PointerEventData eventData);
-    }
-
-    public interface ISelectHandler : IEventSystemHandler
-    {
-        void OnSelect(BaseEventData eventData);
     }
 
     public interface IDeselectHandler : IEventSystemHandler
@@ -131,14 +79,6 @@ namespace UnityEngine.EventSystems
     public static class ExecuteEvents
     {
         public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
-
-        public static readonly EventFunction<IPointerEnterHandler> pointerEnterHandler = (h, d) => h.OnPointerEnter((PointerEventData)d);
-        public static readonly EventFunction<IPointerExitHandler> pointerExitHandler = (h, d) => h.OnPointerExit((PointerEventData)d);
-        public static readonly EventFunction<IPointerDownHandler> pointerDownHandler = (h, d) => h.OnPointerDown((PointerEventData)d);
-        public static readonly EventFunction<IPointerUpHandler> pointerUpHandler = (h, d) => h.OnPointerUp((PointerEventData)d);
-        public static readonly EventFunction<IPointerClickHandler> pointerClickHandler = (h, d) => h.OnPointerClick((PointerEventData)d);
-        public static readonly EventFunction<ISelectHandler> selectHandler = (h, d) => h.OnSelect(d);
-        public static readonly EventFunction<IDeselectHandler> deselectHandler = (h, d) => h.OnDeselect(d);
 
         // Calls the function on each component of the target that implements T and is active and
         // enabled, as Unity does; returns whether any handler was called.
@@ -166,15 +106,13 @@ namespace UnityEngine.EventSystems
 
     public enum EventTriggerType
     {
-        PointerEnter = 0,
-        PointerExit = 1,
         PointerDown = 2,
         PointerUp = 3,
         PointerClick = 4
     }
 
-    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler,
-        IPointerUpHandler, IPointerClickHandler
+    // The host and tests deliver pointer events by calling OnPointerDown/OnPointerUp.
+    public class EventTrigger : MonoBehaviour
     {
         [System.Serializable]
         public class TriggerEvent : UnityEvent<BaseEventData>
@@ -201,16 +139,6 @@ namespace UnityEngine.EventSystems
             }
         }
 
-        public virtual void OnPointerEnter(PointerEventData eventData)
-        {
-            Execute(EventTriggerType.PointerEnter, eventData);
-        }
-
-        public virtual void OnPointerExit(PointerEventData eventData)
-        {
-            Execute(EventTriggerType.PointerExit, eventData);
-        }
-
         public virtual void OnPointerDown(PointerEventData eventData)
         {
             Execute(EventTriggerType.PointerDown, eventData);
@@ -219,11 +147,6 @@ namespace UnityEngine.EventSystems
         public virtual void OnPointerUp(PointerEventData eventData)
         {
             Execute(EventTriggerType.PointerUp, eventData);
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            Execute(EventTriggerType.PointerClick, eventData);
         }
     }
 }

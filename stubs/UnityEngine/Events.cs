@@ -41,11 +41,6 @@ namespace UnityEngine.Events
             get { return calls.GetValue(this, e => new List<Delegate>()); }
         }
 
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
         // A snapshot, so a listener may add or remove listeners while the event runs.
         protected Delegate[] Snapshot()
         {
@@ -59,11 +54,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call)
         {
             listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction call)
-        {
-            listeners.Remove(call);
         }
 
         public void Invoke()
@@ -82,11 +72,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            listeners.Remove(call);
         }
 
         public void Invoke(T0 arg0)

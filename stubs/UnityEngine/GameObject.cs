@@ -13,10 +13,6 @@ namespace UnityEngine
         internal readonly bool isTemplate;
         Transform transform_;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, typeof(Transform))
         {
         }
@@ -54,11 +50,7 @@ namespace UnityEngine
             !isTemplate && !destroyed && activeSelf_ && (transform_.parent == null || transform_.parent.gameObject.activeInHierarchy);
 
         // The engine's old name for the active state.
-        public bool active
-        {
-            get => activeInHierarchy;
-            set => SetActive(value);
-        }
+        public bool active => activeInHierarchy;
 
         public bool CompareTag(string tag) => this.tag == tag;
 
@@ -102,12 +94,9 @@ namespace UnityEngine
             }
             foreach (RequireComponent req in addRequired ? type.GetCustomAttributes(typeof(RequireComponent), true) : new object[0])
             {
-                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                if (GetComponent(req.m_Type0) == null)
                 {
-                    if (t != null && GetComponent(t) == null)
-                    {
-                        AddComponent(t);
-                    }
+                    AddComponent(req.m_Type0);
                 }
             }
             var c = (Component)Activator.CreateInstance(type, true);
@@ -207,12 +196,13 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) => SendMessage(methodName, null);
 
+        // As in Unity, an inactive object gets no message; disabled behaviours do.
         public void SendMessage(string methodName, object value)
         {
             bool received = false;
             foreach (Component c in components.ToArray())
             {
-                if (c is MonoBehaviour mb && !mb.destroyed)
+                if (c is MonoBehaviour mb && !mb.destroyed && activeInHierarchy)
                 {
                     received |= Engine.Send(mb, methodName, value, true);
                 }

@@ -26,7 +26,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
@@ -38,7 +37,6 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static Touch[] current = new Touch[0];
 
         public static bool touchPressureSupported { get; set; }
@@ -73,11 +71,8 @@ namespace UnityEngine
             return up.Contains(key);
         }
 
-        public static float GetAxis(string axisName)
-        {
-            float v;
-            return axes.TryGetValue(axisName, out v) ? v : 0f;
-        }
+        // No axis is ever moved here.
+        public static float GetAxis(string axisName) => 0f;
 
         static KeyCode KeyFromName(string name)
         {
@@ -113,28 +108,17 @@ namespace UnityEngine
             }
         }
 
-        public static void SetAxis(string axisName, float value)
-        {
-            axes[axisName] = value;
-        }
-
         // The touches seen from the next frame on. As on a device, after each frame a Began or Moved
         // touch becomes Stationary and an Ended or Canceled one is gone; SetTouches() lifts every finger.
         public static void SetTouches(params Touch[] touches)
         {
             Watch();
             current = (Touch[])touches.Clone();
-        }
-
-        // Back to nothing pressed.
-        public static void Clear()
-        {
-            held.Clear();
-            down.Clear();
-            up.Clear();
-            axes.Clear();
-            current = new Touch[0];
-            touchPressureSupported = false;
+            // A finger put down where no UI is hit (there is no raycasting here) clears the selection.
+            if (EventSystems.EventSystem.current != null && System.Array.Exists(current, t => t.phase == TouchPhase.Began))
+            {
+                EventSystems.EventSystem.current.SetSelectedGameObject(null);
+            }
         }
 
         static void Watch()
@@ -165,11 +149,8 @@ namespace UnityEngine
 
     public enum ScreenOrientation
     {
-        Portrait = 1,
-        PortraitUpsideDown = 2,
         LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5
+        LandscapeRight = 4
     }
 
     // The screen the host pretends to have; tests may change it.

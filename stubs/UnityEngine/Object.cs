@@ -77,7 +77,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object => (T[])FindObjectsOfType(typeof(T));
 
-        // Active objects and enabled behaviours on them only; the array's element type is the asked type.
+        // Objects on active GameObjects only (disabled components too, as in Unity); the array's element type is the asked type.
         public static Object[] FindObjectsOfType(Type type)
         {
             var found = new List<Object>();
@@ -93,7 +93,7 @@ namespace UnityEngine
                 }
                 foreach (Component c in go.components)
                 {
-                    if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled))
+                    if (type.IsInstanceOfType(c))
                     {
                         found.Add(c);
                     }
@@ -105,19 +105,9 @@ namespace UnityEngine
         }
 
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
-            (T)Clone(original, parent, worldPositionStays, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             (T)Clone(original, null, true, (position, rotation));
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
-            (T)Clone(original, parent, true, (position, rotation));
         public static Object Instantiate(Object original) => Clone(original, null, false, null);
-        public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
-            Clone(original, null, true, (position, rotation));
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) =>
-            Clone(original, parent, true, (position, rotation));
 
         static Object Clone(Object original, Transform parent, bool worldStays, (Vector3 pos, Quaternion rot)? place)
         {
@@ -318,15 +308,5 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            var so = (ScriptableObject)Activator.CreateInstance(type, true);
-            Engine.scriptables.Add(so);
-            Engine.SendSimple(so, "Awake");
-            Engine.SendSimple(so, "OnEnable");
-            return so;
-        }
     }
 }

@@ -7,9 +7,7 @@ namespace UnityEngine
 {
     public enum RigidbodyInterpolation
     {
-        None,
-        Interpolate,
-        Extrapolate
+        Interpolate = 1
     }
 
     public class Rigidbody : Component
@@ -66,20 +64,15 @@ namespace UnityEngine
         {
             get { return collider == null ? null : collider.gameObject; }
         }
-
-        public Transform transform
-        {
-            get { return collider == null ? null : collider.transform; }
-        }
     }
 
     public struct RaycastHit
     {
-        public Collider collider { get; set; }
+        public Collider collider { get; }
 
-        public Vector3 point { get; set; }
+        public Vector3 point { get; }
 
-        public float distance { get; set; }
+        public float distance { get; }
 
         public Transform transform
         {

@@ -19,10 +19,7 @@ namespace UnityEngine
         public static float time => (float)(inFixedStep ? fixedTime_ : time_);
         public static float deltaTime => inFixedStep ? fixedDeltaTime : deltaTime_;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime => (float)fixedTime_;
-        public static float unscaledDeltaTime { get; internal set; }
         public static float unscaledTime { get; internal set; }
-        public static float realtimeSinceStartup => unscaledTime;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
     }
@@ -52,7 +49,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator routine;
         internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waitFor;
@@ -94,7 +90,6 @@ namespace UnityEngine
             Time.deltaTime_ = 0f;
             Time.fixedTime_ = 0;
             Time.unscaledTime = 0f;
-            Time.unscaledDeltaTime = 0f;
             Time.frameCount = 0;
             Time.timeScale = 1f;
             Time.fixedDeltaTime = 0.02f;
@@ -346,7 +341,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+            var co = new Coroutine { owner = owner, methodName = methodName };
             co.stack.Push(routine);
             coroutines.Add(co);
             Step(co);
@@ -470,7 +465,6 @@ namespace UnityEngine
         internal static void Frame()
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = Time.frameTime;
             Time.unscaledTime += Time.frameTime;
             Time.deltaTime_ = Time.frameTime * Time.timeScale;
             Time.time_ += Time.timeScale / 60.0;

@@ -25,37 +25,10 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine
 {
+    // The one language the stand-in device reports.
     public enum SystemLanguage
     {
-        Arabic,
-        Chinese,
-        Czech,
-        Danish,
-        Dutch,
-        English,
-        Finnish,
-        French,
-        German,
-        Greek,
-        Hungarian,
-        Indonesian,
-        Italian,
-        Japanese,
-        Korean,
-        Norwegian,
-        Polish,
-        Portuguese,
-        Romanian,
-        Russian,
-        Spanish,
-        Swedish,
-        Thai,
-        Turkish,
-        Ukrainian,
-        Vietnamese,
-        ChineseSimplified,
-        ChineseTraditional,
-        Unknown
+        English
     }
 
     public static class Application
@@ -65,7 +38,6 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage => SystemLanguage.English;
         public static int targetFrameRate { get; set; } = -1;
         public static int loadedLevel => Engine.currentScene.buildIndex;
-        public static string loadedLevelName => Engine.currentScene.name;
 
         public static void LoadLevel(int index) => SceneManager.LoadScene(index);
         public static void LoadLevel(string name) => SceneManager.LoadScene(name);

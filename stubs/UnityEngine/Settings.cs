@@ -4,17 +4,14 @@ namespace UnityEngine
 {
     public enum ShadowQuality
     {
-        Disable,
-        HardOnly,
-        All
+        Disable = 0,
+        All = 2
     }
 
     public enum ShadowResolution
     {
-        Low,
-        Medium,
-        High,
-        VeryHigh
+        Medium = 1,
+        VeryHigh = 3
     }
 
     public static class QualitySettings

@@ -6,8 +6,7 @@ namespace UnityEngine
 {
     public enum Space
     {
-        World,
-        Self
+        Self = 1
     }
 
     public class Transform : Component, IEnumerable
@@ -62,27 +61,17 @@ namespace UnityEngine
 
         public Vector3 lossyScale => parent_ == null ? localScale_ : Vector3.Scale(parent_.lossyScale, localScale_);
 
-        public Vector3 forward
-        {
-            get => rotation * Vector3.forward;
-            set => rotation = Quaternion.LookRotation(value);
-        }
+        public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 right => rotation * Vector3.right;
 
-        public Vector3 up
-        {
-            get => rotation * Vector3.up;
-            set => rotation = Quaternion.FromToRotation(Vector3.up, value);
-        }
+        public Vector3 up => rotation * Vector3.up;
 
         public Vector3 TransformPoint(Vector3 p)
         {
             Vector3 v = localPosition_ + localRotation_ * Vector3.Scale(localScale_, p);
             return parent_ == null ? v : parent_.TransformPoint(v);
         }
-
-        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
 
         public Vector3 InverseTransformPoint(Vector3 p)
         {
@@ -99,7 +88,6 @@ namespace UnityEngine
         public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-        public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
         public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
 
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
@@ -111,49 +99,12 @@ namespace UnityEngine
             }
         }
 
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-            {
-                localRotation = localRotation_ * q;
-            }
-            else
-            {
-                rotation = q * rotation;
-            }
-        }
-
+        // Only rotations about the object's own axes are asked for.
+        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self) => localRotation = localRotation_ * Quaternion.Euler(eulers);
         public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
 
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-        {
-            if (relativeTo == Space.Self)
-            {
-                localRotation = localRotation_ * Quaternion.AngleAxis(angle, axis);
-            }
-            else
-            {
-                rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-            }
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-        {
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-        }
-
-        public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
-
-        public Transform parent
-        {
-            get => parent_;
-            set => SetParent(value, true);
-        }
-
+        public Transform parent => parent_;
         public Transform root => parent_ == null ? this : parent_.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public int GetSiblingIndex() => parent_ == null ? 0 : parent_.children.IndexOf(this);
 
         public void SetSiblingIndex(int index)
@@ -163,21 +114,6 @@ namespace UnityEngine
                 parent_.children.Remove(this);
                 parent_.children.Insert(Mathf.Clamp(index, 0, parent_.children.Count), this);
             }
-        }
-
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parent_)
-            {
-                if (t == p)
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         // A direct child by name, or a path "a/b" down the children.
@@ -222,14 +158,6 @@ namespace UnityEngine
             p?.children.Add(this);
         }
 
-        public void DetachChildren()
-        {
-            foreach (Transform c in children.ToArray())
-            {
-                c.SetParent(null, true);
-            }
-        }
-
         internal virtual void CopyFrom(Transform src)
         {
             localPosition_ = src.localPosition_;
@@ -265,8 +193,6 @@ namespace UnityEngine
             get => localPosition;
             set => localPosition = new Vector3(value.x, value.y, localPosition.z);
         }
-
-        public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
 
         internal override void CopyFrom(Transform src)
         {

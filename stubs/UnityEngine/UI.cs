@@ -1,15 +1,8 @@
 // Stand-in for the Unity engine: UnityEngine.UI widgets (Text, Image, Button, Toggle, Slider...) holding their
-// state, with real UnityEvents; no layout or drawing. Canvas lives in namespace UnityEngine.
+// state, with real UnityEvents; no layout or drawing.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-
-namespace UnityEngine
-{
-    public sealed class Canvas : Behaviour
-    {
-    }
-}
 
 namespace UnityEngine.UI
 {
@@ -76,7 +69,7 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
         [Serializable]
         public class ButtonClickedEvent : UnityEvent
@@ -84,18 +77,9 @@ namespace UnityEngine.UI
         }
 
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
-
-        // A click reaches the listeners only while the button is active and interactable, as in Unity.
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (IsActive() && interactable)
-            {
-                onClick.Invoke();
-            }
-        }
     }
 
-    public class Toggle : Selectable, IPointerClickHandler
+    public class Toggle : Selectable
     {
         [Serializable]
         public class ToggleEvent : UnityEvent<bool>
@@ -122,14 +106,6 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(value);
             }
         }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (IsActive() && interactable)
-            {
-                isOn = !isOn;
-            }
-        }
     }
 
     public class Slider : Selectable
@@ -142,39 +118,22 @@ namespace UnityEngine.UI
         public SliderEvent onValueChanged = new SliderEvent();
 
         [SerializeField]
-        float m_MinValue;
-        [SerializeField]
-        float m_MaxValue = 1f;
-        [SerializeField]
         float m_Value;
 
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set { m_MinValue = value; Set(m_Value); }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set { m_MaxValue = value; Set(m_Value); }
-        }
-
+        // The range is the default 0 to 1.
         public float value
         {
             get { return m_Value; }
-            set { Set(value); }
-        }
-
-        void Set(float input)
-        {
-            float v = Mathf.Clamp(input, m_MinValue, m_MaxValue);
-            if (v == m_Value)
+            set
             {
-                return;
+                float v = Mathf.Clamp01(value);
+                if (v == m_Value)
+                {
+                    return;
+                }
+                m_Value = v;
+                onValueChanged.Invoke(v);
             }
-            m_Value = v;
-            onValueChanged.Invoke(v);
         }
     }
 }

@@ -13,11 +13,7 @@ public static class Analytics
         StringBuilder line = new StringBuilder("[analytics] ").Append(name);
         for (int i = 0; i < pairs.Length; i += 2)
         {
-            line.Append(' ').Append(pairs[i]).Append('=');
-            if (i + 1 < pairs.Length)
-            {
-                line.Append(Convert.ToString(pairs[i + 1], CultureInfo.InvariantCulture));
-            }
+            line.Append(' ').Append(pairs[i]).Append('=').Append(Convert.ToString(pairs[i + 1], CultureInfo.InvariantCulture));
         }
         Debug.Log(line.ToString());
     }

@@ -14,16 +14,4 @@ public class Drivetrain : MonoBehaviour
     {
         get { return transform; }
     }
-
-    void Awake()
-    {
-        if (body == null)
-        {
-            body = GetComponent<Rigidbody>();
-        }
-        if (poweredWheels == null || poweredWheels.Length == 0)
-        {
-            poweredWheels = GetComponentsInChildren<Wheel>();
-        }
-    }
 }

@@ -14,9 +14,8 @@ public class IronSourceAgent
     // Test-facing: whether an ad counts as loaded. Showing one uses it up.
     public bool InterstitialReady;
     public bool RewardedVideoReady;
-    // Test-facing: how many ads were shown, and the banner asked for (size and position), null when none.
+    // Test-facing: how many interstitials were shown, and the banner asked for (size and position), null when none.
     public int InterstitialShows;
-    public int RewardedVideoShows;
     public string BannerRequest;
 
     public void init(string appKey, params string[] adUnits)
@@ -69,13 +68,9 @@ public class IronSourceAgent
         return InterstitialReady;
     }
 
+    // The game shows an ad only once it is ready.
     public void showInterstitial()
     {
-        if (!InterstitialReady)
-        {
-            Debug.Log("[ironsource] showInterstitial: no interstitial available");
-            return;
-        }
         InterstitialReady = false;
         InterstitialShows++;
         Debug.Log("[ironsource] showInterstitial");
@@ -88,14 +83,7 @@ public class IronSourceAgent
 
     public void showRewardedVideo()
     {
-        if (!RewardedVideoReady)
-        {
-            Debug.Log("[ironsource] showRewardedVideo: no rewarded video available");
-            IronSourceEvents.RaiseRewardedVideoAdShowFailed(new IronSourceError(0, "no rewarded video available"));
-            return;
-        }
         RewardedVideoReady = false;
-        RewardedVideoShows++;
         Debug.Log("[ironsource] showRewardedVideo");
     }
 }

@@ -1,36 +1,17 @@
 // Stand-in for the IronSource ads SDK: the SDK's callbacks. Nothing raises them by itself; a test
-// plays the network's part with the Raise* methods.
+// plays the network's part for a rewarded video with the Raise* methods. The other callbacks never
+// come here, so their handlers are not kept.
 using System;
 
 public static class IronSourceEvents
 {
-    public static event Action onBannerAdLoadedEvent;
-    public static event Action onInterstitialAdShowSucceededEvent;
-    public static event Action onInterstitialAdClosedEvent;
-    public static event Action onRewardedVideoAdStartedEvent;
+    public static event Action onBannerAdLoadedEvent { add { } remove { } }
+    public static event Action onInterstitialAdShowSucceededEvent { add { } remove { } }
+    public static event Action onInterstitialAdClosedEvent { add { } remove { } }
+    public static event Action onRewardedVideoAdStartedEvent { add { } remove { } }
+    public static event Action<IronSourceError> onRewardedVideoAdShowFailedEvent { add { } remove { } }
     public static event Action<IronSourcePlacement> onRewardedVideoAdRewardedEvent;
     public static event Action onRewardedVideoAdClosedEvent;
-    public static event Action<IronSourceError> onRewardedVideoAdShowFailedEvent;
-
-    public static void RaiseBannerAdLoaded()
-    {
-        onBannerAdLoadedEvent?.Invoke();
-    }
-
-    public static void RaiseInterstitialAdShowSucceeded()
-    {
-        onInterstitialAdShowSucceededEvent?.Invoke();
-    }
-
-    public static void RaiseInterstitialAdClosed()
-    {
-        onInterstitialAdClosedEvent?.Invoke();
-    }
-
-    public static void RaiseRewardedVideoAdStarted()
-    {
-        onRewardedVideoAdStartedEvent?.Invoke();
-    }
 
     public static void RaiseRewardedVideoAdRewarded(IronSourcePlacement placement)
     {
@@ -40,10 +21,5 @@ public static class IronSourceEvents
     public static void RaiseRewardedVideoAdClosed()
     {
         onRewardedVideoAdClosedEvent?.Invoke();
-    }
-
-    public static void RaiseRewardedVideoAdShowFailed(IronSourceError error)
-    {
-        onRewardedVideoAdShowFailedEvent?.Invoke(error);
     }
 }

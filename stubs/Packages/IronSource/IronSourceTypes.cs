@@ -8,48 +8,23 @@ public static class IronSourceAdUnits
 
 public class IronSourceBannerSize
 {
-    public static readonly IronSourceBannerSize SMART = new IronSourceBannerSize("SMART");
-
-    readonly string description;
-
-    IronSourceBannerSize(string description)
-    {
-        this.description = description;
-    }
+    public static readonly IronSourceBannerSize SMART = new IronSourceBannerSize();
 
     public override string ToString()
     {
-        return description;
+        return "SMART";
     }
 }
 
+// No error is ever reported here; the type is only named by the callback.
 public class IronSourceError
 {
-    public readonly int code;
-    public readonly string description;
-
-    public IronSourceError(int code, string description)
-    {
-        this.code = code;
-        this.description = description;
-    }
-
-    public override string ToString()
-    {
-        return code + " " + description;
-    }
 }
 
+// A rewarded video's placement: nothing reads its fields, so they are not kept.
 public class IronSourcePlacement
 {
-    public readonly string placementName;
-    public readonly string rewardName;
-    public readonly int rewardAmount;
-
     public IronSourcePlacement(string placementName, string rewardName, int rewardAmount)
     {
-        this.placementName = placementName;
-        this.rewardName = rewardName;
-        this.rewardAmount = rewardAmount;
     }
 }

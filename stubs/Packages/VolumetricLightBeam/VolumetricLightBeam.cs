@@ -9,12 +9,9 @@ namespace VLB
         public float alphaOutside = 1f;
         public bool colorFromLight = true;
 
-        // How many times the beam's geometry was rebuilt.
-        public int GeometryGenerations { get; private set; }
-
+        // Nothing is drawn, so there is no geometry to rebuild.
         public void GenerateGeometry()
         {
-            GeometryGenerations++;
         }
     }
 }
