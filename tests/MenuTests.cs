@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -50,13 +49,9 @@ public class MenuTests : Fresh
         Assert.Equal("MISSION SELECT", Top());
         Assert.Contains("[MissionSelect_Canvas]", Game.Screen());
 
-        var log = new StringWriter();
-        var stdout = Console.Out;
-        Console.SetOut(log);
-        Game.Tap("LikeButton");
-        Console.SetOut(stdout);
-        Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details?id=", log.ToString());
-        Assert.Contains("CLICK_RATE_MAIN", log.ToString());
+        var log = Log(() => Game.Tap("LikeButton"));
+        Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details?id=", log);
+        Assert.Contains("CLICK_RATE_MAIN", log);
     }
 
     [Fact]

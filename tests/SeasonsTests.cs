@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -74,12 +73,7 @@ public class SeasonsTests : Fresh
         OpenMissionSelect();
         Game.Tap("Next_Season");
 
-        var log = new StringWriter();
-        var stdout = Console.Out;
-        Console.SetOut(log);
-        Game.Tap("AdsUnlokedSeason");
-        Console.SetOut(stdout);
-        Assert.Contains("no rewarded video ready", log.ToString());
+        Assert.Contains("no rewarded video ready", Log(() => Game.Tap("AdsUnlokedSeason")));
         Game.Tap("Prev_Season");
         Game.Tap("Next_Season");
         Assert.Equal("3", Text("AdsUnlokedSeason_Text"));
