@@ -58,7 +58,7 @@ public static class Game
             EventSystem.current.SetSelectedGameObject(go);
     }
 
-    /// <summary>The active canvases, the texts they show, one line each, and the buttons that take a tap.</summary>
+    /// <summary>The active canvases, the texts they show, one line each, and the buttons and toggles that take a tap.</summary>
     public static string Screen()
     {
         var s = new StringBuilder();
@@ -68,7 +68,7 @@ public static class Game
             foreach (var text in canvas.GetComponentsInChildren<Text>().Where(t => Owner(t) == canvas))
                 if (text.enabled && !string.IsNullOrEmpty(text.text))
                     s.AppendLine("  " + text.name + ": " + text.text);
-            var buttons = canvas.GetComponentsInChildren<Button>().Where(b => b.interactable && Owner(b) == canvas).Select(b => b.name).ToArray();
+            var buttons = canvas.GetComponentsInChildren<Selectable>().Where(b => (b is Button || b is Toggle) && b.interactable && Owner(b) == canvas).Select(b => b.name).ToArray();
             if (buttons.Length > 0)
                 s.AppendLine("  buttons: " + string.Join(", ", buttons));
         }
