@@ -14,6 +14,9 @@ public class StartTests : Fresh
         Assert.Equal(10, PlayerPrefs.GetInt("QualityLevel"));
         Assert.Equal(1, PlayerPrefs.GetInt("ControlType"));
         Assert.Equal("SMART TOP", IronSource.Agent.BannerRequest);
+        var music = GameObject.Find("Music").GetComponent<AudioSource>();
+        Assert.True(music.isPlaying);
+        Assert.Equal(0.8f * 0.65f, music.volume, 3);
     }
 
     [Fact]
