@@ -77,8 +77,9 @@ public class GameStatistic : MonoBehaviour
         
         TotalTraveledDistance.text = TextLocalizerFunctions.GetText("TraveledDistance") + " = " + PlayerPrefs.GetFloat("TotalTraveledDistance").ToString("f3") + " KM"; 
         TotalDrivingTime.text = TextLocalizerFunctions.GetText("DrivingTime") + " = " + ShowHour+ ShowMin; ;
-        // Kilometres divided by hours. Example: 30 km over 5400 s is 30 / 1.5 = 20.0 KM/H.
-        TotalAverageSpeed.text = TextLocalizerFunctions.GetText("AverageSpeed") + " = " + (PlayerPrefs.GetFloat("TotalTraveledDistance") / ((PlayerPrefs.GetFloat("TotalDrivingTime") / 3600))).ToString("f1") + " KM/H"; 
+        // Kilometres divided by hours. Example: 30 km over 5400 s is 30 / 1.5 = 20.0 KM/H; no
+        // driving time yet shows 0.0.
+        TotalAverageSpeed.text = TextLocalizerFunctions.GetText("AverageSpeed") + " = " + (PlayerPrefs.GetFloat("TotalDrivingTime") > 0 ? PlayerPrefs.GetFloat("TotalTraveledDistance") / ((PlayerPrefs.GetFloat("TotalDrivingTime") / 3600)) : 0).ToString("f1") + " KM/H"; 
         TotalFuelSpend.text = TextLocalizerFunctions.GetText("FuelSpend") + " = " + PlayerPrefs.GetFloat("TotalFuelSpend").ToString("f1")  + " L";
         TotalTasksStarted.text = TextLocalizerFunctions.GetText("TasksStarted") + " = " + PlayerPrefs.GetInt("TotalTasksStarted");
         TotalTasksFinished.text = TextLocalizerFunctions.GetText("TasksFinished") + " = " + PlayerPrefs.GetInt("TotalTasksFinished");
@@ -92,7 +93,7 @@ public class GameStatistic : MonoBehaviour
         {
             if (PlayerPrefs.HasKey(LevelManager_Functions.GetGroupNameForSave(LevelManager_Functions.FindGroupNumForMode(0, _LM_ModeLevelGroups.ModeObject_[i].GroupName), string.Empty)))
             {
-                if (i == 1)
+                if (LicenseText == string.Empty)
                 {
                     LicenseText += TextLocalizerFunctions.GetText(_LM_ModeLevelGroups.ModeObject_[i].ButtonDescription);
                 }

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Car-shop icon. Unlock state is stored as a string: "*" means new (warning plus coloured frame),
-/// "1" means unlocked, "0" means locked.
+/// "1" means unlocked, "0" means locked, another digit the ads still to watch to unlock it.
 /// </summary>
 public class IconCarsButton : MonoBehaviour {
 
@@ -89,6 +89,10 @@ public class IconCarsButton : MonoBehaviour {
           adsIcon.enabled = false;
           Warning.enabled = false;
           AnimationFrame.gameObject.SetActive(false);
+        } else if (Cars_Parameters_MeshAndIcon.GetUnlokedCars_forPlayerPrefs(CarsGroupNum, CarsIconNum) != "0") {
+
+          ShowAdsCountForUnlocedCar = int.Parse(Cars_Parameters_MeshAndIcon.GetUnlokedCars_forPlayerPrefs(CarsGroupNum, CarsIconNum));
+          adsIcon.enabled = true;
         }
       }
     }
@@ -127,6 +131,14 @@ public class IconCarsButton : MonoBehaviour {
 
     // Re-runs OnEnable so the warning and frame match the state just saved.
     OnEnable();
+
+    // Selecting a car unlocked by ads makes it the car the ads button counts for.
+    if (adsIcon.IsActive()) {
+
+      Data.SelectedUnlocedCarsForAds = ShowAdsCountForUnlocedCar;
+      Data.SelectedCarsGroupNum = CarsGroupNum;
+      Data.SelectedCarIconNum = CarsIconNum;
+    }
 
     // Selecting a locked car opens the loot box window and saves the current car.
     if (Cars_Parameters_MeshAndIcon.GetUnlokedCars_forPlayerPrefs(CarsGroupNum, CarsIconNum) == "0") {

@@ -150,6 +150,9 @@ public class LevelManager_LoadLevelFromFunction : MonoBehaviour {
     {
         LevelManager_Data.MissionLoadLevelNum += 1;
         LevelManager_Functions.LoadLevelByLevelName(LevelManager_Functions._LM_LevelsContainer.Groups[LevelManager_Data.MissionLoadGroupsNum].SceneObject_[LevelManager_Data.MissionLoadLevelNum - 1].NameScene);
+        // The new level's crate count and target time, as its level button sets them.
+        LevelManager_Functions.GetLevelArgument(LevelManager_Data.LevelManager_LevelNameToLoad, string.Empty);
+        LevelManager_Functions.GetLevelArgument2(LevelManager_Data.LevelManager_LevelNameToLoad, string.Empty);
     }
     #region BackButton
     public void BackButtonInLevelManager_string(string LevelName)

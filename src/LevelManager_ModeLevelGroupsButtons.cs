@@ -55,7 +55,7 @@ public class LevelManager_ModeLevelGroupsButtons : MonoBehaviour {
 
     public void Init()
     {
-        MaxGroupNum = (_LM_ModeLevelGroups.ModeObject_.Count + 1);
+        LevelManager_Data.LevelManager_MaxPages = (_LM_ModeLevelGroups.ModeObject_.Count + 1);
         ThisButton = GetComponent<Button> ();
 
         // The counters are reset and not computed here. Ten levels show "0/10" and "0/30", at
@@ -98,8 +98,8 @@ public class LevelManager_ModeLevelGroupsButtons : MonoBehaviour {
         }
         else
         {
-            // A locked group is one with no save key yet.
-            if (!PlayerPrefs.HasKey(GroupNameForCheck))
+            // A locked group is one with no save key yet, or whose first level is still "****".
+            if (!PlayerPrefs.HasKey(GroupNameForCheck) || LevelManager_Functions.Get_NewCharSaveforPlayerPrefs(PlayerPrefs.GetString(GroupNameForCheck), 1) == "****")
             {
                 if (ThisButton != null)
                 {

@@ -316,6 +316,8 @@ public class UI_MissionSelectMenu : MonoBehaviour {
         LevelManager_Data.SelectedGroups = LM_ModeLevelGroups.ModeObject_[LevelManager_Data.MissionGroupNum].GroupName;
         LevelManager_Data.MissionLoadGroupsNum = LevelManager_Functions.FindGroupNumForMode(0, LevelManager_Data.SelectedGroups);
         LevelManager_Data.GroupNameForSave = LevelManager_Functions.GetGroupNameForSave(LevelManager_Functions.FindGroupNumForMode(0, LevelManager_Data.SelectedGroups), string.Empty);
+        // A season shown for the first time gets its save before its row reads the level locks.
+        LevelManager_Functions.UnlockGroup(LevelManager_Data.SelectedGroups);
         for (int i = 0; i < groupLevelsContainer.Length; i++) {
             groupLevelsContainer[i].SetActive(false);
         }

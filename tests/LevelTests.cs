@@ -421,6 +421,19 @@ public class LevelTests : Fresh
     }
 
     [Fact]
+    public void NextLevelButtonLoadsTheNextLevelsTargetAndCrates()
+    {
+        Play();
+        DriveTo(300);
+        Enter("Finish", "PlayerCar");
+        Game.Tap("NextLevelButton", 4);
+        Game.Tap("PauseButton");
+        Assert.Equal("Level 2", Txt("LevelNum_Text"));
+        Assert.Equal("01:15", Txt("FinishIn_Text"));
+        Assert.True(Go("Crate2").GetComponent<Image>().enabled);
+    }
+
+    [Fact]
     public void SceneButtonsLoadTheirScenes()
     {
         Play();

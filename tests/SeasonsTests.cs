@@ -90,6 +90,37 @@ public class SeasonsTests : Fresh
     }
 
     [Fact]
+    public void ANeverSeenLockedSeasonShowsItsLevelsLocked()
+    {
+        OpenMissionSelect();
+        Game.Tap("Next_Season");
+        Assert.True(LevelButton(1, "Lock").activeSelf);
+    }
+
+    [Fact]
+    public void OlderGroupSelectReadsTheLockTheCarouselSaved()
+    {
+        OpenMissionSelect();
+        Game.Tap("Next_Season");
+        Game.Tap("GroupSelectButton");
+        Assert.False(Game.Tap("Group_Season2"));
+    }
+
+    [Fact]
+    public void OlderGroupSelectPagesStayWithinTheSeasons()
+    {
+        OpenMissionSelect();
+        Game.Tap("GroupSelectButton");
+        Game.Tap("OpenLevels_Page");
+        Assert.Equal(1, LevelManager_Data.LevelManager_Page);
+        for (var i = 0; i < 3; i++)
+            Game.Tap("NextPage");
+        Assert.Equal(3, LevelManager_Data.LevelManager_Page);
+        Game.Tap("PrevPage");
+        Assert.Equal(2, LevelManager_Data.LevelManager_Page);
+    }
+
+    [Fact]
     public void LevelRowShowsTheMarksAndTheSelectedLevelFillsTheInfoPanel()
     {
         // Level 1 done in 50 s (target 60) with its crate, level 2 done in 80 s (target 75), level 3 open.

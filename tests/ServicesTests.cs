@@ -34,24 +34,41 @@ public class ServicesTests : Fresh
         Assert.Equal("Done", today.transform.Find("GetText").GetComponent<Text>().text);
     }
 
-    [Fact]
-    public void StatisticsShowTheLifetimeTotals()
+    /// <summary>From a start on the given saves into the statistics screen.</summary>
+    static void OpenStatistics(Action saves)
     {
         EngineHost.Reset();
-        PlayerPrefs.SetFloat("TotalDrivingTime", 5400f);
-        PlayerPrefs.SetFloat("TotalTraveledDistance", 30f);
-        PlayerPrefs.SetInt("TotalCarHit", 4);
-        PlayerPrefs.SetString("Unlocked_2", "0000/");
-        PlayerPrefs.SetString("Unlocked_4", "0000/");
+        saves();
         PlayerPrefs.Save();
         Game.Start();
         Game.Tap("StatisticsButton");
+    }
+
+    [Fact]
+    public void StatisticsShowTheLifetimeTotals()
+    {
+        OpenStatistics(() =>
+        {
+            PlayerPrefs.SetFloat("TotalDrivingTime", 5400f);
+            PlayerPrefs.SetFloat("TotalTraveledDistance", 30f);
+            PlayerPrefs.SetInt("TotalCarHit", 4);
+            PlayerPrefs.SetString("Unlocked_2", "0000/");
+            PlayerPrefs.SetString("Unlocked_4", "0000/");
+        });
 
         Assert.Equal("Driving time = 1H 30M", Shown("TotalDrivingTime"));
         Assert.Equal("Average speed = 20.0 KM/H", Shown("TotalAverageSpeed"));
         Assert.Equal("Distance = 30.000 KM", Shown("TotalTraveledDistance"));
         Assert.Equal("Cars hit = 4", Shown("TotalCarHit"));
         Assert.Equal("Licenses : SEASON 2, SEASON 3.", Shown("AllLicense"));
+    }
+
+    [Fact]
+    public void StatisticsOfAFreshSaveShowNoSpeedAndOnlyTheHeldSeason()
+    {
+        OpenStatistics(() => PlayerPrefs.SetString("Unlocked_4", "0000/"));
+        Assert.Equal("Average speed = 0.0 KM/H", Shown("TotalAverageSpeed"));
+        Assert.Equal("Licenses : SEASON 3.", Shown("AllLicense"));
     }
 
     [Fact]

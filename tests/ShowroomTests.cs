@@ -89,12 +89,9 @@ public class ShowroomTests : Fresh
     {
         OpenShowroom();
         Assert.Null(Find("AdsUnlockCarButton"));
-        // The Ambulance needs 3 videos. Nothing in the showroom hands a car's count on, so the test
-        // sets the state the ad button reads: that car chosen, its count.
+        // The Ambulance needs 3 videos: its icon shows the ads mark and picking it shows the count.
+        Assert.True(Find("Icon_Ambulance/AdsIcon").GetComponent<Image>().enabled);
         Game.Tap("Icon_Ambulance");
-        Data.SelectedCarIconNum = 2;
-        Data.SelectedUnlocedCarsForAds = int.Parse(Unlock(0, 2));
-        EngineHost.RunFrames(2);
         Assert.Equal("3", Txt("AdsCount_Text"));
         Assert.False(Game.Tap("AdsUnlockCarButton"));
 
