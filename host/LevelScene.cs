@@ -51,7 +51,10 @@ public static partial class Scenes
         Add<CarTriggerCounterForStars>(Go("Bumper", car));
 
         // Cameras: the follow camera and the older switchable one.
-        Add<CarCameras1>(Go("Main Camera"), c =>
+        var cam = Go("Main Camera");
+        cam.tag = "MainCamera";
+        Add<Camera>(cam);
+        Add<CarCameras1>(cam, c =>
         {
             c.target = car.transform;
             c.simpleTownes = Asset<Material>("Town");
@@ -76,18 +79,23 @@ public static partial class Scenes
             m.statusBarCheck = bar;
         });
 
-        var crate = Go("Crate_1");
-        crate.transform.position = new Vector3(20, 0, 150);
-        Add<LootBoxPoint>(crate, l =>
+        // The level's crates: as many as the loading level's Argument promises.
+        int.TryParse(LevelManager_Data.Argument, out var crates);
+        for (var i = 1; i <= crates; i++)
         {
-            l.NumLootBoxInMaps = 1;
-            l.IsLootBox = true;
-            l.IsLootBoxMaterial = Asset<Material>("CrateOpen");
-            l.LightBeam = Go("LightBeam", crate);
-            Renderer("Beam", l.LightBeam);
-            l.RotatorIcon = Renderer("Icon", crate).gameObject;
-            l.FX_ExclaimationIcon = Add<ParticleSystem>(Go("FX", crate));
-        });
+            var crate = Go("Crate_" + i);
+            crate.transform.position = new Vector3(20, 0, 120 + 30 * i);
+            Add<LootBoxPoint>(crate, l =>
+            {
+                l.NumLootBoxInMaps = i;
+                l.IsLootBox = true;
+                l.IsLootBoxMaterial = Asset<Material>("CrateOpen");
+                l.LightBeam = Go("LightBeam", crate);
+                Renderer("Beam", l.LightBeam);
+                l.RotatorIcon = Renderer("Icon", crate).gameObject;
+                l.FX_ExclaimationIcon = Add<ParticleSystem>(Go("FX", crate));
+            });
+        }
         var killZone = Go("KillZone");
         killZone.transform.position = new Vector3(0, -20, 0);
         Add<SetDestroyTagOnStart>(killZone);
@@ -152,6 +160,7 @@ public static partial class Scenes
         FinishScreen(finishCanvas, load);
         Add<ConfettiController>(Go("Confetti"), c => c.Confetti = Go("ConfettiFX", c.gameObject));
 
+        City(car, hud);
         if (versus)
             Rival();
         End();

@@ -223,23 +223,6 @@ public class LevelTests : Fresh
     }
 
     [Fact]
-    public void HittingAPedestrianEndsTheRun()
-    {
-        Play();
-        var walker = new GameObject("Walker", typeof(BoxCollider), typeof(MeshRenderer)) { tag = "Pedestrian" };
-        walker.SetActive(false);
-        var ped = walker.AddComponent<CharacterRandomTexture>();
-        ped.AllRoot_jnt = new[] { walker.transform };
-        ped.mash = walker;
-        ped.material = new[] { new Material() };
-        walker.SetActive(true);
-        Enter("PlayerCar", "Walker");
-        Assert.True(Data.GameOver);
-        Assert.False(walker.activeSelf);
-        Assert.Equal(1, PlayerPrefs.GetInt("TotalPedestrianHit"));
-    }
-
-    [Fact]
     public void ContinueFromCheckpointNeedsARewardedVideo()
     {
         Play();

@@ -38,13 +38,10 @@ public class StartTests : Fresh
     {
         foreach (var (level, shown) in new[] { (-1, false), (1, true) })
         {
-            EngineHost.Reset();
             PlayerPrefs.SetInt("QualityLevel", level);
-            var go = Build.Go("Tree");
-            Build.Add<DisableObjectOnLowQuality>(go);
-            Build.End();
-            EngineHost.RunFrames(1);
-            Assert.Equal(shown, go.activeSelf);
+            PlayerPrefs.Save();
+            LevelTests.Play();
+            Assert.Equal(shown, GameObject.Find("Details_HighQuality") != null);
         }
     }
 }
