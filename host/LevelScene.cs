@@ -241,7 +241,10 @@ public static partial class Scenes
         });
         Add<RectTransform>(moveButtons);
         Add<RectTransform>(steerButtons);
-        Add<MousZonePanel>(Go("MouseZone", control));
+        var zone = Add<MousZonePanel>(Go("MouseZone", control));
+        var zoneTrigger = Add<EventTrigger>(zone.gameObject);
+        zoneTrigger.triggers.Add(Entry(EventTriggerType.PointerDown, zone.MoveUp));
+        zoneTrigger.triggers.Add(Entry(EventTriggerType.PointerUp, zone.NoMove));
     }
 
     static Image TouchImage(string name, GameObject parent, float x, float y)
@@ -280,8 +283,8 @@ public static partial class Scenes
         info.VersusBattleEnabled = new[] { crates };
         info.VersusBattleDisabled = new[] { standings };
         Button("ResumeButton", panel, pause.MenuOff);
-        Button("Pause_RestartButton", panel, load._Restart_loadedLevel);
-        Button("Pause_MainMenuButton", panel, load._1_LoadMainMenu);
+        Button("Pause_RestartButton", panel, pause.MenuOff, load._Restart_loadedLevel);
+        Button("Pause_MainMenuButton", panel, pause.MenuOff, load._1_LoadMainMenu);
 
         var types = Add<ControlTypeSwitch>(Go("ControlTypeRow", panel));
         Button("ControlTypeNext", types.gameObject, types.NextControlType);
@@ -330,8 +333,8 @@ public static partial class Scenes
         revenue.CrateCards_2_4 = new Image[4];
         for (var i = 0; i < 4; i++)
             revenue.CrateCards_2_4[i] = CarCard("Card_2_4_" + i, crateMenu);
-        revenue.AdsButton = Go("AdsCrate", crateMenu);
-        Add<Animator>(Button("AdsCrateButton", revenue.AdsButton, revenue.OpenCrateForAds).gameObject);
+        revenue.AdsButton = Button("AdsCrateButton", crateMenu, revenue.OpenCrateForAds).gameObject;
+        Add<Animator>(revenue.AdsButton);
         revenue.CrateButton = Button("OpenCrateButton", crateMenu, revenue.OpenCrate).gameObject;
         Add<Animator>(revenue.CrateButton);
         revenue.NumCrateText = Text("NumCrate_Text", revenue.CrateButton);

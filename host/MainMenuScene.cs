@@ -1,5 +1,6 @@
 // Part of the start, not of the game: the main menu scene's objects.
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using static Build;
@@ -106,7 +107,8 @@ public static partial class Scenes
         var prefabs = Go("Prefabs", null, false);
         var versus = Add<RectTransform>(Go("VersusBattleIcon", prefabs));
         versus.sizeDelta = new Vector2(160, 160);
-        Add<Button>(versus.gameObject);
+        // Its persistent call, which the row's copy keeps: the tap selects the race.
+        Add<Button>(versus.gameObject).onClick.m_PersistentCalls.Add(new PersistentCall { target = versus.gameObject, method = "LoadVersusBattle" });
         Add<VersusBattleButton>(versus.gameObject, v =>
         {
             v.LevelNumTex = Text("LevelNum", versus.gameObject, "VS");

@@ -1,6 +1,6 @@
 // Part of the start, not of the game: the main menu's options canvas (audio, language, eco mode, game mode, pages),
 // the walker menu (MainMenu_Controller, its cameras and tagged objects), the statistics, daily bonus and mode select
-// canvases, and the developer tools.
+// canvases, the developer tools, and the Options scene with the music slider.
 using AutoLocalization;
 using SWS;
 using UnityEngine;
@@ -94,6 +94,19 @@ public static partial class Scenes
         changer.Minus = Button("GameSpeedMinus", dev, changer.MinusTime);
     }
 
+    /// <summary>The options scene that _6_LoadOption loads: the music slider and the volume texts, saved on the way back.</summary>
+    static void Options()
+    {
+        var canvas = Canvas("Options_Canvas");
+        var save = Add<SaveAudioChange>(canvas);
+        var load = Add<LevelManager_LoadLevelFromFunction>(canvas);
+        Add<MusicVolumeSlider>(Add<Slider>(Go("MusicVolumeSlider", canvas)).gameObject);
+        Add<MusicVolumeCoefText>(Text("MusicVolumeCoefText", canvas).gameObject);
+        Add<SoundEffectsVolumeCoefText>(Text("SoundEffectsVolumeCoefText", canvas).gameObject);
+        Button("Options_BackButton", canvas, save.SaveAudio, () => load.BackButtonInLevelManager_string("MainMenu"));
+        End();
+    }
+
     static Text Localized(string name, GameObject parent, string key)
     {
         var text = Text(name, parent);
@@ -149,6 +162,7 @@ public static partial class Scenes
         {
             var value = (i + 1) * 100;
             var day = bonus.Button_Day[i] = Button("Day_" + (i + 1), canvas, () => bonus.GetBonus_button(value));
+            day.interactable = false; // until the calendar opens today's slot
             Add<RectTransform>(day.gameObject);
             var slot = day.gameObject;
             bonus.BackGroundImage[i] = Image("Background", slot);

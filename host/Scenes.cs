@@ -14,6 +14,7 @@ public static partial class Scenes
         EngineHost.RegisterScene(3, "FpsTest", FpsTest);
         EngineHost.RegisterScene(4, "Level_1", () => Level(false));
         EngineHost.RegisterScene(5, "Versus_1", () => Level(true));
+        EngineHost.RegisterScene(6, "Options", Options);
     }
 
     /// <summary>First-run defaults, remote settings and the music player, then on to the main menu.</summary>

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -207,6 +208,20 @@ public class LevelTests : Fresh
     }
 
     [Fact]
+    public void FinishScreenRunsWithoutErrorsWhileTheCrateIsClosed()
+    {
+        Play();
+        DriveTo(300);
+        var log = Log(() =>
+        {
+            Enter("Finish", "PlayerCar");
+            EngineHost.RunSeconds(1);
+        });
+        Assert.True(Go("OpenCrateButton").activeSelf);
+        Assert.DoesNotContain("[error]", log);
+    }
+
+    [Fact]
     public void ExplodingInAKillZoneOffersTheCheckpointRestart()
     {
         Play();
@@ -293,6 +308,22 @@ public class LevelTests : Fresh
     }
 
     [Fact]
+    public void LeavingAPausedLevelByItsButtonsRestoresTimeAndSound()
+    {
+        Play();
+        Game.Tap("PauseButton");
+        Game.Tap("Pause_RestartButton");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1f, AudioListener.volume);
+
+        Game.Tap("PauseButton");
+        Game.Tap("Pause_MainMenuButton", 4);
+        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+        Assert.Equal(1f, AudioListener.volume);
+        Assert.Equal(0.8f, Data.MusicVolume);
+    }
+
+    [Fact]
     public void FollowCameraTurnsForReverseAndFinishAndSeesThroughBuildings()
     {
         Play();
@@ -309,7 +340,7 @@ public class LevelTests : Fresh
         Assert.Equal(1, cam.index);
 
         // Swipe orbit inside the mouse zone.
-        Go("MouseZone").SendMessage("MoveUp");
+        Go("MouseZone").GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(EventSystem.current));
         Input.SetTouches(new Touch { phase = TouchPhase.Began, position = new Vector2(500, 500) });
         EngineHost.RunFrames(1);
         Input.SetTouches(new Touch { phase = TouchPhase.Moved, position = new Vector2(700, 500) });
@@ -442,6 +473,24 @@ public class LevelTests : Fresh
         Play(false);
         Game.Tap("LevelManager:_DeleteSaves");
         Assert.False(PlayerPrefs.HasKey("Unlocked_1"));
+    }
+
+    [Fact]
+    public void AButtonWhoseCallThrowsIsLoggedAndTheGameGoesOn()
+    {
+        // Next level after the season's last one: past the end of the season's list.
+        Game.Start();
+        PlayerPrefs.SetString("Unlocked_1", "0000/0000/0000/0000/0000/");
+        Game.Tap("MissionSelectButton");
+        Game.Tap("Level 5");
+        Game.Tap("Play", 1);
+        DriveTo(300);
+        Enter("Finish", "PlayerCar");
+
+        var log = Log(() => Assert.True(Game.Tap("NextLevelButton")));
+        Assert.Contains("[error] System.ArgumentOutOfRangeException", log);
+        Game.Tap("Finish_RestartButton");
+        Assert.DoesNotContain("[Finish_Canvas]", Game.Screen());
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using SWS;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -50,6 +51,22 @@ public class OptionsTests : Fresh
         Game.Tap("SoundEffectsButton");
         Assert.Equal(0f, PlayerPrefs.GetFloat("SoundEffectsVolume"));
         Assert.True(GameObject.Find("SoundEffectsButton").GetComponent<Image>().enabled);
+    }
+
+    [Fact]
+    public void OptionsSceneSliderShowsAndSavesTheMusicVolume()
+    {
+        LevelTests.Play();
+        Game.Tap("LevelManager:_6_LoadOption");
+        Assert.Equal("Options", SceneManager.GetActiveScene().name);
+
+        GameObject.Find("MusicVolumeSlider").GetComponent<Slider>().value = 0.3f;
+        EngineHost.RunFrames(2);
+        Assert.Equal("30%", Shown("MusicVolumeCoefText"));
+        Assert.Equal(0.3f * 0.65f, GameObject.Find("Music").GetComponent<AudioSource>().volume, 4);
+        Game.Tap("Options_BackButton");
+        Assert.Equal(0.3f, PlayerPrefs.GetFloat("MusicVolume"), 4);
+        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
     }
 
     [Fact]

@@ -211,6 +211,19 @@ public class SeasonsTests : Fresh
         Assert.Equal("86%", Text("SeasonsStatusPercentage"));
     }
 
+    [Fact]
+    public void VersusIconTapSelectsTheRace()
+    {
+        OpenMissionSelect(("Unlocked_1", AllDone), ("Mission_Season1_Data", "50/50/50/50/50/"),
+            ("Unlocked_3", "000000"), ("Mission_VersusBattle_Data", "0/0/0/0/0/0/"), ("Mission_VersusBattle_Data2", "1/0/0/0/0/0/"));
+        Game.Tap("Level 2");
+        Assert.False(Active("VersusBattleInfo"));
+
+        Game.Tap("VersusBattle");
+        Assert.True(Active("VersusBattleInfo"));
+        Assert.Equal("Versus2", LevelManager_Data.LevelManager_LevelNameToLoad);
+    }
+
     [Theory]
     [InlineData(1, "Season1", "SEASON 2")]
     [InlineData(2, "Season2", "SEASON 3")]

@@ -35,6 +35,20 @@ public class ServicesTests : Fresh
     }
 
     [Fact]
+    public void DailyBonusOffersNoSlotOnASecondLaunchTheSameDay()
+    {
+        EngineHost.Reset();
+        PlayerPrefs.SetInt("DailyBonus", DateTime.Now.DayOfYear);
+        PlayerPrefs.SetInt("OpenDayBonus", 1);
+        PlayerPrefs.Save();
+        Game.Start();
+        Game.Tap("DailyBonusButton");
+
+        for (var day = 1; day <= 7; day++)
+            Assert.False(Game.Tap("Day_" + day, 0.1f));
+    }
+
+    [Fact]
     public void StatisticsShowTheLifetimeTotals()
     {
         EngineHost.Reset();

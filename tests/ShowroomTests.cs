@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -137,6 +138,19 @@ public class ShowroomTests : Fresh
         // The won car is previewed with its unlock effect, which marks it as seen.
         Assert.True(Find("UnlockFx").GetComponent<ParticleSystem>().isPlaying);
         Assert.Equal("1", Unlock(won, Data.SelectedCarIconNum));
+    }
+
+    [Fact]
+    public void CrateWindowOffersOtherCarsOnOtherLaunches()
+    {
+        var offers = new HashSet<string>();
+        for (var i = 0; i < 6; i++)
+        {
+            OpenShowroom();
+            Game.Tap("Icon_Fire_Truck");
+            offers.Add(string.Join(",", new[] { "LootBox_1", "LootBox_2", "LootBox_3" }.Select(n => Find(n).GetComponent<Image>().sprite.name)));
+        }
+        Assert.True(offers.Count > 1);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: UnityEngine.Events (UnityAction, UnityEvent): runtime listeners, and
-// persistent ones (set in a scene or prefab) sent by name to their target.
+// persistent ones (set in a scene or prefab) sent by name to their target. As the engine does with an
+// event handler, an exception thrown by a listener is logged and the game goes on.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -46,6 +47,18 @@ namespace UnityEngine.Events
         {
             return listeners.ToArray();
         }
+
+        protected static void Call(Action listener)
+        {
+            try
+            {
+                listener();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
+        }
     }
 
     [Serializable]
@@ -61,7 +74,7 @@ namespace UnityEngine.Events
             InvokePersistent();
             foreach (Delegate d in Snapshot())
             {
-                ((UnityAction)d)();
+                Call(() => ((UnityAction)d)());
             }
         }
     }
@@ -78,7 +91,7 @@ namespace UnityEngine.Events
         {
             foreach (Delegate d in Snapshot())
             {
-                ((UnityAction<T0>)d)(arg0);
+                Call(() => ((UnityAction<T0>)d)(arg0));
             }
         }
     }

@@ -146,10 +146,11 @@ namespace UnityEngine
             return list.ToArray();
         }
 
+        // As in Unity, the object itself is searched even when it is inactive; inactive children are skipped.
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default;
+            return all.Length > 0 ? all[0] : GetComponent<T>();
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)

@@ -351,11 +351,12 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal static System.Random rng = new System.Random(12345);
+        // Seeded anew at each launch, as the engine does.
+        internal static System.Random rng = new System.Random();
 
         internal static void Reseed()
         {
-            rng = new System.Random(12345);
+            rng = new System.Random();
         }
 
 
