@@ -10,18 +10,27 @@ public class ServicesTests : Fresh
 {
     static string Shown(string path) => GameObject.Find(path).GetComponent<Text>().text;
 
+    /// <summary>From a start on the given saves into the screen the button opens.</summary>
+    static void Open(string button, Action saves)
+    {
+        EngineHost.Reset();
+        saves();
+        PlayerPrefs.Save();
+        Game.Start();
+        Game.Tap(button);
+    }
+
     [Theory]
     [InlineData(1, 2, 3)]
     [InlineData(3, 4, 1)]
     [InlineData(1, 7, 1)]
     public void DailyBonusLightsTodaysSlotAndClaimingGreysIt(int daysSinceLast, int slotLast, int slotToday)
     {
-        EngineHost.Reset();
-        PlayerPrefs.SetInt("DailyBonus", DateTime.Now.DayOfYear - daysSinceLast);
-        PlayerPrefs.SetInt("OpenDayBonus", slotLast);
-        PlayerPrefs.Save();
-        Game.Start();
-        Game.Tap("DailyBonusButton");
+        Open("DailyBonusButton", () =>
+        {
+            PlayerPrefs.SetInt("DailyBonus", DateTime.Now.DayOfYear - daysSinceLast);
+            PlayerPrefs.SetInt("OpenDayBonus", slotLast);
+        });
         var today = GameObject.Find("Day_" + slotToday).GetComponent<Button>();
 
         Assert.True(today.interactable);
@@ -34,20 +43,22 @@ public class ServicesTests : Fresh
         Assert.Equal("Done", today.transform.Find("GetText").GetComponent<Text>().text);
     }
 
-    /// <summary>From a start on the given saves into the statistics screen.</summary>
-    static void OpenStatistics(Action saves)
+    [Fact]
+    public void DailyBonusOffersNoSlotOnASecondLaunchTheSameDay()
     {
-        EngineHost.Reset();
-        saves();
-        PlayerPrefs.Save();
-        Game.Start();
-        Game.Tap("StatisticsButton");
+        Open("DailyBonusButton", () =>
+        {
+            PlayerPrefs.SetInt("DailyBonus", DateTime.Now.DayOfYear);
+            PlayerPrefs.SetInt("OpenDayBonus", 1);
+        });
+        for (var day = 1; day <= 7; day++)
+            Assert.False(Game.Tap("Day_" + day, 0.1f));
     }
 
     [Fact]
     public void StatisticsShowTheLifetimeTotals()
     {
-        OpenStatistics(() =>
+        Open("StatisticsButton", () =>
         {
             PlayerPrefs.SetFloat("TotalDrivingTime", 5400f);
             PlayerPrefs.SetFloat("TotalTraveledDistance", 30f);
@@ -66,7 +77,7 @@ public class ServicesTests : Fresh
     [Fact]
     public void StatisticsOfAFreshSaveShowNoSpeedAndOnlyTheHeldSeason()
     {
-        OpenStatistics(() => PlayerPrefs.SetString("Unlocked_4", "0000/"));
+        Open("StatisticsButton", () => PlayerPrefs.SetString("Unlocked_4", "0000/"));
         Assert.Equal("Average speed = 0.0 KM/H", Shown("TotalAverageSpeed"));
         Assert.Equal("Licenses : SEASON 3.", Shown("AllLicense"));
     }
