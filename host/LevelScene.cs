@@ -32,7 +32,7 @@ public static partial class Scenes
         Add<FuelSystem>(car);
         Add<CarColliderCounterForStars>(car, c => c.enabled = false);
         var wheel = Go("Wheel", car);
-        var ragdoll = Go("PedestrianRagdoll", null, false);
+        var ragdoll = EngineHost.Prefab("PedestrianRagdoll");
         Add<CharacterRandomTexture>(ragdoll, p =>
         {
             p.mash = Renderer("Mesh", ragdoll).gameObject;
@@ -45,7 +45,7 @@ public static partial class Scenes
             e.WheelsScript = new[] { Add<Wheel>(wheel) };
             e.Wheels = new[] { wheel };
             e.CarBody = car;
-            e.ExpoldeEffect = Go("ExplosionFX", null, false);
+            e.ExpoldeEffect = EngineHost.Prefab("ExplosionFX");
             e._AxisController = axis;
         });
         Add<CarTriggerCounterForStars>(Go("Bumper", car));

@@ -61,8 +61,7 @@ public class CityTests : Fresh
         Assert.False(ped.activeSelf);
         Assert.True(Data.GameOver);
         Assert.Equal(1, PlayerPrefs.GetInt("TotalPedestrianHit"));
-        var body = (CharacterRandomTexture)Array.Find(Resources.FindObjectsOfTypeAll(typeof(CharacterRandomTexture)), c => ((CharacterRandomTexture)c).Destroy_ped);
-        Assert.Equal(ped.transform.Find("Root_jnt").position, body.transform.position);
+        Assert.Equal(ped.transform.Find("Root_jnt").position, Go("PedestrianRagdoll(Clone)").transform.position);
     }
 
     [Fact]

@@ -228,6 +228,7 @@ public class LevelTests : Fresh
         var log = Log(() => Enter("PlayerCar", "Water"));
         Assert.Contains("LEVEL_FAIL", log);
         Assert.True(Data.GO_ExplodeCar);
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == "ExplosionFX(Clone)" && t.position == Go("PlayerCar").transform.position);
         Assert.False(Go("PlayerCar").GetComponent<AxisCarController>().ActiveControl);
         Assert.NotNull(Go("RestartCheckPoint_Big"));
         Assert.Null(Go("RestartCheckPoint_Landscape"));

@@ -100,6 +100,15 @@ namespace UnityEngine
             FrameEnded = null;
         }
 
+        // A prefab asset, as the editor keeps one outside the scene: it never wakes; Instantiate makes live copies.
+        public static GameObject Prefab(string name)
+        {
+            Engine.makingTemplate++;
+            var go = new GameObject(name);
+            Engine.makingTemplate--;
+            return go;
+        }
+
         public static void RegisterScene(int buildIndex, string name, Action build) => Engine.scenes.Add((buildIndex, name, build));
 
         // Loads at once: every object not kept with DontDestroyOnLoad is destroyed, then the scene's builder runs.
