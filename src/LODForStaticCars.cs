@@ -55,7 +55,7 @@ public class LODForStaticCars : MonoBehaviour
     {
         // Assigned but not read anywhere in the code shown.
         int all = StaticCars.GetLength(0);
-        StaticCars = (FindObjectsOfType(typeof(StaticCarAlarm)) as StaticCarAlarm[]);
+        StaticCars = (FindObjectsOfType(typeof(StaticCarAlarm), true) as StaticCarAlarm[]);
         StaticCars_Active = new int[StaticCars.Length];
 
         if (StaticCars.Length == 0)

@@ -50,9 +50,8 @@ public class LOD_traffic_light : MonoBehaviour {
     public void Start_newTraficLightControl()
     {
         TraficLightControl.GetLength(0);
-        // FindObjectsOfType skips inactive objects, so controllers switched off by this class are
-        // not found again.
-        TraficLightControl = FindObjectsOfType(typeof(TraficLightControl)) as TraficLightControl[];
+        // Inactive objects are included, so controllers switched off by this class are found again.
+        TraficLightControl = FindObjectsOfType(typeof(TraficLightControl), true) as TraficLightControl[];
 
         if (TraficLightControl.Length == 0)
         {
@@ -60,6 +59,7 @@ public class LOD_traffic_light : MonoBehaviour {
         }
 
         TraficLightControlt_Active = new int[TraficLightControl.Length];
+        i = 0;
         while (TraficLightControl.Length >= i + 1)
         {
             TraficLightControl[i].gameObject.SetActive(false);

@@ -51,6 +51,8 @@ public class CityPropsTests : Fresh
     {
         Play();
         Assert.Equal("House Tree_LOD0 ParkedCar TrafficLights", Shown());
+        LODForStaticCars.LOD_Restart_StaticCars = LOD_traffic_light.LOD_Restart_TraficLightControl = true;   // as after more are placed
+        EngineHost.RunFrames(3);
         Go("PlayerCar").transform.position = new Vector3(0, 0, 380);
         EngineHost.RunSeconds(0.5f);
         Assert.Equal("Hill Tree_LOD1 ParkedCar_Far TrafficLights_Far Barrel", Shown());

@@ -78,12 +78,15 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() where T : Object => (T[])FindObjectsOfType(typeof(T));
 
         // Objects on active GameObjects only (disabled components too, as in Unity); the array's element type is the asked type.
-        public static Object[] FindObjectsOfType(Type type)
+        public static Object[] FindObjectsOfType(Type type) => FindObjectsOfType(type, false);
+
+        // includeInactive: objects on inactive GameObjects of the scene too.
+        public static Object[] FindObjectsOfType(Type type, bool includeInactive)
         {
             var found = new List<Object>();
             foreach (GameObject go in Engine.objects)
             {
-                if (!go.activeInHierarchy)
+                if (!includeInactive && !go.activeInHierarchy)
                 {
                     continue;
                 }
