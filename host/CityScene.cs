@@ -149,6 +149,12 @@ public static partial class Scenes
             m.Triggers = new ST_TriggerCheck[0];
             m.LoopMode = ST_MoveBetweenPoints.Loop.Circle;
         });
+        Add<ST_MoveBetweenPoints>(At("Lift", null, -30, 120), m =>   // one way: no loop
+        {
+            m.MovePoints = new[] { At("Lift_Down", null, -30, 120).transform, At("Lift_Up", null, -30, 125).transform };
+            m.Triggers = new ST_TriggerCheck[0];
+            m.MoveTime = 2;
+        });
         Add<ST_QuaternionRotate>(At("SwingingSign", null, -12, 70), q => { q.setDirectionRotation = ST_QuaternionRotate.directionRotation.fwdZ; q.angle = 30; q.speed = 2; });
         Add<ST_Rotate>(At("Windmill", null, -40, 60), r => r.RotateY = 1);
         var sparks = At("Transformer", null, -12, 110);

@@ -25,7 +25,10 @@ public class LODMovedObject : MonoBehaviour {
         {
             // Everything starts hidden, and the sweep reveals the nearby objects over the next
             // frames.
-            Object[i].gameObject.SetActive(false);
+            if (Object[i] != null)
+            {
+                Object[i].gameObject.SetActive(false);
+            }
 
             i++;
         }
@@ -44,7 +47,7 @@ public class LODMovedObject : MonoBehaviour {
             GameCamera = GameObject.FindGameObjectWithTag("MainCamera");
         }
 
-        if (Object[i] != null && GameCamera != null)
+        if (i < Object.Length && Object[i] != null && GameCamera != null)
         {
             if (Vector3.Distance(GameCamera.transform.position, Object[i].transform.position) > SwitchDistance)
             {

@@ -66,8 +66,11 @@ public class Light_onContact : MonoBehaviour
             if (timer > 3000)
             {
                 timer = 0;
-                electro.enableEmission = false;
-                electro.gameObject.SetActive(false);
+                if (electro != null)
+                {
+                    electro.enableEmission = false;
+                    electro.gameObject.SetActive(false);
+                }
                 this.enabled = false;
             }
 

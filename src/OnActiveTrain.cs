@@ -64,7 +64,7 @@ public class OnActiveTrain : MonoBehaviour
       if (this.timer > this.timeAdd[index] && !this.trains[index].activeSelf)
         this.trains[index].SetActive(true);
     }
-    for (int index = 0; index < this.trains.Length; ++index)
+    for (int index = 0; index < this.timeAdd.Length; ++index)
     {
       if (this.timer > this.timeAdd[index] && this.trains[index].activeSelf && !this.trains[0].activeSelf)
       {

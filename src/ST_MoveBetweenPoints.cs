@@ -67,15 +67,21 @@ public class ST_MoveBetweenPoints : MonoBehaviour
 
         switch (LoopMode)
         {
-            // None advances regardless of IsWorking and never wraps, so reaching the last point
-            // makes NextPoint index past the array.
+            // None advances regardless of IsWorking and never wraps: it stays at the last point.
             case Loop.None:
 
                 Offset += Time.deltaTime / MoveTime;
 
                 if (Offset > 1)
                 {
-                    NextPoint();
+                    if (TargetPointNum < MovePositions.Length - 1)
+                    {
+                        NextPoint();
+                    }
+                    else
+                    {
+                        Offset = 1;
+                    }
                 }
 
                 break;

@@ -34,9 +34,9 @@ public class ST_QuaternionRotate : MonoBehaviour
         stop = false;
         currentAngle = angle;
 
-        startPosX = gameObject.transform.eulerAngles.x;
-        startPosY = gameObject.transform.eulerAngles.y;
-        startPosZ = gameObject.transform.eulerAngles.z;
+        startPosX = gameObject.transform.localEulerAngles.x;
+        startPosY = gameObject.transform.localEulerAngles.y;
+        startPosZ = gameObject.transform.localEulerAngles.z;
         if (Trigger == null)
         {
             IsWorking = true;

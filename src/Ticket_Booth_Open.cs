@@ -48,6 +48,8 @@ public class Ticket_Booth_Open : MonoBehaviour
       }
       this.Pole.transform.localEulerAngles = new Vector3(0.0f, 0.0f, (float) this.Angles);
     }
+    else
+      this.timer = 0;
     // Lowering runs only once the trigger is clear, so the pole stays raised for as long as
     // something is inside.
     if (this.TrigerCheck.TrigerActivate || this.Angles == 0)

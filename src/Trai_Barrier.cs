@@ -129,8 +129,8 @@ public class Trai_Barrier : MonoBehaviour
   }
 
   /// <summary>
-  /// Raises the pole one degree per frame; it stops early if Close is set again, and the colliders,
-  /// sound and lamps are switched off after the loop either way.
+  /// Raises the pole one degree per frame; it stops early if Close is set again, leaving the colliders,
+  /// sound and lamps on for the lowering; otherwise they are switched off after the loop.
   /// </summary>
   private IEnumerator CloseBarrier()
   {
@@ -156,6 +156,8 @@ public class Trai_Barrier : MonoBehaviour
         this.Barrier_Pole[index].transform.localEulerAngles = new Vector3(0.0f, 0.0f, this.Angles);
       yield return null;
     }
+    if (this.Close)
+      yield break;
     for (int index = 0; index < this.Barrier_Pole.Length; ++index)
       this.StopColliders[index].gameObject.SetActive(false);
     for (int index = 0; index < 2; ++index)

@@ -22,6 +22,8 @@ public class CityPropsTests : Fresh
                 seen += "|" + Lamps(head);
         }
         Assert.Contains("|RY stop|G|Y|R stop", seen);
+        Assert.DoesNotContain("at ST_MoveBetweenPoints", Log(() => EngineHost.RunSeconds(2)));
+        Assert.Equal(Go("Lift_Up").transform.position, Go("Lift").transform.position);   // the one-way lift rests at its top
         Assert.Null(Go("PointLight"));   // daytime
 
         Enter("PlayerCar", "Pole");
