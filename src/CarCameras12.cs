@@ -40,6 +40,7 @@ public class CarCameras12 : MonoBehaviour {
 
 	private float currentYawRotationAngle;
 	private float wantedYawRotationAngle;
+	private float viewYawAngle;
 
 	private Transform mTransform;
 
@@ -131,13 +132,13 @@ public class CarCameras12 : MonoBehaviour {
 			// Если едем задним ходом, то камера разворачивается
             if (Data.ReversActive == true)
             {
-                // Yaw 180 puts the camera ahead of the vehicle facing back. This runs every frame
-                // and overwrites the yawAngle set by SetCamera.
-                yawAngle   = 180;
+                // Yaw 180 puts the camera ahead of the vehicle facing back. Forward, the yawAngle
+                // set by SetCamera is used.
+                viewYawAngle   = 180;
             }
             else
             {
-                yawAngle = 0;
+                viewYawAngle = yawAngle;
             }
 
 			// Если задействован режим mouseorbit,то камера свободно двигается за машиной
@@ -175,7 +176,7 @@ public class CarCameras12 : MonoBehaviour {
 	            } else {
 
 
-	                wantedYawRotationAngle = mtarget.eulerAngles.y + yawAngle;
+	                wantedYawRotationAngle = mtarget.eulerAngles.y + viewYawAngle;
 	                currentYawRotationAngle = mTransform.eulerAngles.y;
 
 
@@ -190,7 +191,7 @@ public class CarCameras12 : MonoBehaviour {
 	                if (locked)
 	                {
 	                    mTransform.position = mtarget.position;
-	                    mTransform.eulerAngles = new Vector3(mtarget.eulerAngles.x, mtarget.eulerAngles.y + yawAngle, mtarget.eulerAngles.z);
+	                    mTransform.eulerAngles = new Vector3(mtarget.eulerAngles.x, mtarget.eulerAngles.y + viewYawAngle, mtarget.eulerAngles.z);
 	                } else {
 
 	                    float Y = mtarget.position.y + height;

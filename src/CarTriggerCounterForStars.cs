@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Lowers Data.CarHP when the car's trigger hits an untagged object on the default layer, at most
-/// once every 50 fixed steps.
+/// once every 50 fixed steps, never below zero and not while the no-loss power-up is active.
 /// </summary>
 public class CarTriggerCounterForStars : MonoBehaviour
 {
@@ -32,7 +32,7 @@ public class CarTriggerCounterForStars : MonoBehaviour
             Debug.Log("TriggerTouched by - " + Collider.gameObject.name);
             if (TouchedCollider.tag != "NoTriggerCheck")
             {
-                if (TouchedCollider.layer == 0)
+                if (TouchedCollider.layer == 0 && !Data.PowerUp_NoLossSrast && Data.CarHP > 0)
                 {
                     Data.CarHP--;
                     timer = 0;

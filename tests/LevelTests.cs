@@ -129,6 +129,9 @@ public class LevelTests : Fresh
         Assert.Equal(2, Data.CarHP);
         wall.tag = "Untagged";
         Enter("Bumper", "Wall");
+        Assert.Equal(2, Data.CarHP);
+        EngineHost.RunSeconds(15);
+        Enter("Bumper", "Wall");
         Assert.Equal(1, Data.CarHP);
     }
 
@@ -348,6 +351,8 @@ public class LevelTests : Fresh
         Assert.Equal(9f, orbit.height);
         Game.Tap("CameraSwitchButton");
         Assert.Equal(2f, orbit.height);
+        // The lateral view: beside the car, not behind it.
+        Assert.InRange(orbit.transform.position.x - car.position.x, -5.5f, -4.5f);
 
         DriveTo(300);
         Enter("Finish", "PlayerCar");
