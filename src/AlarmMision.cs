@@ -17,7 +17,7 @@ public class AlarmMision : MonoBehaviour {
     void Start() {
         LeftAlarm.SetActive(false);
         RightAlarm.SetActive(false);
-        ChangeMaterial = 1;
+        ChangeMaterial = 0;
     }
 
     /// <summary>

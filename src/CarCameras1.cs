@@ -290,7 +290,7 @@ public class CarCameras1 : MonoBehaviour {
 		target = Data.PlayerCarTransormForCamera;
 	    mtarget = target;
 
-	    if (Data.ReversActive == false && MathLerpCamMove >= 1) {
+	    if (Data.ReversActive == false && MathLerpCamMove >= 1 && mtarget != null) {
 
 			// Folds pitch into 0..180 either way, e.g. 350 gives 10, so nose-up and nose-down tilt
 			// count alike.

@@ -40,9 +40,9 @@ public class CarRotateInAir : MonoBehaviour
 
             if (!isOnGround)
             {
-                // Extra downward push each frame while airborne; being in Update, the total force
-                // depends on frame rate.
-                Car.AddForce(Vector3.down * PowerDown);
+                // Extra downward push while airborne, scaled by the frame's share of a physics step
+                // so the total force does not depend on frame rate.
+                Car.AddForce(Vector3.down * PowerDown * Time.deltaTime / Time.fixedDeltaTime);
             }
         }
     }

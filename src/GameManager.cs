@@ -80,9 +80,10 @@ public class GameManager : MonoBehaviour
 
     public void PowerUp_NoLossSrast()
     {
-        // Picking up the same power-up again while it runs starts a second coroutine on the same
-        // timer, so the timer grows twice as fast and the effect ends early rather than being
-        // extended.
+        // Picking up the same power-up again while it runs restarts its coroutine and timer, so
+        // the effect lasts 15 seconds from the last pick-up.
+        StopCoroutine("IE_PowerUp_NoLossSrast");
+        PU_Timer_NoLossSrast = 0;
         StartCoroutine("IE_PowerUp_NoLossSrast");
 
         NoLossSrast = Data.PowerUp_NoLossSrast = true;
@@ -113,6 +114,8 @@ public class GameManager : MonoBehaviour
 
     public void PowerUp_StopAICars()
     {
+        StopCoroutine("IE_PowerUp_StopAICars");
+        PU_Timer_StopAICars = 0;
         StartCoroutine("IE_PowerUp_StopAICars");
 
         StopAICars = Data.PowerUp_StopAICars = true;
@@ -139,6 +142,8 @@ public class GameManager : MonoBehaviour
 
     public void PowerUp_StopMisionTime()
     {
+        StopCoroutine("IE_PowerUp_StopMisionTime");
+        PU_Timer_StopMision = 0;
         StartCoroutine("IE_PowerUp_StopMisionTime");
 
         StopMisionTime = Data.PowerUp_StopMisionTime = true;

@@ -27,6 +27,7 @@ public class LootBoxPoint : MonoBehaviour {
     private bool stopAnimation = false;
     private float RotatorIcon_Transparency = 1;
     private Material RotatorIconMaterial;
+    private Renderer[] RotatorIconRenderers;
 
     void Awake() {
         string temp = LevelManager_Functions.Get_LootBoxData_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum, NumLootBoxInMaps);
@@ -103,10 +104,13 @@ public class LootBoxPoint : MonoBehaviour {
                     RotatorIcon.transform.localPosition -= rotation * 0.4f;
                 } else {
                     RotatorIcon.transform.localPosition += rotation * 0.6f;
-                    RotatorIcon.gameObject.GetComponent<Renderer>().material = IsLootBoxMaterial;
-                    RotatorIcon.gameObject.GetComponentInChildren<Renderer>().material = IsLootBoxMaterial;
-                    RotatorIcon.gameObject.GetComponent<Renderer>().material.SetFloat("_Transparency", RotatorIcon_Transparency);
-                    RotatorIcon.gameObject.GetComponentInChildren<Renderer>().material.SetFloat("_Transparency", RotatorIcon_Transparency);
+                    // The icon and its children take the loot box material once; each renderer's own
+                    // copy of it then fades.
+                    if (RotatorIconRenderers == null) {
+                        RotatorIconRenderers = RotatorIcon.gameObject.GetComponentsInChildren<Renderer>();
+                        foreach (Renderer iconRenderer in RotatorIconRenderers) iconRenderer.material = IsLootBoxMaterial;
+                    }
+                    foreach (Renderer iconRenderer in RotatorIconRenderers) iconRenderer.material.SetFloat("_Transparency", RotatorIcon_Transparency);
                 }
 
                 // Growing on the width axes while shrinking on z by 0.009 per tick flattens the

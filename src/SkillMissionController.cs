@@ -109,9 +109,9 @@ public class SkillMissionController : MonoBehaviour {
         StartCheckPointDistance = CheckPointDistance;
 
         valueDistance = 1 - CheckPointDistance / StartCheckPointDistance;
-        // This adds minStatusBar instead of deltaStatusBar, unlike FixedUpdate. Example with 4
-        // markers at index 1: 0.25 + Lerp(0.25, 0.5, 0) = 0.5.
-        StatusBar_fill = StatusBar_fillAmount = minStatusBar + Mathf.Lerp(minStatusBar, maxStatusBar, valueDistance);
+        // The same formula as FixedUpdate. Example with 4 markers at index 1: 0.25 + Lerp(0.25,
+        // 0.5, 0) = 0.5.
+        StatusBar_fill = StatusBar_fillAmount = deltaStatusBar + Mathf.Lerp(minStatusBar, maxStatusBar, valueDistance);
     }
 
     /// <summary>
@@ -140,8 +140,8 @@ public class SkillMissionController : MonoBehaviour {
     private void FixedUpdate() {
         if (!RestartPlayerCar) {
             // Within 17 units of the next marker, the target moves one marker ahead and the
-            // distance reference is reset.
-            if (CheckPointDistance < 17f && statusBarCheck != null) {
+            // distance reference is reset; the last marker stays the target.
+            if (CheckPointDistance < 17f && statusBarCheck != null && intCheckPoint + 2 < statusBarCheck.CheckPoint.Count) {
                 intCheckPoint++;
                 if (intCheckPoint >= statusBarCheck.CheckPoint.Count) {
                     // Clamping keeps intCheckPoint + 1 a valid index. Fewer than two markers would
