@@ -138,7 +138,7 @@ public class LevelManager_Functions:MonoBehaviour
 		{
 			if (_LM_LevelsContainer.Groups[i].GroupName == GroupName)
 			{
-				LevelToLoad = _LM_LevelsContainer.Groups[i].SceneObject_[LevelToLoadInt].SceneLoadString;
+				LevelToLoad = _LM_LevelsContainer.Groups[i].SceneObject_[LevelToLoadInt].NameScene;
 			}
 		}
 		LevelManager_Data.LevelManager_SceneNameToLoad = FindSceneName(LevelToLoad);
@@ -190,21 +190,21 @@ public class LevelManager_Functions:MonoBehaviour
 				{
 					if (_LM_LevelsContainer.Groups[i].SceneObject_[ii].UnLocked)
 					{
-						GroupName_data += "0"; 
+						GroupName_data += "0000/"; 
 						GroupName_data_2 += "0/";
 						GroupName_data_3 += "0/";
 					}
 					else
 					{
-						GroupName_data += "*"; 
+						GroupName_data += "****/"; 
 						GroupName_data_2 += "*/";
 						GroupName_data_3 += "3/";
 					}
 				}
+				PlayerPrefs.SetString(GetGroupNameForSave(i, ""),GroupName_data);
+				PlayerPrefs.SetString(GetGroupNameForMissionDataSave(i,""),GroupName_data_2);
+				PlayerPrefs.SetString(GetGroupNameForMissionData2Save(i,""),GroupName_data_3);
 			}
-			PlayerPrefs.SetString(GetGroupNameForSave(i, ""),GroupName_data);
-			PlayerPrefs.SetString(GetGroupNameForMissionDataSave(i,""),GroupName_data_2);
-			PlayerPrefs.SetString(GetGroupNameForMissionData2Save(i,""),GroupName_data_3);
 		}
 	}
     //========<<<<<<<<< UnLockGroup >>>>>>>>>>>==============  
@@ -265,7 +265,7 @@ public class LevelManager_Functions:MonoBehaviour
 		string GroupName_data = PlayerPrefs.GetString(GetGroupNameForSave(i,""));
 		string GroupName_data_2 = PlayerPrefs.GetString(GetGroupNameForMissionDataSave(i,""));
 		string GroupName_data_3 = PlayerPrefs.GetString(GetGroupNameForMissionData2Save(i,""));
-		int length = GetLengthCharSaveforPlayerPrefs(GroupName_data_2)-1;
+		int length = GetLengthCharSaveforPlayerPrefs(GroupName_data_2);
 		UI_MissionSelectMenu.Ads_data = new int[length];
 		for(int x=0; x < UI_MissionSelectMenu.Ads_data.Length; x++)
 		{
@@ -375,7 +375,7 @@ public class LevelManager_Functions:MonoBehaviour
 	}
 	public	void UnlockNextGroupByXP_pub(  string GroupName, float YouXP )
 	{
-		UnlockNextGroupByXP(GroupName,0);       
+		UnlockNextGroupByXP(GroupName,YouXP);       
 	}
 
 	                       //========<<<<<<<<< UnLock Level >>>>>>>>>>>==============
@@ -684,15 +684,16 @@ public class LevelManager_Functions:MonoBehaviour
 			string GroupName_data = PlayerPrefs.GetString(GetGroupNameForSave(GroupNum,""));
 			string GroupName_data_2 = PlayerPrefs.GetString(GetGroupNameForMissionDataSave(GroupNum,""));
 			string GroupName_data_3 = PlayerPrefs.GetString(GetGroupNameForMissionData2Save(GroupNum,""));
-			if (LevelNum+1 > GroupName_data.Length)
+			if (LevelNum+1 > GetLengthCharSaveforPlayerPrefs(GroupName_data_2))
 			{
-				GroupName_data = GroupName_data + "0"; 
+				GroupName_data = GroupName_data + "0000/"; 
 				GroupName_data_2 += "0/";
 				GroupName_data_3 += "0/";
 				PlayerPrefs.SetString(GetGroupNameForSave(GroupNum, ""),GroupName_data);
 				PlayerPrefs.SetString(GetGroupNameForMissionDataSave(GroupNum,""),GroupName_data_2);
 				PlayerPrefs.SetString(GetGroupNameForMissionData2Save(GroupNum,""),GroupName_data_3);
 			}
+			else UnlockLevel(_LM_LevelsContainer.Groups[GroupNum].GroupName, LevelNum+1);
 		}
 	}
     //========<<<<<<<<< IS NEXT GROUP (УКАЗАННОГО НОМЕРА) >>>>>>>>>>>==============  
@@ -770,7 +771,8 @@ public class LevelManager_Functions:MonoBehaviour
 		GroupNum++;
 		if (IsNextGroup_Mode(GroupNum,false))
 		{
-		   PlayerPrefs.SetInt(GetGroupNameForSave(FindGroupNumForMode(0, _LM_ModeLevelGroups.ModeObject_[GroupNum].GroupName), ""), 0);
+		   UnlockGroup(_LM_ModeLevelGroups.ModeObject_[GroupNum].GroupName);
+		   UnlockLevel(_LM_ModeLevelGroups.ModeObject_[GroupNum].GroupName, 1);
 		}
 	}
 	public	void UnlockNext_Mode_Nostatic(  int GroupNum)

@@ -464,6 +464,9 @@ public class LevelTests : Fresh
         Assert.Equal("2", Go("GameUI_Canvas").GetComponent<GameUiController>().startLevelNum.text);
         Game.Tap("LevelManager:Restart_Non_Static");
         Assert.Equal("Season12", LevelManager_Data.LevelManager_LevelNameToLoad);
+        Go("LevelManager").GetComponent<LevelManager_Functions>().LoadLevelBySceneNumInGroup_NonStatic("2", "Season1");
+        EngineHost.RunSeconds(2);
+        Assert.Equal("Season13", LevelManager_Data.LevelManager_LevelNameToLoad);
         Game.Tap("LevelManager:NexLvlv");
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 

@@ -215,6 +215,28 @@ public class SeasonsTests : Fresh
     }
 
     [Fact]
+    public void UnlockStaticsKeepSavesAndWriteTheSlashFormat()
+    {
+        Game.Start();
+        LevelManager_Functions.UnLockedAll_UnUnLockedLevels_inPlayerPrefs();
+        Assert.Equal("0000/****/****/****/****/", PlayerPrefs.GetString("Unlocked_1"));
+        LevelManager_Functions.UnlockNextLevel(1, 1);
+        LevelManager_Functions.UnLockedAll_UnUnLockedLevels_inPlayerPrefs();
+        LevelManager_Functions.AddUnlockGroup("Season1");
+        Assert.Equal("0000/0000/****/****/****/", PlayerPrefs.GetString("Unlocked_1"));
+        LevelManager_Functions.AddUnlockGroup("Season3");
+        Assert.Equal("****/****/****/****/****/", PlayerPrefs.GetString("Unlocked_4"));
+
+        Assert.True(Game.Tap("MissionSelectButton"));
+        UnityEngine.Object.FindObjectOfType<LevelManager_Functions>().UnlockNextGroupByXP_pub("Season1", 500);
+        Assert.False(PlayerPrefs.HasKey("Unlocked_2"));
+        LevelManager_Functions.UnlockNextGroup_Mode(0);
+        Assert.StartsWith("0000/****/", PlayerPrefs.GetString("Unlocked_2"));
+        Game.Tap("Next_Season");
+        Assert.True(Active("Play"));
+    }
+
+    [Fact]
     public void VersusBattleLoadsAnUnplayedRaceAndCountsTheWin()
     {
         // Season 1 done; of its races (1 and 2) the first is played already.
