@@ -66,7 +66,7 @@ public static partial class Scenes
         var station = Go("StationTrains");
         Add<TrainSetActive>(station, t => { t.trains = new[] { Go("StationTrain_1", station, false), Go("StationTrain_2", station, false) }; t.activeRun = true; });
 
-        // Walkers (job 22): the pool's prefab (sensor, random look, animator values, agent) and their path at 170.
+        // Walkers (job 22): the pool's prefab (sensor, random look, animator values, agent), their path at 170 and a bus stop.
         var walker = Go("Pedestrian", null, false);
         walker.tag = "Pedestrian";
         Add<BoxCollider>(walker);
@@ -99,6 +99,7 @@ public static partial class Scenes
             s.distanceAddClone = 200;
             s.distanceDestroy = 250;
         });
+        At("BusStop", null, -20, 120).transform.eulerAngles = new Vector3(0, 330, 0);   // where a bus lets walkers out
 
         // Props (job 23): a crossing at 50 with a pole that can be knocked down, a hydrant, a lamp, parked cars, a toll gate.
         var crossing = At("TrafficLights", null, 0, 50);

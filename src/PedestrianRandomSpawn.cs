@@ -136,7 +136,7 @@ public class PedestrianRandomSpawn : MonoBehaviour
         {
             timer = 0;
 
-            float distance2 = Vector3.Distance(Camera.position, (location.transform.position - Camera.position));
+            float distance2 = Vector3.Distance(Camera.position, location.transform.position);
             float distance3 = Vector3.Distance(Camera.position, location.transform.position);
 
             RaycastHit hit;
@@ -211,12 +211,15 @@ public class PedestrianRandomSpawn : MonoBehaviour
     Quaternion rotat;
 
     /// <summary>
-    /// OnDestroy first destroys every pooled and earlier bus pedestrian. Then 0 to 3 new ones are
+    /// First destroys the earlier bus pedestrians; the pool keeps walking. Then 0 to 3 new ones are
     /// spawned, and a roll of 0 still yields one.
     /// </summary>
     public void SpawnForBus(Transform location)
     {
-        OnDestroy();
+        for (int i = 0; i < PedestrianForBus.Length; i++)
+        {
+            Destroy(PedestrianForBus[i]);
+        }
         BusSpawnCount = Random.Range(0,4);
         BusSpawnClone = 0;
 
@@ -238,14 +241,14 @@ public class PedestrianRandomSpawn : MonoBehaviour
         float Angle = Mathf.Abs(location.transform.eulerAngles.y);
         rotat = Quaternion.identity;
 
-        if (Angle >= 0 && Angle < 45)
+        if ((Angle >= 0 && Angle < 45) || Angle >= 325)
         {
             posit = location.transform.position + Vector3.right * 4f + Vector3.forward * forwardRange[BusSpawnClone];
         }
         else if (Angle >= 45 && Angle < 135)
         {
             posit = location.transform.position - Vector3.forward * 4f + Vector3.right * forwardRange[BusSpawnClone];
-            rotat.y = 180;
+            rotat = Quaternion.Euler(0, 180, 0);
         }
         else if (Angle >= 135 && Angle < 225)
         {
@@ -266,7 +269,7 @@ public class PedestrianRandomSpawn : MonoBehaviour
     }
 
     /// <summary>
-    /// Also called from SpawnForBus to clear existing pedestrians.
+    /// Destroys the pool and the bus pedestrians with the spawner.
     /// </summary>
     void OnDestroy()
     {

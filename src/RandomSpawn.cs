@@ -65,7 +65,10 @@ public class RandomSpawn : MonoBehaviour {
 
     public void OnEnable() {
 
-        InstantiateWaypoints = new AIRandomTraficWaypointsContainer[WaypointsContainers.Length];
+        if (InstantiateWaypoints == null || InstantiateWaypoints.Length != WaypointsContainers.Length)
+        {
+            InstantiateWaypoints = new AIRandomTraficWaypointsContainer[WaypointsContainers.Length];
+        }
         AICarContainer = FindObjectOfType(typeof(AICarContainer)) as AICarContainer;
         Camera = GameObject.FindGameObjectWithTag("MainCamera").transform;
         layerMaskAI = LayerMask.GetMask("Default");
@@ -166,7 +169,7 @@ public class RandomSpawn : MonoBehaviour {
             if (WaypointsContainers[PlayerLocation - 1] != null)
             {
                 // Reuses the copy made on an earlier enable instead of instantiating a second one.
-                if (InstantiateWaypoints[PlayerLocation - 1] != WaypointsContainers[PlayerLocation - 1])
+                if (InstantiateWaypoints[PlayerLocation - 1] == null)
                 {
                     InstantiateWaypoints[PlayerLocation - 1] = Instantiate(WaypointsContainers[PlayerLocation - 1]);
                     DontDestroyOnLoad(InstantiateWaypoints[PlayerLocation - 1].gameObject);
@@ -177,8 +180,11 @@ public class RandomSpawn : MonoBehaviour {
             NewSpawnWaypointInLevel();
         };
         // Must run after AI_Cars_prefab is filled, because the pool is instantiated from it. At
-        // least one car type has to be enabled.
-        InitAwake();
+        // least one car type has to be enabled. An earlier enable's pool is kept.
+        if (Clone == null || Clone.Length == 0)
+        {
+            InitAwake();
+        }
     }
 
     public void InitAwake()
@@ -278,7 +284,8 @@ public class RandomSpawn : MonoBehaviour {
             {
                 iWay = 0;
             };
-            float Distance = Vector3.Distance(Camera.position, SpawnWaypointInLevel[iWay].transform.position);
+            // With no spawn waypoints the distance stays 0, so nothing is listed.
+            float Distance = SpawnWaypointInLevel.Length != 0 ? Vector3.Distance(Camera.position, SpawnWaypointInLevel[iWay].transform.position) : 0;
             // Candidates lie in a ring around the camera, 50 to 80 units with the defaults. A
             // point is dropped only once it is beyond distanceAddClone, so one that comes closer
             // than MinDistance stays listed.
@@ -298,7 +305,8 @@ public class RandomSpawn : MonoBehaviour {
                 timer++;
                 randomPick = Random.Range(0, CloneLocation.Count);
             };
-            if (timer == timeAddClone)
+            // The timer stays here while the list is empty, so randomPick is bounds-checked.
+            if (timer == timeAddClone && randomPick < CloneLocation.Count)
             {
                 if (location == CloneLocation[randomPick])
                 {
@@ -442,10 +450,11 @@ public class RandomSpawn : MonoBehaviour {
     public void NewSpawnWaypointInLevel()
     {
         // Spawn_waypointcount should equal the number of waypoints tagged SpawnWaypoint that have
-        // a TrigerCheck. More overflows the array; fewer leaves null entries.
-        SpawnWaypointInLevel = new Transform[InstantiateWaypoints[PlayerLocation - 1].Spawn_waypointcount];
+        // a TrigerCheck. More overflows the array; fewer leaves null entries. A location without a
+        // container has none.
+        SpawnWaypointInLevel = new Transform[InstantiateWaypoints[PlayerLocation - 1] != null ? InstantiateWaypoints[PlayerLocation - 1].Spawn_waypointcount : 0];
         All_SpawnWaypointInLevel = 0;
-        for (int i = 0; i < InstantiateWaypoints[PlayerLocation - 1].waypoints.Count; i++)
+        for (int i = 0; InstantiateWaypoints[PlayerLocation - 1] != null && i < InstantiateWaypoints[PlayerLocation - 1].waypoints.Count; i++)
         {
             if (InstantiateWaypoints[PlayerLocation - 1].waypoints[i].GetComponent<TrigerCheck>() != null && InstantiateWaypoints[PlayerLocation - 1].waypoints[i].tag == "SpawnWaypoint")
             {

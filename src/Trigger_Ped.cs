@@ -55,7 +55,7 @@ public GameObject Pedestrian;
             {
                 // A knocked-over light gets this trigger too, so the falling pole can knock over
                 // further props and pedestrians.
-                col.gameObject.AddComponent<Trigger_Ped>();
+                col.gameObject.AddComponent<Trigger_Ped>().Pedestrian = Pedestrian;
             }
             col.GetComponent<Light_onContact>().enabled = true;
             col.GetComponent<Light_onContact>().Contact();
@@ -67,7 +67,7 @@ public GameObject Pedestrian;
             col.gameObject.AddComponent<Rigidbody>();
             col.GetComponent <Rigidbody >().mass = 100;
             col.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
-            col.gameObject.AddComponent<Trigger_Ped>();
+            col.gameObject.AddComponent<Trigger_Ped>().Pedestrian = Pedestrian;
         }
 
         
@@ -89,7 +89,7 @@ public GameObject Pedestrian;
             }
             if(collision.gameObject.GetComponent<Trigger_Ped>() == null)
             {
-                collision.gameObject.AddComponent<Trigger_Ped>();
+                collision.gameObject.AddComponent<Trigger_Ped>().Pedestrian = Pedestrian;
             }
         }
     }

@@ -39,13 +39,28 @@ public class CityTests : Fresh
         Assert.Equal((0f, 1f), (loop.GetComponent<CarControllerPretty>().AccelInput, loop.GetComponent<CarControllerPretty>().FootbrakeInput));
         Go("TrafficRemovalZone").SendMessage("OnTriggerEnter", loop.transform.Find("Body").GetComponent<Collider>());
         Assert.False(loop.activeSelf);
+
+        // Disabled and enabled again, the spawner keeps its pool and its route copy.
+        var copy = spawn.InstantiateWaypoints[0];
+        spawn.enabled = false;
+        spawn.enabled = true;
+        Assert.True(spawn.Clone[0] == car && spawn.InstantiateWaypoints[0] == copy);
+
+        // The car leaves; the camera drives off just as the spawn point is picked: the spawner waits.
+        car.transform.position = new Vector3(0, 0, -1000);
+        var point = copy.waypoints[0].GetComponent<BoxCollider>();
+        for (var n = 0; n < 60 && !point.enabled; n++)
+            EngineHost.RunFrames(1);
+        Go("PlayerCar").transform.position = Go("Main Camera").transform.position = new Vector3(0, 0, -300);
+        Assert.DoesNotContain("RandomSpawn.FixedUpdate", Log(() => EngineHost.RunFrames(3)));
     }
 
     [Fact]
     public void WalkersWalkTheirPathStopForTheCarAndFallWhenHit()
     {
         Play();
-        var ped = Go("Pedestrians").GetComponent<PedestrianRandomSpawn>().Clone[1];
+        var walkers = Go("Pedestrians").GetComponent<PedestrianRandomSpawn>();
+        var ped = walkers.Clone[1];
         var agent = ped.GetComponent<NavMeshAgent>();
         Assert.Equal((true, 170f, 2f), (ped.activeSelf, ped.transform.position.z, agent.speed));
         Assert.True(ped.transform.Find("Model_A").gameObject.activeSelf ^ ped.transform.Find("Model_B").gameObject.activeSelf);
@@ -62,6 +77,18 @@ public class CityTests : Fresh
         Assert.True(Data.GameOver);
         Assert.Equal(1, PlayerPrefs.GetInt("TotalPedestrianHit"));
         Assert.Equal(ped.transform.Find("Root_jnt").position, Go("PedestrianRagdoll(Clone)").transform.position);
+
+        // A pole the car knocked over fells the other walker too.
+        Enter("PlayerCar", "Pole");
+        var other = walkers.Clone[0];
+        Go("Pole").SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
+        Assert.Equal((false, 2), (other.activeSelf, PlayerPrefs.GetInt("TotalPedestrianHit")));
+
+        // A bus at the stop (yaw 330) lets walkers out on its right; the city's walkers stay.
+        walkers.SpawnForBus(Go("BusStop").transform);
+        Assert.Equal(new Vector3(-16, 0.15f, 119), walkers.PedestrianForBus[0].transform.position);
+        EngineHost.RunFrames(2);
+        Assert.True(ped != null && other != null);
     }
 
     [Fact]
