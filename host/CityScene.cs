@@ -12,18 +12,20 @@ public static partial class Scenes
     static void City(GameObject car, GameObject hud)
     {
         // Traffic (job 21): the pool's prefab, a random route copied by the spawner, a loop car, a removal zone.
+        // The route: W0 spawns, W1..W10 lead up the road (W1 limit 2, W10 limit 3), W11 is a parking place.
         Add<AICarContainer>(Go("AICarContainer"), c => c.TestcarsContainer = new[] { TrafficCar("TrafficCar", false) });
         var route = Go("TrafficWaypoints", null, false);
-        var w0 = At("W0", route, 10, 160);
-        var w1 = At("W1", route, 20, 175);
-        var w2 = At("W2", route, 20, 200);
+        var points = new Transform[12];
+        for (var i = 0; i < points.Length; i++)
+            points[i] = At("W" + i, route, i == 0 ? 10 : 20, i == 0 ? 160 : 172.5f + 2.5f * i).transform;
+        var w0 = points[0].gameObject;
+        var w11 = points[11].gameObject;
         w0.tag = "SpawnWaypoint";
         Add<BoxCollider>(w0, b => b.enabled = false);
         Add<TrigerCheck>(w0);
-        Add<RandomWaypoints>(w0, w => w.way = new[] { w1.transform });
-        Add<RandomWaypoints>(w1, w => { w.way = new[] { w2.transform }; w.MaxSpeedInWay = 2; });
-        Add<RandomFinishWaypoint>(w2, w => { w.thisTransform = w2.transform; w.way = new Transform[0]; w.parkingPlace = true; });
-        var points = new[] { w0.transform, w1.transform, w2.transform };
+        for (var i = 0; i < 11; i++)
+            Add<RandomWaypoints>(points[i].gameObject, w => { w.way = new[] { points[i + 1] }; w.MaxSpeedInWay = i == 1 ? 2 : i == 10 ? 3 : 1; });
+        Add<RandomFinishWaypoint>(w11, w => { w.thisTransform = w11.transform; w.way = new Transform[0]; w.parkingPlace = true; });
         Add<AITraficWaypointsContainer>(route, c => c.waypoints.AddRange(points));
         var container = Add<AIRandomTraficWaypointsContainer>(route, c => c.waypoints.AddRange(points));
         Add<RandomSpawn>(Go("RandomSpawn"), s =>
@@ -209,7 +211,7 @@ public static partial class Scenes
         return go;
     }
 
-    // A traffic car: controller, both navigators (the loop car drives the loop route), front and rear sensors.
+    // A traffic car: controller, its navigator (the loop car has both and drives the loop route), front and rear sensors.
     static GameObject TrafficCar(string name, bool loop)
     {
         var car = Go(name, null, loop);
@@ -232,7 +234,8 @@ public static partial class Scenes
             a.AiGroupNum = 1;
         });
         Add<AIRandomNavigation>(car, n => n.enabled = !loop);
-        Add<AICircleNavigation>(car);
+        if (loop)
+            Add<AICircleNavigation>(car);
         return car;
     }
 

@@ -29,10 +29,11 @@ public class AICircleNavigation  : MonoBehaviour {
         WayPoinCount = RCCAIWaypointsContainer.waypointcount;
         waypointsContainerNew = new Transform[WayPoinCount];
         waypointsContainer = FindObjectOfType(typeof(RCCAIWaypointsContainer)) as RCCAIWaypointsContainer;
+        waypointsContainer.waypoints.CopyTo(0, waypointsContainerNew, 0, WayPoinCount);
         // Finds the waypoint within 5 units of the car and rebuilds the route starting just after
         // it, wrapping to index 0. With 5 waypoints and the car at waypoint 2, the new order is 3,
-        // 4, 0, 1, 2.
-        for (int y = 0; y <= WayPoinCount; y++)
+        // 4, 0, 1, 2. With no waypoint that near, the route keeps the container's order.
+        for (int y = 0; y < WayPoinCount; y++)
         {
           float distanceWay = Vector3.Distance(waypointsContainer.waypoints[currentWaypoint].position, transform.position);
             currentWaypoint = (currentWaypoint + 1) % WayPoinCount;
@@ -94,7 +95,7 @@ public class AICircleNavigation  : MonoBehaviour {
             // The look-ahead wraps before the target does.
             if (currentWaypointNew >= WayPoinCount)
             {
-                currentWaypointNew = 1;
+                currentWaypointNew = currentWaypointNew % WayPoinCount;
             }
 
                 // Returning to index 0 counts one full lap of the rebuilt route.

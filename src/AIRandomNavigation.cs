@@ -92,8 +92,8 @@ public class AIRandomNavigation : MonoBehaviour {
         if (AICarController.nextWaypointPosition.magnitude < AICarController.nextWaypointPassRadius && waypointsCont[waypointsInt] != null)
         {
             
-            // A finish waypoint becomes slot 0 and the chain is drawn again. Here each speed is
-            // stored one slot after its waypoint.
+            // A finish waypoint becomes slot 0 and the chain is drawn again, each speed at its
+            // waypoint's slot as in waypointsIntion.
             if (waypointsCont[waypointsInt].GetComponent<RandomFinishWaypoint>() != null)
             {
               waypointsCont[0] = waypointsCont[waypointsInt];
@@ -106,7 +106,7 @@ public class AIRandomNavigation : MonoBehaviour {
                 {
                     waypointsCont[j].GetComponent<RandomWaypoints>().randomWay();
                     waypointsCont[j + 1] = waypointsCont[j].GetComponent<RandomWaypoints>().randomWayTransform;
-                    waypointsMaxSpeed[j + 1] = waypointsCont[j].GetComponent<RandomWaypoints>().MaxSpeedInWay;
+                    waypointsMaxSpeed[j] = waypointsCont[j].GetComponent<RandomWaypoints>().MaxSpeedInWay;
 
 
 
@@ -115,7 +115,7 @@ public class AIRandomNavigation : MonoBehaviour {
                 {
                     waypointsCont[j].GetComponent<RandomFinishWaypoint>().randomWay();
                     waypointsCont[j + 1] = waypointsCont[j].GetComponent<RandomFinishWaypoint>().randomWayTransform;
-                    waypointsMaxSpeed[j + 1] = waypointsCont[j].GetComponent<RandomFinishWaypoint>().MaxSpeedInWay;
+                    waypointsMaxSpeed[j] = waypointsCont[j].GetComponent<RandomFinishWaypoint>().MaxSpeedInWay;
                 }
 
 
@@ -158,11 +158,13 @@ public class AIRandomNavigation : MonoBehaviour {
                     {
                         waypointsCont[i].GetComponent<RandomWaypoints>().randomWay();
                         waypointsCont[i + 1] = waypointsCont[i].GetComponent<RandomWaypoints>().randomWayTransform;
+                        waypointsMaxSpeed[i] = waypointsCont[i].GetComponent<RandomWaypoints>().MaxSpeedInWay;
                     }
                     else if (waypointsCont[i].GetComponent<RandomFinishWaypoint>() != null)
                     {
                         waypointsCont[i].GetComponent<RandomFinishWaypoint>().randomWay();
                         waypointsCont[i + 1] = waypointsCont[i].GetComponent<RandomFinishWaypoint>().randomWayTransform;
+                        waypointsMaxSpeed[i] = waypointsCont[i].GetComponent<RandomFinishWaypoint>().MaxSpeedInWay;
                     }
 
 

@@ -524,6 +524,7 @@ public class AITraficCarController : MonoBehaviour
             {
                 if (hit.collider.tag == "StopCollider")
                 {
+                    newinputSteer1 = 0f;
                 }
                 else if (hit.collider.tag == "Car_bot")
                 {
@@ -551,6 +552,7 @@ public class AITraficCarController : MonoBehaviour
             {
                 if (hit.collider.tag == "StopCollider")
                 {
+                    newinputSteer4 = 0f;
                 }
                 else if (hit.collider.tag == "Car_bot")
                 {
@@ -603,6 +605,7 @@ public class AITraficCarController : MonoBehaviour
                   {
                       if (hit.collider.tag == "StopCollider")
                       {
+                          newinputSteer5 = 0f;
                       }
                       else if (hit.collider.tag == "Car_bot")
                       {
@@ -630,6 +633,7 @@ public class AITraficCarController : MonoBehaviour
                  {
                      if (hit.collider.tag == "StopCollider")
                      {
+                         newinputSteer6 = 0f;
                      }
                      else if (hit.collider.tag == "Car_bot")
                      {
@@ -667,6 +671,7 @@ public class AITraficCarController : MonoBehaviour
         {
             if (hit.collider.tag == "StopCollider")
             {
+                newinputSteer3 = 0f;
                 StopCollider(hit, StopColDistMilt);
                 // Set after the call, so the retag in StopCollider happens from the second
                 // consecutive step on.
@@ -703,6 +708,7 @@ public class AITraficCarController : MonoBehaviour
         {
             if (hit.collider.tag == "StopCollider")
             {
+                newinputSteer2 = 0f;
             }
             else if (hit.collider.tag == "Car_bot")
             {
@@ -870,8 +876,8 @@ public class AITraficCarController : MonoBehaviour
     }
 
     /// <summary>
-    /// Final parked state: handbrake on, sound stopped, this script, the car controller and both
-    /// navigators disabled, and FinishParkingAI set.
+    /// Final parked state: handbrake on, sound stopped, this script, the car controller and the
+    /// navigators it has disabled, and FinishParkingAI set.
     /// </summary>
     public void ParkingAI()
     {
@@ -885,8 +891,14 @@ public class AITraficCarController : MonoBehaviour
 
         GetComponent<AITraficCarController>().enabled = false;
         carControllerPretty.enabled = false;
-        GetComponent<AIRandomNavigation>().enabled = false;
-        GetComponent<AICircleNavigation>().enabled = false;
+        if (GetComponent<AIRandomNavigation>() != null)
+        {
+            GetComponent<AIRandomNavigation>().enabled = false;
+        }
+        if (GetComponent<AICircleNavigation>() != null)
+        {
+            GetComponent<AICircleNavigation>().enabled = false;
+        }
 
         FinishParkingAI = true;
         

@@ -43,7 +43,10 @@ public class AITraficWaypointsContainer : MonoBehaviour
             Gizmos.color = new Color(0, 1f, 1f, 0.3f);
 
 
-            Gizmos.DrawSphere(waypoints[i].transform.position, 0.5f);
+            if (waypoints[i])
+            {
+                Gizmos.DrawSphere(waypoints[i].transform.position, 0.5f);
+            }
 
 
             if (i < waypoints.Count - 1 && waypoints[i] && waypoints[i + 1] && waypoints.Count > 0)
@@ -56,7 +59,7 @@ public class AITraficWaypointsContainer : MonoBehaviour
                 }
                 
                 // Also draws the closing segment from last to first, so the route shows as a loop.
-                if (i < (waypoints.Count - 2))
+                if (i < (waypoints.Count - 2) && waypoints[waypoints.Count - 1] && waypoints[0])
                 {
                     Gizmos.DrawLine(waypoints[(waypoints.Count-1)].position, waypoints[0].position);
                 }

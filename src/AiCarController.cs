@@ -133,8 +133,8 @@ public class AiCarController : MonoBehaviour
         drivetrain.body.transform.rotation = waypointsCont[SavePoint].rotation;
         drivetrain.body.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
         drivetrain.body.GetComponent<AerodynamicResistance>().dragForce = 0;
-        // SavePoint + 1 must be a valid index, or Navigation fails on its first lookup.
-        waypointsInt = SavePoint + 1;
+        // The target is the waypoint after the save point, or the save point itself when it is the last.
+        waypointsInt = Mathf.Clamp(SavePoint + 1, 0, waypointsCont.Length - 1);
 
         LateStartAI = false;
         AI_Destroy = false;
@@ -246,7 +246,7 @@ public class AiCarController : MonoBehaviour
             drivetrain.body.GetComponent<AerodynamicResistance>().dragForce = 1000;
             drivetrain.body.transform.position = waypointsCont[SavePoint].position + new Vector3(0, 4, 0);
             drivetrain.body.transform.rotation = waypointsCont[SavePoint].rotation;
-            waypointsInt = SavePoint + 1;
+            waypointsInt = Mathf.Clamp(SavePoint + 1, 0, waypointsCont.Length - 1);
             MoveForvard = true;
             MoveBrake = false;
             MoveRear = false;

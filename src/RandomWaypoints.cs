@@ -10,6 +10,7 @@ public class RandomWaypoints : MonoBehaviour {
     public Transform randomWayTransform;
     public bool brakeZone;
     public int MaxSpeedInWay = 1;
+    private int botsInside;
 
     public void randomWay() {
         if (way.Length != 0) {
@@ -22,13 +23,15 @@ public class RandomWaypoints : MonoBehaviour {
 
     void OnTriggerEnter(Collider other) {
         if (other.gameObject.tag == "Car_bot") {
+            botsInside++;
             brakeZone = true;
         }
     }
 
     void OnTriggerExit(Collider other) {
         if (other.gameObject.tag == "Car_bot") {
-            brakeZone = false;
+            botsInside--;
+            brakeZone = botsInside > 0;
         }
     }
 }

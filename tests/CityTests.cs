@@ -21,9 +21,17 @@ public class CityTests : Fresh
         car.transform.position = route[1].position;
         EngineHost.RunFrames(3);
         Assert.Equal(2, ai.WayMaximumSpeed);
-        car.transform.position = route[2].position;
+        // Its ten-slot route is drawn on from W10: W10's limit, then the finish's where it parks (it has no loop navigator).
+        for (var i = 2; i <= 10; i++)
+        {
+            car.transform.position = route[i].position;
+            EngineHost.RunFrames(3);
+        }
+        Assert.Equal(3, ai.WayMaximumSpeed);
+        car.transform.position = route[11].position;
         EngineHost.RunFrames(3);
         Assert.True(ai.FinishParkingAI && drive.HandbrakeInput == 1f);
+        Assert.Equal(1, ai.WayMaximumSpeed);
 
         // The loop car drives its loop, brakes for the stop-traffic power-up and leaves in the removal zone.
         var loop = Go("LoopCar");
@@ -34,6 +42,12 @@ public class CityTests : Fresh
             EngineHost.RunFrames(3);
         }
         Assert.Equal((1, 4), (nav.lap, nav.totalWaypointPassed));
+        // Two cars in a waypoint's zone: it brakes until both have left.
+        var bodies = new[] { car.transform.Find("Body").GetComponent<Collider>(), loop.transform.Find("Body").GetComponent<Collider>() };
+        foreach (var body in bodies)
+            route[5].SendMessage("OnTriggerEnter", body);
+        route[5].SendMessage("OnTriggerExit", bodies[0]);
+        Assert.True(route[5].GetComponent<RandomWaypoints>().brakeZone);
         GameManager.PowerUp_StopAICars_Public();
         EngineHost.RunFrames(2);
         Assert.Equal((0f, 1f), (loop.GetComponent<CarControllerPretty>().AccelInput, loop.GetComponent<CarControllerPretty>().FootbrakeInput));
