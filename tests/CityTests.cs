@@ -21,7 +21,7 @@ public class CityTests : Fresh
         car.transform.position = route[1].position;
         EngineHost.RunFrames(3);
         Assert.Equal(2, ai.WayMaximumSpeed);
-        // Its ten-slot route is drawn on from W10: W10's limit, then the finish's where it parks (it has no loop navigator).
+        // Its ten-slot route is drawn again from W10: W10's limit holds, then the finish's where it parks (no loop navigator).
         for (var i = 2; i <= 10; i++)
         {
             car.transform.position = route[i].position;
