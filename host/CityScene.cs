@@ -255,7 +255,8 @@ public static partial class Scenes
     {
         var parked = At(name, null, 8, z);
         Add<BoxCollider>(parked);
-        Add<WheelCollider>(Go("Wheel", parked));
+        var wheel = Go("Wheel", parked);
+        Add<WheelCollider>(wheel);
         Add<StaticCarAlarm>(parked, a =>
         {
             a.Turn_light_left = Go("TurnLeft", parked);
@@ -266,7 +267,8 @@ public static partial class Scenes
         Add<PlayerCarMeshChange>(parked, p =>
         {
             p.PlayerBodyMesh = Add<MeshFilter>(Go("Body", parked));
-            p.AllCarsMesh = new[] { new PlayerCarMeshChange.CarsMesh { CarMesh = Asset<Mesh>("Sedan") } };
+            p.PlayerWheels = new[] { Add<MeshFilter>(wheel) };
+            p.AllCarsMesh = new[] { new PlayerCarMeshChange.CarsMesh { CarMesh = Asset<Mesh>("Sedan"), wheelMesh = new[] { Asset<Mesh>("SedanWheel") } } };
         });
     }
 }

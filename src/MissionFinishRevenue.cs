@@ -253,7 +253,7 @@ public class MissionFinishRevenue : MonoBehaviour
 
         if (LockedGroupCars.Count > 0)
         {
-            for (int i = 0; i < openCrate; i++)
+            for (int i = 0; i < openCrate && LockedGroupCars.Count > 0; i++)
             {
                 // The group is chosen first and then a car within it, so cars in groups with few
                 // locked cars are more likely to be drawn.
@@ -261,9 +261,12 @@ public class MissionFinishRevenue : MonoBehaviour
                 RandomRangeBoxGroupCars[i] = LockedGroupCars[RandomNumGroup].GroupNum;
 
                 int RandomNumLockedCar = Random.Range(0, LockedGroupCars[RandomNumGroup].lockedIcon.Count);
-                // A car is not removed from lockedIcon after being drawn, so the same car can come
-                // up on two cards in one opening.
+                // A drawn car leaves lockedIcon, and a group with none left leaves the list, so no car
+                // comes up on two cards in one opening.
                 RandomRangeBoxCars[i] = LockedGroupCars[RandomNumGroup].lockedIcon[RandomNumLockedCar];
+                LockedGroupCars[RandomNumGroup].lockedIcon.RemoveAt(RandomNumLockedCar);
+                if (LockedGroupCars[RandomNumGroup].lockedIcon.Count == 0)
+                    LockedGroupCars.RemoveAt(RandomNumGroup);
 
                 // Odd counts use the five-card layout and even counts the four-card layout.
                 if (openCrate == 1 || openCrate == 3 || openCrate == 5)

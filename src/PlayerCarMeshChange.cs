@@ -19,6 +19,8 @@ public class PlayerCarMeshChange : MonoBehaviour {
 		if(AllCarsMesh.Length > 0){
 			if(AllCarsMesh[s] != null){
 				PlayerBodyMesh.mesh = AllCarsMesh[s].CarMesh;
+				for (int i = 0; i < PlayerWheels.Length; i++)
+					PlayerWheels[i].mesh = AllCarsMesh[s].wheelMesh[i];
 			}
 		}
 	}

@@ -193,10 +193,7 @@ public class UI_CarsShop_Menu : MonoBehaviour
             {
                 SelectedCarsGroupNumNoPublic = AllScrolls_Object[UI_CarsShop_Menu_PageNum].ShopCars_Scroll_new[0].GroupNum;
              
-                // The OpenComingSoonForCarsShop check reads the value left by the previous call,
-                // so a switch away from a Coming Soon tab skips this branch once before the flag
-                // is cleared below.
-                if (Cars_Parameters_MeshAndIcon.OpenNumCarInGroup(SelectedCarsGroupNumNoPublic) == 0 && !Data.OpenComingSoonForCarsShop)
+                if (Cars_Parameters_MeshAndIcon.OpenNumCarInGroup(SelectedCarsGroupNumNoPublic) == 0)
                 {
                     Data.NoOpenCrasInGroup = true;
                 }
@@ -207,7 +204,7 @@ public class UI_CarsShop_Menu : MonoBehaviour
                     // Viewing a group other than the saved one previews its last open car without
                     // saving; OpenNumCarInGroup minus 1 turns a count into an index, e.g. 3 open
                     // cars give index 2.
-                    if (SelectedCarsGroupNumNoPublic != Data.SelectedCarsGroupNum && !Data.OpenComingSoonForCarsShop)
+                    if (SelectedCarsGroupNumNoPublic != Data.SelectedCarsGroupNum)
                     {
                         changeMeshNoSave = true;
                         corentSelectedCarIconNum = Cars_Parameters_MeshAndIcon.OpenNumCarInGroup(SelectedCarsGroupNumNoPublic) - 1;
@@ -240,7 +237,7 @@ public class UI_CarsShop_Menu : MonoBehaviour
             {
                 SelectedCarsGroupNumNoPublic = AllScrolls_Object[UI_CarsShop_Menu_PageNum].ShopCars_Scroll_new[1].GroupNum;
               
-                if (Cars_Parameters_MeshAndIcon.OpenNumCarInGroup(SelectedCarsGroupNumNoPublic) == 0 && !Data.OpenComingSoonForCarsShop)
+                if (Cars_Parameters_MeshAndIcon.OpenNumCarInGroup(SelectedCarsGroupNumNoPublic) == 0)
                 {
                     Data.NoOpenCrasInGroup = true;
                 }
@@ -248,7 +245,7 @@ public class UI_CarsShop_Menu : MonoBehaviour
                 {
                     Data.NoOpenCrasInGroup = false;
 
-                    if (SelectedCarsGroupNumNoPublic != Data.SelectedCarsGroupNum && !Data.OpenComingSoonForCarsShop)
+                    if (SelectedCarsGroupNumNoPublic != Data.SelectedCarsGroupNum)
                     {
                         changeMeshNoSave = true;
                         corentSelectedCarIconNum = Cars_Parameters_MeshAndIcon.OpenNumCarInGroup(SelectedCarsGroupNumNoPublic) - 1;

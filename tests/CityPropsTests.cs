@@ -40,6 +40,7 @@ public class CityPropsTests : Fresh
         Go("TollSensor").SendMessage("OnTriggerEnter", car);
         EngineHost.RunSeconds(2.5f);   // the gate waits 30 steps, then rises a degree a step
         Assert.True(Go("ParkedCar").GetComponent<StaticCarAlarm>().Alarm && Go("ParkedCar").GetComponentInChildren<WheelCollider>().motorTorque > 0);
+        Assert.Equal("SedanWheel", Go("ParkedCar/Wheel").GetComponent<MeshFilter>().sharedMesh.name);
         Assert.Equal(270f, Go("TollGate").transform.localEulerAngles.z, 3);
     }
 

@@ -171,6 +171,7 @@ public class LevelTests : Fresh
     public void LevelCompleteSavesTimeUnlocksNextAndOpensCratesIntoCars()
     {
         Play();
+        Enter("Crate_1", "PlayerCar");
         Data.TouchThrottleGS = 1;
         EngineHost.RunSeconds(5);
         Data.TouchThrottleGS = 0;
@@ -182,25 +183,28 @@ public class LevelTests : Fresh
         Assert.InRange(LevelManager_Functions.GetMissionData_forPlayerPrefs(1, 1), 5f, 5.1f);
         Assert.Equal("0000", LevelManager_Functions.Get_NewCharSaveforPlayerPrefs(PlayerPrefs.GetString("Unlocked_1"), 2));
         Assert.True(Go("ConfettiFX").activeSelf);
-        Assert.Equal("1", Txt("NumCrate_Text"));
+        // The found crate and the first completion's open into two cars, even where both draws meet (seed 0).
+        Assert.Equal("2", Txt("NumCrate_Text"));
 
         Func<int> unlockedCars = Cars_Parameters_MeshAndIcon.GetSumAllUnlokedCars_forPlayerPrefs;
         var unlocked = unlockedCars();
+        UnityEngine.Random.InitState(0);
         Game.Tap("OpenCrateButton");
-        Assert.Equal(unlocked + 1, unlockedCars());
-        var card = Go("Card_1_5_0").GetComponent<IconCarsButton>();
+        Assert.Equal(unlocked + 2, unlockedCars());
+        var card = Go("Card_2_4_1").GetComponent<IconCarsButton>();
         Assert.Equal("*", Cars_Parameters_MeshAndIcon.GetUnlokedCars_forPlayerPrefs(card.CarsGroupNum, card.CarsIconNum));
 
         // One more car for a rewarded video: none without an ad, one when the network pays.
         IronSource.Agent.RewardedVideoReady = true;
         EngineHost.RunFrames(2);
         Game.Tap("AdsCrateButton");
-        Assert.Equal(unlocked + 1, unlockedCars());
+        Assert.Equal(unlocked + 2, unlockedCars());
         IronSourceEvents.RaiseRewardedVideoAdRewarded(new IronSourcePlacement("DefaultRewardedVideo", "Car", 1));
         IronSourceEvents.RaiseRewardedVideoAdClosed();
-        Assert.Equal(unlocked + 2, unlockedCars());
+        Assert.Equal(unlocked + 3, unlockedCars());
 
         // The new car is picked from its card: saved, and back to the showroom.
+        card = Go("Card_1_5_0").GetComponent<IconCarsButton>();
         Game.Tap("Card_1_5_0", 4);
         Assert.Equal(card.CarsGroupNum, PlayerPrefs.GetInt("SelectedCarsGroupNum"));
         Assert.True(UI_MainMenuCanvasController.CarsShopisOpened);

@@ -79,6 +79,10 @@ public class ShowroomTests : Fresh
         Assert.Equal("Coming Soon", Txt("CarsCount_Text"));
         Assert.NotNull(Find("CarsGroup_3"));
         Assert.Null(Find("CarsGroup_2"));
+        // Back from Coming Soon to the Trucks: still no open car, so the locked model shows again.
+        Game.Tap("LeftTab");
+        Assert.True(preview.LockedCar.activeSelf);
+        Game.Tap("RightTab");
 
         Game.Tap("PrevPageButton");
         Assert.Equal("1/4", Txt("CarsCount_Text"));

@@ -359,6 +359,11 @@ namespace UnityEngine
             rng = new System.Random();
         }
 
+        public static void InitState(int seed)
+        {
+            rng = new System.Random(seed);
+        }
+
 
         // Max excluded (and min returned when the range is empty).
         public static int Range(int min, int max) => min >= max ? min : rng.Next(min, max);
