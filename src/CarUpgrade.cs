@@ -85,12 +85,12 @@ public class CarUpgrade : MonoBehaviour
 		// and 0.35 on portrait ones (e.g. 1920/1080 = 1, giving 0.15 + 0.2).
 		S_height = (Screen.height / Screen.width) * 0.15f + 0.2f;
 
-		// The four rects split the screen width into quarters, all anchored at the bottom edge
-		// since touch positions start at the bottom left.
-		TouchAccUpRect = new Rect(0f, 0f, Screen.width * S_width, Screen.height * S_height);
-		TouchGripUpRect = new Rect(Screen.width / 4f, 0f, Screen.width * S_width, Screen.height * S_height);
-		TouchBrakeUpRect = new Rect(Screen.width / 2f, 0f, Screen.width * S_width, Screen.height * S_height);
-		TouchFuelUpRect = new Rect(Screen.width * 3 / 4f , 0f, Screen.width * S_width, Screen.height * S_height);
+		// The four rects split the screen width into quarters, all in the strip along the top edge;
+		// touch positions start at the bottom left, so the strip starts S_height below the top.
+		TouchAccUpRect = new Rect(0f, Screen.height * (1f - S_height), Screen.width * S_width, Screen.height * S_height);
+		TouchGripUpRect = new Rect(Screen.width / 4f, Screen.height * (1f - S_height), Screen.width * S_width, Screen.height * S_height);
+		TouchBrakeUpRect = new Rect(Screen.width / 2f, Screen.height * (1f - S_height), Screen.width * S_width, Screen.height * S_height);
+		TouchFuelUpRect = new Rect(Screen.width * 3 / 4f , Screen.height * (1f - S_height), Screen.width * S_width, Screen.height * S_height);
 
 		AccUpAnimator = AccUpImage.gameObject.GetComponent<Animator>();
 		GripUpAnimator = GripUpImage.gameObject.GetComponent<Animator>();
@@ -525,10 +525,8 @@ public class CarUpgrade : MonoBehaviour
 
 	public float GetUpgradeStageFactor(int UpgaradeStage){
 		float Stage = 0f;
-		string stage = "Stage"+UpgaradeStage.ToString();
-		// Looks up a public field named "Stage" plus the number by reflection; GetField returns
-		// null when no such field exists, and GetValue then throws.
-		Stage = (float)GetType().GetField(stage).GetValue(this);
+		// The factor for an upgrade level 0..10 comes from Stages.
+		Stage = Stages[UpgaradeStage];
 		return Stage;
 	}
 }

@@ -61,10 +61,11 @@ public class Cars_Parameters_MeshAndIcon : ScriptableObject
             {
                 for (int d = 0; d < AllCarsIcon_Container.AllGroup[i].Cars.Count; d++)
                 {
-                    // Each car adds "*" when unlocked, its ad count when non-zero, otherwise "0";
-                    // a group of three cars with ad counts 0, 3 and unlocked gives "03*".
+                    // Each car adds "*" when unlocked, its ad count when non-zero (one digit, at
+                    // most 9), otherwise "0"; a group of three cars with ad counts 0, 3 and
+                    // unlocked gives "03*".
                     if (AllCarsIcon_Container.AllGroup[i].Cars[d].UnlockedCar) UnlockedCarString += "*";
-                    else if (AllCarsIcon_Container.AllGroup[i].Cars[d].ShowAdsCountForUnlocedCar != 0) UnlockedCarString += AllCarsIcon_Container.AllGroup[i].Cars[d].ShowAdsCountForUnlocedCar;
+                    else if (AllCarsIcon_Container.AllGroup[i].Cars[d].ShowAdsCountForUnlocedCar != 0) UnlockedCarString += Mathf.Clamp(AllCarsIcon_Container.AllGroup[i].Cars[d].ShowAdsCountForUnlocedCar, 1, 9);
                     else UnlockedCarString += "0";
 
                     // Runs inside the car loop, so the key is rewritten after every car and ends
@@ -96,7 +97,7 @@ public class Cars_Parameters_MeshAndIcon : ScriptableObject
                 for (int d = 0; d < AllCarsIcon_Container.AllGroup[i].Cars.Count; d++)
                 {
                     if (AllCarsIcon_Container.AllGroup[i].Cars[d].UnlockedCar) UnlockedCarString += "*";
-                    else if (AllCarsIcon_Container.AllGroup[i].Cars[d].ShowAdsCountForUnlocedCar != 0) UnlockedCarString += AllCarsIcon_Container.AllGroup[i].Cars[d].ShowAdsCountForUnlocedCar;
+                    else if (AllCarsIcon_Container.AllGroup[i].Cars[d].ShowAdsCountForUnlocedCar != 0) UnlockedCarString += Mathf.Clamp(AllCarsIcon_Container.AllGroup[i].Cars[d].ShowAdsCountForUnlocedCar, 1, 9);
                     else UnlockedCarString += "0";
 
                 }
@@ -108,7 +109,7 @@ public class Cars_Parameters_MeshAndIcon : ScriptableObject
                 for (int d = c; d < AllCarsIcon_Container.AllGroup[i].Cars.Count; d++)
                 {
                     if (AllCarsIcon_Container.AllGroup[i].Cars[d].UnlockedCar) UnlockedCarString += "*";
-                    else if (AllCarsIcon_Container.AllGroup[i].Cars[d].ShowAdsCountForUnlocedCar != 0) UnlockedCarString += AllCarsIcon_Container.AllGroup[i].Cars[d].ShowAdsCountForUnlocedCar;
+                    else if (AllCarsIcon_Container.AllGroup[i].Cars[d].ShowAdsCountForUnlocedCar != 0) UnlockedCarString += Mathf.Clamp(AllCarsIcon_Container.AllGroup[i].Cars[d].ShowAdsCountForUnlocedCar, 1, 9);
                     else UnlockedCarString += "0";
                 }
                 PlayerPrefs.SetString(GetCarsGrouNameForSave(i, string.Empty), UnlockedCarString);

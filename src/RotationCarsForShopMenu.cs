@@ -119,7 +119,7 @@ public class RotationCarsForShopMenu : MonoBehaviour
                 // On the first touch of a drag, the current angle becomes the base, so the swipe
                 // offset is relative to where the car was.
                 if (swipeControl.Tap)
-                    stratX = gameObject.transform.eulerAngles.x;
+                    stratX = gameObject.transform.eulerAngles.y;
             }
             else if (!swipeControl.IsDraging)
                 rotation = false;

@@ -41,9 +41,9 @@ public class UI_Background_Icon_Parameters : ScriptableObject
                     }
 					else if (AllCarsIcon_Container.AllGroup[g].Cars[i].ShowAdsCountForUnlocedCar != 0)
 					{
-						// The ad count is appended as decimal text, so a count of 10 or more adds
-						// two characters and shifts every later car's position in the string.
-						ListString += AllCarsIcon_Container.AllGroup[g].Cars[i].ShowAdsCountForUnlocedCar;
+						// The ad count is appended as one digit, at most 9, so every car keeps one
+						// position in the string.
+						ListString += Mathf.Clamp(AllCarsIcon_Container.AllGroup[g].Cars[i].ShowAdsCountForUnlocedCar, 1, 9);
 						
 					}
 					else

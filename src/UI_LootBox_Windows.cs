@@ -208,13 +208,15 @@ public class UI_LootBox_Windows : MonoBehaviour
                 Data.SelectedCarsGroupNum = RandomRangeBoxGroupCars[RandomCar];
                 Data.SelectedCarIconNum = RandomRangeBoxCars[RandomCar];
 
-                GetComponentInParent<UI_CarsShop_Menu>().OnEnable();
-                GetComponentInParent<UI_CarsShop_Menu>().ChangeWarningPageButton();
-                GetComponentInParent<UI_CarsShop_Menu>().ChangeWarning();
+                // The window is inactive by now, so the shop is looked up including inactive objects.
+                GetComponentInParent<UI_CarsShop_Menu>(true).OnEnable();
+                GetComponentInParent<UI_CarsShop_Menu>(true).ChangeWarningPageButton();
+                GetComponentInParent<UI_CarsShop_Menu>(true).ChangeWarning();
 
                 Data.OpenLootBoxWinodwsForCarsShop = false;
 
                 //Analytics
+                car_name = Cars_Parameters_MeshAndIcon.AllGroup[Data.SelectedCarsGroupNum].Cars[Data.SelectedCarIconNum].Background_IconsName;
                 Analytics.SendEvent(
                     "REWARDED_OK_UNLOCK_LCAR",
                     "day", Stats.Instance.DaysFromStart(),

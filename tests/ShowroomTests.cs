@@ -161,6 +161,7 @@ public class ShowroomTests : Fresh
         LevelManager_Data.SelectedGroups = "Season2";
         LevelManager_Data.MissionGroupNum = 1;
         PlayerPrefs.SetString("CarConfig_Season2", "03x10");
+        Input.touchPressureSupported = false;
         Game.Tap("UpgradeButton");
         Assert.Contains("[CarUpgrade_Canvas]", Game.Screen());
         Assert.Equal("ENGINE", Txt("EngineUpgrade_Name"));
@@ -172,6 +173,18 @@ public class ShowroomTests : Fresh
         Assert.Equal(Color.green, Bar("BrakeBar_0"));
         Assert.Equal(Color.gray, Bar("BrakeBar_1"));
         Assert.Equal(Color.gray, Bar("TankBar_0"));
+        Assert.Equal(1.3f, Object.FindObjectOfType<CarUpgrade>().GetUpgradeStageFactor(3));
+
+        // Holding a finger on the engine column, across the top of the screen, opens its info panel
+        // (a phone without pressure touch: a hold of 0.3 s).
+        Input.SetTouches(new Touch { position = new Vector2(200, 1000), phase = TouchPhase.Began });
+        EngineHost.RunFrames(1);
+        Input.SetTouches(new Touch { position = new Vector2(200, 1000), phase = TouchPhase.Stationary });
+        EngineHost.RunSeconds(0.5f);
+        Assert.True(Find("EngineUpgrade_Info").GetComponent<Animator>().GetBool("Open"));
+        Input.SetTouches(new Touch { position = new Vector2(200, 1000), phase = TouchPhase.Ended });
+        EngineHost.RunFrames(1);
+        Input.SetTouches();
 
         Assert.Equal("Simulator", Txt("DrivingMode_Text"));
         Game.Tap("DrivingModeNext");

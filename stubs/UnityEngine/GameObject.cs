@@ -179,11 +179,11 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInParent<T>()
+        public T GetComponentInParent<T>(bool includeInactive = false)
         {
             for (Transform t = transform_; t != null; t = t.parent)
             {
-                if (t.gameObject.activeInHierarchy)
+                if (includeInactive || t.gameObject.activeInHierarchy)
                 {
                     T c = t.gameObject.GetComponent<T>();
                     if (c != null)
