@@ -37,7 +37,7 @@ public class CloseWindowsTouch : MonoBehaviour
                     {
                         // Any tap on a UI element closes the confirm window, as does a tap outside
                         // while it is open.
-                        if (!_EventSystem.IsPointerOverGameObject() && _EventSystem.currentSelectedGameObject == null)
+                        if (!_EventSystem.IsPointerOverGameObject(touch.fingerId) && _EventSystem.currentSelectedGameObject == null)
                         {
                             // Scale of 0.1 or less counts as closed, as in CloseInfoWindows_Touch.
                             if(ConfirmWindows.transform.localScale.x <= 0.1f)
@@ -56,7 +56,7 @@ public class CloseWindowsTouch : MonoBehaviour
                     }
                     else
                     {
-                        if (!_EventSystem.IsPointerOverGameObject() && _EventSystem.currentSelectedGameObject == null)
+                        if (!_EventSystem.IsPointerOverGameObject(touch.fingerId) && _EventSystem.currentSelectedGameObject == null)
                         {
                             CloseWindows();
                         }

@@ -39,6 +39,8 @@ public class DailyBonus : MonoBehaviour {
             Text_Day[i].text = TextLocalizerFunctions.GetText("Day") + " " + (i + 1);
         }
 
+        // On a day already stored, today's slot is the saved one.
+        OpenDay = PlayerPrefs.GetInt("OpenDayBonus", 0);
         if (PlayerPrefs.GetInt("DailyBonus", 0) != Day_DailyBonus) {
             int elapsedTime = Mathf.Abs(Day_DailyBonus - PlayerPrefs.GetInt("DailyBonus"));
             // A gap of exactly 1 continues the streak; 364 or more is read as a wrap across New

@@ -59,9 +59,8 @@ public class LevelManager_LevelPage : MonoBehaviour {
 			
 		}
 
-		// Index 0 counts as not found, so a name matching the first container group also logs this
-		// error and builds nothing.
-		if (GroupNum == 0) 
+		// A name matching no container group logs this error and builds nothing.
+		if (!GroupIsRight) 
 		{
 			Debug.LogError("Incorrect GroupName in LevelManager");
 			return;
@@ -182,9 +181,9 @@ public class LevelManager_LevelPage : MonoBehaviour {
 
             Levels[lvlScriptNum] = VersusBattleButtonClone.transform;
         }
-        // Row width is the last x plus one button width plus padding: 1040+160+40 = 1240. This
-        // needs at least one button in Levels[0].
-        sizeButtons = sizeButtons + (int)Levels[0].GetComponent<RectTransform>().sizeDelta.x + Buttonpaddingleft;
+        // Row width is the last x plus one button width plus padding: 1040+160+40 = 1240. A row
+        // with no button adds no width.
+        sizeButtons = sizeButtons + (Levels.Length > 0 ? (int)Levels[0].GetComponent<RectTransform>().sizeDelta.x : 0) + Buttonpaddingleft;
         gameObject.GetComponent<RectTransform>().sizeDelta = new Vector3(sizeButtons, gameObject.GetComponent<RectTransform>().sizeDelta.y, 0);//выравнивание по ширине
 		
 		
@@ -211,7 +210,7 @@ public class LevelManager_LevelPage : MonoBehaviour {
 	private void SetOffset()
 	{
 		
-		if (Levels[0] != null)
+		if (Levels.Length > 0 && Levels[0] != null)
 		{
 			sizeButtons = (int)Levels[0].GetComponent<RectTransform>().sizeDelta.x + Buttonpaddingleft;
 		}

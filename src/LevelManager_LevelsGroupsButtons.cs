@@ -120,9 +120,9 @@ public class LevelManager_LevelsGroupsButtons : MonoBehaviour {
             }
         }
 
-        // Gold needs a saved time below Argument_2 and every box found. With Argument "3" and
-        // Argument_2 "90", a time of 75 with 3 boxes gives gold.
-        if (Argument_2 != string.Empty && TimeMissionCounter < int.Parse(Argument_2) && CrystallCounter == int.Parse(Argument))
+        // Gold needs a saved time above 0 and below Argument_2 and every box found; no Argument means
+        // no boxes. With Argument "3" and Argument_2 "90", a time of 75 with 3 boxes gives gold.
+        if (Argument_2 != string.Empty && TimeMissionCounter > 0 && TimeMissionCounter < int.Parse(Argument_2) && CrystallCounter == (Argument != string.Empty ? int.Parse(Argument) : 0))
         {
             Check.sprite = GoldCheckDone;
             Check.SetNativeSize();

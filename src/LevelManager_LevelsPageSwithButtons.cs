@@ -57,8 +57,8 @@ public class LevelManager_LevelsPageSwithButtons : MonoBehaviour {
             LevelManager_Data.LevelManager_Page = LevelManager_Data.LevelManager_MaxPages - 1;
         }
 
-        // The group comes from MissionGroupNum, which paging leaves as it is.
-        LevelManager_Data.SelectedGroups = _LM_ModeLevelGroups.ModeObject_[LevelManager_Data.MissionGroupNum].GroupName;
+        // The group follows the page: page n shows mode n-1.
+        LevelManager_Data.SelectedGroups = _LM_ModeLevelGroups.ModeObject_[LevelManager_Data.LevelManager_Page - 1].GroupName;
         LevelManager_Data.GroupNameForSave = LevelManager_Functions.GetGroupNameForSave(LevelManager_Functions.FindGroupNumForMode(0, LevelManager_Data.SelectedGroups));
 
         PlayerPrefs.SetString("SelectedGroups", LevelManager_Data.SelectedGroups);
@@ -82,7 +82,7 @@ public class LevelManager_LevelsPageSwithButtons : MonoBehaviour {
             LevelManager_Data.LevelManager_Page = 1;
         }
 
-        LevelManager_Data.SelectedGroups = _LM_ModeLevelGroups.ModeObject_[LevelManager_Data.MissionGroupNum].GroupName;
+        LevelManager_Data.SelectedGroups = _LM_ModeLevelGroups.ModeObject_[LevelManager_Data.LevelManager_Page - 1].GroupName;
         LevelManager_Data.GroupNameForSave = LevelManager_Functions.GetGroupNameForSave(LevelManager_Functions.FindGroupNumForMode(0, LevelManager_Data.SelectedGroups));
 
         PlayerPrefs.SetString("SelectedGroups", LevelManager_Data.SelectedGroups);

@@ -213,6 +213,8 @@ public class MainMenu_Controller : MonoBehaviour /// MainMenu_Controller
             CarsShop_Canvas.gameObject.SetActive(false);
             CarsShop_Menu_Object.SetActive(false);
             CarsShop_Canvas.SetActive(false);
+            CarsShop_Camera.gameObject.SetActive(false);
+            Directional_Light_Object.SetActive(true);
             CarsShopMenuIsOpened = false;
 
 
@@ -254,7 +256,7 @@ public class MainMenu_Controller : MonoBehaviour /// MainMenu_Controller
         Mode_Select_Canvas.SetActive(false);
         CarsShop_Canvas.SetActive(true);
         CarsShop_Menu_Object.SetActive(true);
-        // The light is turned off only for the shop; mode select and Start turn it back on.
+        // The light is turned off only for the shop; the main menu, mode select and Start turn it back on.
         Directional_Light_Object.SetActive(false);
         CarsShop_Camera.gameObject.SetActive(true);
         CarsShopMenuIsOpened = true;

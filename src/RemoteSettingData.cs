@@ -19,6 +19,10 @@ public class RemoteSettingData : MonoBehaviour
         GetData();
         RemoteSettings.Updated += HandleRemoteUpdate;
     }
+    void OnDestroy()
+    {
+        RemoteSettings.Updated -= HandleRemoteUpdate;
+    }
     void HandleRemoteUpdate()
     {
         // Only a remote update sets this, so it reads "NOT LOADED" until one arrives.

@@ -112,7 +112,7 @@ public class SwipeControl : MonoBehaviour
                 }
             }
         }
-        else if (!_EventSystem.IsPointerOverGameObject() && _EventSystem.currentSelectedGameObject == null)
+        else if (!_EventSystem.IsPointerOverGameObject(Input.GetTouch(0).fingerId) && _EventSystem.currentSelectedGameObject == null)
         {
             Touch_Tap = true;
         }

@@ -38,6 +38,10 @@ public class UI_LevelInfoMenu : MonoBehaviour
                 {
                     EnabledLootBoxIcon(int.Parse(LevelManager_Data.Argument));
                 }
+                else
+                {
+                    EnabledLootBoxIcon(0);
+                }
 
                 float bestTime = LevelManager_Functions.GetMissionData_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum);
                 float finishTime;

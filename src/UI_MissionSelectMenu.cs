@@ -94,23 +94,23 @@ public class UI_MissionSelectMenu : MonoBehaviour {
         LevelInfo.SetActive(true);
         BestTime_Object.SetActive(true);
         Locked.SetActive(false);
-        Play_Button.SetActive(true);
+        // A saved season that is still locked keeps the play button hidden and its ad unlock shown.
+        Play_Button.SetActive(UI_SeasonsInfo._UnUnLocked);
         Play_ButtonAnimator.SetTrigger("Play");
 
-        AdsUnlokedSeason_Button.SetActive(false);
+        AdsUnlokedSeason_Button.SetActive(!UI_SeasonsInfo._UnUnLocked);
         AdsButtonUnlokedLevel.SetActive(false);
 
         AdsButtonUnlokedLevel_Button = AdsButtonUnlokedLevel.GetComponent<Button>();
 
         Cars_Parameters_MeshAndIcon = Resources.Load("Cars_Parameters_MeshAndIcon", typeof(Cars_Parameters_MeshAndIcon)) as Cars_Parameters_MeshAndIcon;
 
-        // Stops at the first car group whose warning check passes. In that case only the shop
-        // animation is triggered and the rest of Start is skipped.
+        // Stops at the first car group whose warning check passes; the warning image then shows.
         for (int i = 0; i < Cars_Parameters_MeshAndIcon.AllGroup.Count; i++) {
             if (Cars_Parameters_MeshAndIcon.CheckedWarning_Image(i)) {
                 Shop_Warning = true;
                 ShopButtonAnimator.SetTrigger("Play");
-                return;
+                break;
             }
             Shop_Warning = false;
         }

@@ -52,18 +52,19 @@ public class moveTransform : MonoBehaviour
         {
             if (CurrentRectPosY > TargerRectPosY)
             {
-                CurrentRectPosY = CurrentRectPosY + LevelManager_Data.LevelManager_SpeedPageSpeed * .05f;
+                CurrentRectPosY = CurrentRectPosY - LevelManager_Data.LevelManager_SpeedPageSpeed * .05f;
                 gg.transform.localPosition = new Vector3(0, 0, CurrentRectPosY);
             }
             if (CurrentRectPosY < TargerRectPosY)
             {
-                CurrentRectPosY = CurrentRectPosY - LevelManager_Data.LevelManager_SpeedPageSpeed * .05f;
+                CurrentRectPosY = CurrentRectPosY + LevelManager_Data.LevelManager_SpeedPageSpeed * .05f;
                 gg.transform.localPosition = new Vector3(0, 0, CurrentRectPosY);
             }
             // Within 1 unit it snaps to the target and clears the overshoot flag.
             if (Mathf.Abs(CurrentRectPosY - TargerRectPosY) < 1)
             {
                 CurrentRectPosY = TargerRectPosY;
+                gg.transform.localPosition = new Vector3(0, 0, CurrentRectPosY);
                 LevelManager_Data.LevelManager_OverMoveBool = false;
 
             }

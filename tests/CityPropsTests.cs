@@ -43,6 +43,21 @@ public class CityPropsTests : Fresh
         Assert.Equal(270f, Go("TollGate").transform.localEulerAngles.z, 3);
     }
 
+    [Fact]
+    public void ThePageSliderSettlesOnThePageTheMenuLeft()
+    {
+        UI_MainMenuCanvasController.GroupSelectisOpened = UI_MainMenuCanvasController.MissionSelectisOpened = false;
+        Game.Start();
+        Game.Tap("GroupSelectButton");
+        Game.Tap("OpenLevels_Page");
+        Game.Tap("NextPage");
+        Game.Tap("MissionSelectButton");
+        while (Txt("SeasonsName") != "SEASON 1")
+            Game.Tap("Next_Season", 0.1f);
+        Game.Tap("Play", 10);
+        Assert.Equal(20f, Go("Pages").transform.localPosition.z);
+    }
+
     static string Shown() => string.Join(" ", Array.FindAll(new[] { "House", "Hill", "Tree_LOD0", "Tree_LOD1", "ParkedCar", "ParkedCar_Far", "TrafficLights", "TrafficLights_Far", "Barrel" },
         n => Go(n) is GameObject go && (go.GetComponent<Renderer>() == null || go.GetComponent<Renderer>().enabled)));
 

@@ -59,6 +59,7 @@ public class OptionsTests : Fresh
         LevelTests.Play();
         Game.Tap("LevelManager:_6_LoadOption");
         Assert.Equal("Options", SceneManager.GetActiveScene().name);
+        Assert.Equal("80%", Shown("MusicVolumeCoefText"));
 
         GameObject.Find("MusicVolumeSlider").GetComponent<Slider>().value = 0.3f;
         EngineHost.RunFrames(2);
@@ -102,6 +103,7 @@ public class OptionsTests : Fresh
         Assert.Equal("中文", Shown("Language_Value"));
         Assert.Equal("节能模式", Shown("EcoMode_Label"));
         Assert.Equal("Chinese", PlayerPrefs.GetString("UNI_LOCALIZATION_CURRENT_LANGUAGE_SAVE_KEY"));
+        Assert.Equal("NoRowKey", TextLocalizerFunctions.GetText("NoRowKey"));
         Restart();
         Game.Tap("OptionsButton");
         Assert.Equal("设置", Shown("Options_Title"));
@@ -146,5 +148,11 @@ public class OptionsTests : Fresh
         Game.Tap("ModeSelectBackButton");
         Assert.Contains("[MainMenu_Canvas]", Game.Screen());
         Assert.DoesNotContain("Mode_Select", Game.Screen());
+
+        Game.Tap("MainMenu_Controller:OpenCarsShop_Menu");
+        Assert.Null(GameObject.Find("Directional Light"));
+        Game.Tap("MainMenu_Controller:OpenMain_Menu");
+        Assert.NotNull(GameObject.Find("Directional Light"));
+        Assert.Null(GameObject.Find("CarsShop_Camera"));
     }
 }

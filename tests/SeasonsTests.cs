@@ -118,6 +118,9 @@ public class SeasonsTests : Fresh
         Assert.Equal(3, LevelManager_Data.LevelManager_Page);
         Game.Tap("PrevPage");
         Assert.Equal(2, LevelManager_Data.LevelManager_Page);
+        Assert.Equal("Season2", PlayerPrefs.GetString("SelectedGroups"));
+        Game.Tap("MissionSelectButton");
+        Assert.True(Active("AdsUnlokedSeason") && !Active("Play"));
     }
 
     [Fact]

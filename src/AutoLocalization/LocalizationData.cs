@@ -70,33 +70,34 @@ namespace AutoLocalization
 					return excelData;
 				}
 			}
+			// A key with no row gives null here; the text getters then show the key itself.
 			Debug.LogError(string.Format("No data found.(Key : {0}, DataName : {1})", key, this.name));
 			return null;
 		}
 
 		public List<string> GetAllText(LocalizedTextKey key)
 		{
-			return GetExcelData(key.ToString()).DataList;
+			return GetExcelData(key.ToString())?.DataList;
 		}
 		public List<string> GetAllTextstring(string key)
 		{//the excel table ID can be an int or string.
-			return GetExcelData(key.ToString()).DataList;
+			return GetExcelData(key)?.DataList;
 		}
 		
 		public string GetLocalizedText(LocalizedTextKey key)
         {
-			return GetAllText(key)[(int)_currentLanguage];
+			return GetAllText(key)?[(int)_currentLanguage] ?? key.ToString();
 		}
 		public string GetLocalizedTextstring(string stringkey)
 		{
-			return GetAllTextstring(stringkey)[(int)_currentLanguage];
+			return GetAllTextstring(stringkey)?[(int)_currentLanguage] ?? stringkey;
 		}
 
 		public string GetLocalizedTextInt(int Intkey)
 		{
 			// Row keys must match LocalizedTextKey member names for this numeric lookup.
 			string ZKey = Enum.GetName(typeof(LocalizedTextKey), Intkey);
-			return GetAllTextstring(ZKey)[(int)_currentLanguage];
+			return GetAllTextstring(ZKey)?[(int)_currentLanguage] ?? Intkey.ToString();
 		}
 
 

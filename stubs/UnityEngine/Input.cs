@@ -30,6 +30,7 @@ namespace UnityEngine
         public Vector2 deltaPosition;
         public TouchPhase phase;
         public float pressure;
+        public int fingerId;
     }
 
     public static class Input
