@@ -38,12 +38,13 @@ public class RCCAIWaypointsContainer : MonoBehaviour {
             // Draws each waypoint as a translucent sphere, joins neighbours, and closes the loop
             // from the last waypoint back to the first.
             Gizmos.color = new Color(0f, 1f, 1f, 0.3f);
-            Gizmos.DrawSphere(waypoints[i].transform.position, .5f);
+            if (waypoints[i])
+                Gizmos.DrawSphere(waypoints[i].transform.position, .5f);
             if (i < waypoints.Count-1 && waypoints [i] && waypoints [i + 1] && waypoints.Count > 0) {
                 Gizmos.color = Color.green;
                 if (i < waypoints.Count -1)
                     Gizmos.DrawLine(waypoints[i].position, waypoints[i + 1].position);
-                if (i < waypoints.Count - 2)
+                if (i < waypoints.Count - 2 && waypoints[waypoints.Count - 1] && waypoints[0])
                     Gizmos.DrawLine(waypoints[waypoints.Count -1].position, waypoints[0].position);
             }
         }
