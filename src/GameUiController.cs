@@ -108,12 +108,12 @@ public class GameUiController : MonoBehaviour
     // oneChange gives hysteresis: the animation plays once when the AI leads by more than 0.07 of
     // the fill bar, and again only after the player leads by more than 0.07. Smaller gaps do not
     // make the indicator flicker.
-    if ((double) AiCarController.AI_StatusBar_fillAmount - (double) SkillMissionController.StatusBar_fillAmount > 0.07000000029802322 && this.oneChange != 1)
+    if ((double) AiCarController.AI_StatusBar_fillAmount - (double) SkillMissionController.StatusBar_fillAmount > 0.07f && this.oneChange != 1)
     {
       this.VersusBattlePosition_Animator.SetTrigger("Play");
       this.oneChange = 1;
     }
-    if ((double) AiCarController.AI_StatusBar_fillAmount - (double) SkillMissionController.StatusBar_fillAmount >= -0.07000000029802322 || this.oneChange == 0)
+    if ((double) AiCarController.AI_StatusBar_fillAmount - (double) SkillMissionController.StatusBar_fillAmount >= -0.07f || this.oneChange == 0)
       return;
     this.VersusBattlePosition_Animator.SetTrigger("Play");
     this.oneChange = 0;
