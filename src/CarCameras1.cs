@@ -393,18 +393,18 @@ public class CarCameras1 : MonoBehaviour {
 
 	        // Eases toward the wanted rotation. With damping 10 at 60 fps that is about 0.17 of
 	        // the gap per frame.
-	        Quaternion rotation2 = Quaternion.Slerp(mTransform.rotation, Quaternion.Euler(y, x, 0), Time.deltaTime * damping);
+	        Quaternion orbitRotation = Quaternion.Slerp(mTransform.rotation, Quaternion.Euler(y, x, 0), Time.deltaTime * damping);
 
 	        Vector3 negDistance = new Vector3(0.0f, 0.0f, -distance);
 	        Vector3 position = new Vector3();
 	        // Same pivot rule as at tap time, so the camera does not jump.
 	        if (Data.ReversActive == false && MathLerpCamMove >= 1) {
-	            position = rotation2 * negDistance + new Vector3(mtarget.position.x, mtarget.position.y + height + pitchAngle, mtarget.position.z);
+	            position = orbitRotation * negDistance + new Vector3(mtarget.position.x, mtarget.position.y + height + pitchAngle, mtarget.position.z);
 	        } else {
-	            position = rotation2 * negDistance + mtarget.position;
+	            position = orbitRotation * negDistance + mtarget.position;
 	        }
 
-	        mTransform.rotation = rotation2;
+	        mTransform.rotation = orbitRotation;
 	        mTransform.position = position;
 
 	        // A zero offset makes both rays end at the camera itself.

@@ -44,7 +44,7 @@ public class CarCameras12 : MonoBehaviour {
 
 	private Transform mTransform;
 
-	private int i=0;
+	private int cameraIndex=0;
 
 	// Use this for initialization
 	void Start () {
@@ -223,12 +223,12 @@ public class CarCameras12 : MonoBehaviour {
 	    if (transform.tag!="MapCamera" && transform.gameObject.name!="MapCamera")
 	        if (Input.GetKeyDown(KeyCode.C))
 	        {
-	            i++;
-	            if (i>=4)
+	            cameraIndex++;
+	            if (cameraIndex>=4)
 	            {
-	                i = 1;
+	                cameraIndex = 1;
 	            }
-	            SetCamera(i);
+	            SetCamera(cameraIndex);
 
 	        }
 
@@ -238,12 +238,12 @@ public class CarCameras12 : MonoBehaviour {
     public void CameraSwitch()
     {
         // Shares the counter with the C key, so both advance the same cycle.
-        i++;
-        if (i >= 4)
+        cameraIndex++;
+        if (cameraIndex >= 4)
         {
-            i = 1;
+            cameraIndex = 1;
         }
-        SetCamera(i);
+        SetCamera(cameraIndex);
 
     }
 
