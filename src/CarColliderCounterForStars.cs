@@ -15,16 +15,16 @@ public class CarColliderCounterForStars : MonoBehaviour {
         timer++;
     }
 
-    private void OnCollisionEnter(Collision Collider) {
-        TouchedCollider = Collider.gameObject;
+    private void OnCollisionEnter(Collision collision) {
+        TouchedCollider = collision.gameObject;
         TouchedColliderID = TouchedCollider.GetInstanceID();
 
         // Objects tagged NoTriggerCheck are still recorded but never cost HP.
-        if (Collider.gameObject.tag != "NoTriggerCheck") {
+        if (collision.gameObject.tag != "NoTriggerCheck") {
             CheckCollisionForStars();
         }
 
-        if (Collider.gameObject.tag == "Car_bot" || Collider.gameObject.GetComponent<OnCollisionEnterStaticCar>() != null) {
+        if (collision.gameObject.tag == "Car_bot" || collision.gameObject.GetComponent<OnCollisionEnterStaticCar>() != null) {
             // Hits on bot or static cars are counted for the lifetime stat, with no cooldown.
             PlayerPrefs.SetInt("TotalCarHit", PlayerPrefs.GetInt("TotalCarHit") + 1);
         }
