@@ -30,10 +30,10 @@ public class LootBoxPoint : MonoBehaviour {
     private Renderer[] RotatorIconRenderers;
 
     void Awake() {
-        string temp = LevelManager_Functions.Get_LootBoxData_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum, NumLootBoxInMaps);
+        string lootBoxData = LevelManager_Functions.Get_LootBoxData_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum, NumLootBoxInMaps);
         // "*" or empty means no saved entry for this box, and the marker is removed.
-        if (temp != "*" && temp != string.Empty) {
-            if (int.Parse(temp) > 0) {
+        if (lootBoxData != "*" && lootBoxData != string.Empty) {
+            if (int.Parse(lootBoxData) > 0) {
                 Destroy();
             }
 

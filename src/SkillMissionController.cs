@@ -48,10 +48,10 @@ public class SkillMissionController : MonoBehaviour {
         // up only in this run, and resets the timer.
         if (RestartTime) {
             for (int i = 0; i < Data.FindLootBoxInLevel.Length; i++) {
-                string temp = LevelManager_Functions.Get_LootBoxData_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum, i + 1);
-                if (temp != "*" && temp != string.Empty) {
-                    if (int.Parse(temp) > 0) {
-                        Data.FindLootBoxInLevel[i] = int.Parse(temp);
+                string lootBoxData = LevelManager_Functions.Get_LootBoxData_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum, i + 1);
+                if (lootBoxData != "*" && lootBoxData != string.Empty) {
+                    if (int.Parse(lootBoxData) > 0) {
+                        Data.FindLootBoxInLevel[i] = int.Parse(lootBoxData);
                     } else {
                         Data.FindLootBoxInLevel[i] = 0;
                     }
