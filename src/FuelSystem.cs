@@ -112,8 +112,8 @@ public class FuelSystem : MonoBehaviour
     {
         string FuelName = string.Empty;
 
-        // GetFuelName also reloads the upgrade config for the selected group, which line 69
-        // depends on.
+        // GetFuelName also reloads the upgrade config for the selected group, which the tank
+        // capacity in Start depends on.
         FuelName = FuelText + LevelManager_Data.SelectedGroups;
         CarUpgrade.ReadCarUpgradeConfig(LevelManager_Data.SelectedGroups);
         return FuelName;
