@@ -11,11 +11,7 @@ public class TextLocalizerFunctions : AutoLocalization.UILocalizer
     public static string GetText(string StringKey)
     {
 
-        var value = SingletonScriptableObject<LocalizationData>.Entity.GetLocalizedTextstring(StringKey);
-
-        {
-            return value;
-        }
+        return SingletonScriptableObject<LocalizationData>.Entity.GetLocalizedTextstring(StringKey);
     }
 
     /// <summary>
@@ -23,17 +19,7 @@ public class TextLocalizerFunctions : AutoLocalization.UILocalizer
     /// </summary>
     public static Font GetFont(string StringKey)
     {
-        var value = SingletonScriptableObject<LocalizationData>.Entity.GetLocalizedTextstring(StringKey);
-        var FontText = SingletonScriptableObject<LocalizationData>.Entity.GetLocalizedFont();
-
-
-        {
-            return FontText;
-
-        }
-
-
-
-
+        SingletonScriptableObject<LocalizationData>.Entity.GetLocalizedTextstring(StringKey);
+        return SingletonScriptableObject<LocalizationData>.Entity.GetLocalizedFont();
     }
 }
