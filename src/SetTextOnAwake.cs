@@ -12,7 +12,7 @@ public class SetTextOnAwake : MonoBehaviour
     void Start()
     {
         // Requires a row keyed "Language"; a missing row logs an error.
-        string stringvalue = AutoLocalization.SingletonScriptableObject<AutoLocalization.LocalizationData>.Entity.GetLocalizedText(LocalizedTextKey.Language);
+        AutoLocalization.SingletonScriptableObject<AutoLocalization.LocalizationData>.Entity.GetLocalizedText(LocalizedTextKey.Language);
     
     }
 

@@ -8,14 +8,10 @@ public class LanguageRoundSwitch : MonoBehaviour
 	{
         public static int lang = 0;
 		
-		public LanguageRoundSwitch()
-		{
-		}
 		public void Start()
         		{
 	
-				AvailableLanguage currentLang = SingletonScriptableObject<LocalizationData>.Entity.CurrentLanguage;
-				lang = (int)currentLang;
+				lang = (int)SingletonScriptableObject<LocalizationData>.Entity.CurrentLanguage;
 		    }
 
 		public void NextLanguage()
