@@ -54,7 +54,6 @@ public class GameStatistic : MonoBehaviour
         float minutes = Mathf.Floor(seconds / 60);
 
         minutes = (int) minutes;
-        DrivingTimeHour = (int) DrivingTimeHour;
 
         if (minutes < 10)
         {
@@ -76,7 +75,7 @@ public class GameStatistic : MonoBehaviour
         }
         
         TotalTraveledDistance.text = TextLocalizerFunctions.GetText("TraveledDistance") + " = " + PlayerPrefs.GetFloat("TotalTraveledDistance").ToString("f3") + " KM"; 
-        TotalDrivingTime.text = TextLocalizerFunctions.GetText("DrivingTime") + " = " + ShowHour+ ShowMin; ;
+        TotalDrivingTime.text = TextLocalizerFunctions.GetText("DrivingTime") + " = " + ShowHour+ ShowMin;
         // Kilometres divided by hours. Example: 30 km over 5400 s is 30 / 1.5 = 20.0 KM/H; no
         // driving time yet shows 0.0.
         TotalAverageSpeed.text = TextLocalizerFunctions.GetText("AverageSpeed") + " = " + (PlayerPrefs.GetFloat("TotalDrivingTime") > 0 ? PlayerPrefs.GetFloat("TotalTraveledDistance") / ((PlayerPrefs.GetFloat("TotalDrivingTime") / 3600)) : 0).ToString("f1") + " KM/H"; 

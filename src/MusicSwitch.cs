@@ -36,7 +36,7 @@ public class MusicSwitch : MonoBehaviour
             Parametr = 10;
         if (Parametr < 0)
             Parametr = 0;
-        Data.MusicVolume = (float)Parametr / 10f;
+        Data.MusicVolume = Parametr / 10f;
         if (Parametr == 0)
         {
             // Zero shows the localized OFF label instead of "0%".
