@@ -96,8 +96,8 @@ namespace AutoLocalization
 		public string GetLocalizedTextInt(int Intkey)
 		{
 			// Row keys must match LocalizedTextKey member names for this numeric lookup.
-			string ZKey = Enum.GetName(typeof(LocalizedTextKey), Intkey);
-			return GetAllTextstring(ZKey)?[(int)_currentLanguage] ?? Intkey.ToString();
+			string keyName = Enum.GetName(typeof(LocalizedTextKey), Intkey);
+			return GetAllTextstring(keyName)?[(int)_currentLanguage] ?? Intkey.ToString();
 		}
 
 
