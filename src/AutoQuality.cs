@@ -90,7 +90,7 @@ public class AutoQuality : MonoBehaviour
     }
 
     /// <summary>
-    /// Not called anywhere in the code shown.
+    /// Not called anywhere in the code.
     /// </summary>
     public void SetMaxQuality()
     {

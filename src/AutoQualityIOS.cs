@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// iOS quality setup. QualityLevel is never changed from 1 in the code shown, so only the level 1
+/// iOS quality setup. QualityLevel is never changed from 1, so only the level 1
 /// preset applies.
 /// </summary>
 public class AutoQualityIOS : MonoBehaviour {
