@@ -18,7 +18,7 @@ public GameObject Pedestrian;
                     // The pedestrian is replaced by a physics copy placed on its root joint, and
                     // every joint is copied so the body keeps its pose.
                     Vector3 pos = (col.gameObject.GetComponent<CharacterRandomTexture>().AllRoot_jnt[0]).transform.position;
-                    GameObject phys = Instantiate(Pedestrian, new Vector3(pos.x, pos.y, pos.z), Quaternion.identity) as GameObject;
+                    GameObject phys = Instantiate(Pedestrian, new Vector3(pos.x, pos.y, pos.z), Quaternion.identity);
                     CharacterRandomTexture p = phys.GetComponent<CharacterRandomTexture>();
                     CharacterRandomTexture m = col.GetComponent<CharacterRandomTexture>();
 
@@ -27,10 +27,9 @@ public GameObject Pedestrian;
                         p.AllRoot_jnt[i].transform.position = m.AllRoot_jnt[i].transform.position;
                     }
 
-                    int pub = m.Argumentpub;
                     // Argumentpub selects the material, so the copy keeps the hit pedestrian's
                     // texture.
-                    p.mash.GetComponent<Renderer>().material = p.material[pub];
+                    p.mash.GetComponent<Renderer>().material = p.material[m.Argumentpub];
                     p.Destroy_ped = true;
                     phys.transform.position = m.AllRoot_jnt[0].transform.position;
                     col.gameObject.SetActive(false);
