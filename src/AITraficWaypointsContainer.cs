@@ -26,11 +26,11 @@ public class AITraficWaypointsContainer : MonoBehaviour
         
 
         // Only waypoints with an enabled TrigerCheck are listed, in route order.
-        for (int i1 = 0; i1 < waypoints.Count; i1++)
+        for (int i = 0; i < waypoints.Count; i++)
         {
-            if (waypoints[i1].GetComponent<TrigerCheck>() != null && waypoints[i1].GetComponent<TrigerCheck>().enabled)
+            if (waypoints[i].GetComponent<TrigerCheck>() != null && waypoints[i].GetComponent<TrigerCheck>().enabled)
             {
-                waypoin1.Add(waypoints[i1].GetComponent<TrigerCheck>());
+                waypoin1.Add(waypoints[i].GetComponent<TrigerCheck>());
             }
         }
       

@@ -10,9 +10,9 @@ public class RandomCharacterChangeForSynty : MonoBehaviour {
 	void Awake ()
 	{
         DefaultModels.SetActive(false);
-        int a = Random.Range(0, Models.Length);
+        int modelIndex = Random.Range(0, Models.Length);
 
-        Models[a].SetActive(true);
+        Models[modelIndex].SetActive(true);
 	}
 
 }

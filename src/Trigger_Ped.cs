@@ -19,19 +19,19 @@ public GameObject Pedestrian;
                     // every joint is copied so the body keeps its pose.
                     Vector3 pos = (col.gameObject.GetComponent<CharacterRandomTexture>().AllRoot_jnt[0]).transform.position;
                     GameObject phys = Instantiate(Pedestrian, new Vector3(pos.x, pos.y, pos.z), Quaternion.identity);
-                    CharacterRandomTexture p = phys.GetComponent<CharacterRandomTexture>();
-                    CharacterRandomTexture m = col.GetComponent<CharacterRandomTexture>();
+                    CharacterRandomTexture physTexture = phys.GetComponent<CharacterRandomTexture>();
+                    CharacterRandomTexture hitTexture = col.GetComponent<CharacterRandomTexture>();
 
                     for (int i = 0; i < col.gameObject.GetComponent<CharacterRandomTexture>().AllRoot_jnt.Length ; i++)
                     {
-                        p.AllRoot_jnt[i].transform.position = m.AllRoot_jnt[i].transform.position;
+                        physTexture.AllRoot_jnt[i].transform.position = hitTexture.AllRoot_jnt[i].transform.position;
                     }
 
                     // Argumentpub selects the material, so the copy keeps the hit pedestrian's
                     // texture.
-                    p.mash.GetComponent<Renderer>().material = p.material[m.Argumentpub];
-                    p.Destroy_ped = true;
-                    phys.transform.position = m.AllRoot_jnt[0].transform.position;
+                    physTexture.mash.GetComponent<Renderer>().material = physTexture.material[hitTexture.Argumentpub];
+                    physTexture.Destroy_ped = true;
+                    phys.transform.position = hitTexture.AllRoot_jnt[0].transform.position;
                     col.gameObject.SetActive(false);
                     // Hitting a pedestrian ends the run and adds one to the saved hit count.
                     Data.GameOver = true;
