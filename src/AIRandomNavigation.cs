@@ -85,7 +85,7 @@ public class AIRandomNavigation : MonoBehaviour {
             AICarController.nextWaypointPosition = AICarController.rigidTransform.InverseTransformPoint(waypointsCont[waypointsInt].position.x, AICarController.rigidTransform.position.y, waypointsCont[waypointsInt].position.z);
 
             // controlling
-            AICarController.navigatorInput = AICarController.navigatorInput = Mathf.Clamp(AICarController.nextWaypointPosition.x * 0.16f, -1f, 1f);
+            AICarController.navigatorInput = Mathf.Clamp(AICarController.nextWaypointPosition.x * 0.16f, -1f, 1f);
         }
 
         // pass the waypoint
