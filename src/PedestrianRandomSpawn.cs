@@ -136,17 +136,16 @@ public class PedestrianRandomSpawn : MonoBehaviour
         {
             timer = 0;
 
-            float distance2 = Vector3.Distance(Camera.position, location.transform.position);
-            float distance3 = Vector3.Distance(Camera.position, location.transform.position);
+            float spawnDistance = Vector3.Distance(Camera.position, location.transform.position);
 
             RaycastHit hit;
             // Spawns when a Buildings-tagged collider on Default blocks the camera ray. Otherwise
             // it spawns only between 150 and 190 from the camera.
-            if (Physics.Raycast(Camera.position, CloneLocation[randomPick].transform.position - Camera.position, out hit, distance2, layerMaskAI.value) && hit.collider.tag == "Buildings")
+            if (Physics.Raycast(Camera.position, CloneLocation[randomPick].transform.position - Camera.position, out hit, spawnDistance, layerMaskAI.value) && hit.collider.tag == "Buildings")
             {
                 Spawn();
             }
-            else if (distance3 > 150 && distance3 < 190)
+            else if (spawnDistance > 150 && spawnDistance < 190)
             {
                 Spawn();
             }
@@ -163,9 +162,9 @@ public class PedestrianRandomSpawn : MonoBehaviour
         // Pedestrians farther than distanceDestroy from the camera go back to the pool.
         if (Clone[iClone].activeSelf)
         {
-            float distance4 = Vector3.Distance(Camera.position, Clone[iClone].transform.position);
+            float cloneDistance = Vector3.Distance(Camera.position, Clone[iClone].transform.position);
 
-            if (distance4 > distanceDestroy)
+            if (cloneDistance > distanceDestroy)
             {
                 Clone[iClone].SetActive(false);
                 clone--;
