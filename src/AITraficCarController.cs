@@ -347,14 +347,14 @@ public class AITraficCarController : MonoBehaviour
     }
 
     /// <summary>
-    /// Brakes going forward when a StopCollider is nearer than i, and clears both stall counters so
+    /// Brakes going forward when a StopCollider is nearer than stopDistance, and clears both stall counters so
     /// waiting here never counts as stuck. Once per stop, the first deformable mesh is tagged
     /// StopCollider for other cars' tag checks, and resetTimeAIChange is counted toward the short
     /// reverse timing.
     /// </summary>
-    void StopCollider(RaycastHit hit, float i)
+    void StopCollider(RaycastHit hit, float stopDistance)
     {
-        if (hit.distance < i && MoveRear == false)
+        if (hit.distance < stopDistance && MoveRear == false)
         {
             MoveForvard = false;
             MoveBrake = true;
@@ -371,12 +371,12 @@ public class AITraficCarController : MonoBehaviour
     }
 
     /// <summary>
-    /// The braking distance scales with WayMaximumSpeed: i = 2 and WayMaximumSpeed = 3 brakes under
+    /// The braking distance scales with WayMaximumSpeed: distanceFactor = 2 and WayMaximumSpeed = 3 brakes under
     /// 6. The close check under 0.7 * AIreversDist applies even when reversing.
     /// </summary>
-    void StopAI(RaycastHit hit, float i)
+    void StopAI(RaycastHit hit, float distanceFactor)
     {
-        if (hit.distance < i*WayMaximumSpeed && MoveRear == false)
+        if (hit.distance < distanceFactor*WayMaximumSpeed && MoveRear == false)
         {
             MoveForvard = false;
             MoveBrake = true;

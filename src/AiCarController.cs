@@ -344,9 +344,9 @@ public class AiCarController : MonoBehaviour
     }
 
     //сопернику стоп, при столкновении либо с другим соперником либо со стеной
-    private void StopCollider(RaycastHit hit, float i)
+    private void StopCollider(RaycastHit hit, float stopDistance)
     {
-        if (hit.distance < i && !MoveRear)
+        if (hit.distance < stopDistance && !MoveRear)
         {
             MoveForvard = false;
             MoveBrake = true;
@@ -357,9 +357,9 @@ public class AiCarController : MonoBehaviour
         }
     }
 
-    private void StopAI(RaycastHit hit, float i)
+    private void StopAI(RaycastHit hit, float stopDistance)
     {
-        if (hit.distance < i && !MoveRear)
+        if (hit.distance < stopDistance && !MoveRear)
         {
             MoveForvard = false;
             MoveBrake = true;
