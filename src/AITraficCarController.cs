@@ -42,7 +42,7 @@ public class AITraficCarController : MonoBehaviour
 
     private bool StopCar;
 
-    private bool tTime;
+    private bool stopColliderSeen;
 
     public float maximumSpeed = 22;
     public bool smoothedSteer = true;
@@ -361,7 +361,7 @@ public class AITraficCarController : MonoBehaviour
             resetTime = 0;
             resetTimeAI = 0;
 
-            if (tTime == true && StopColliderNum != 1)
+            if (stopColliderSeen == true && StopColliderNum != 1)
             {
                 carControllerPretty.deformableMeshFilters[0].tag = "StopCollider";
                 StopColliderNum = 1;
@@ -490,7 +490,7 @@ public class AITraficCarController : MonoBehaviour
         // Once the tight ray no longer holds a stop, the retag made in StopCollider is undone.
         if (RaycasForStop == false && StopColliderNum != 0)
         {
-            tTime = false;
+            stopColliderSeen = false;
             StopColliderNum = 0;
             carControllerPretty.deformableMeshFilters[0].tag = "Car_bot";
         }
@@ -675,7 +675,7 @@ public class AITraficCarController : MonoBehaviour
                 StopCollider(hit, StopColDistMilt);
                 // Set after the call, so the retag in StopCollider happens from the second
                 // consecutive step on.
-                tTime = true;
+                stopColliderSeen = true;
                 RaycasForStop = true;
             }
             else if (hit.collider.tag == "Car_bot" || hit.collider.tag == "StopCollider")
