@@ -42,7 +42,7 @@ public class AITraficCarController : MonoBehaviour
 
     private bool StopCar;
 
-    private bool tTime;
+    private bool stopColliderSeen;
 
     public float maximumSpeed = 22;
     public bool smoothedSteer = true;
@@ -347,21 +347,21 @@ public class AITraficCarController : MonoBehaviour
     }
 
     /// <summary>
-    /// Brakes going forward when a StopCollider is nearer than i, and clears both stall counters so
+    /// Brakes going forward when a StopCollider is nearer than stopDistance, and clears both stall counters so
     /// waiting here never counts as stuck. Once per stop, the first deformable mesh is tagged
     /// StopCollider for other cars' tag checks, and resetTimeAIChange is counted toward the short
     /// reverse timing.
     /// </summary>
-    void StopCollider(RaycastHit hit, float i)
+    void StopCollider(RaycastHit hit, float stopDistance)
     {
-        if (hit.distance < i && MoveRear == false)
+        if (hit.distance < stopDistance && MoveRear == false)
         {
             MoveForvard = false;
             MoveBrake = true;
             resetTime = 0;
             resetTimeAI = 0;
 
-            if (tTime == true && StopColliderNum != 1)
+            if (stopColliderSeen == true && StopColliderNum != 1)
             {
                 carControllerPretty.deformableMeshFilters[0].tag = "StopCollider";
                 StopColliderNum = 1;
@@ -371,12 +371,12 @@ public class AITraficCarController : MonoBehaviour
     }
 
     /// <summary>
-    /// The braking distance scales with WayMaximumSpeed: i = 2 and WayMaximumSpeed = 3 brakes under
+    /// The braking distance scales with WayMaximumSpeed: distanceFactor = 2 and WayMaximumSpeed = 3 brakes under
     /// 6. The close check under 0.7 * AIreversDist applies even when reversing.
     /// </summary>
-    void StopAI(RaycastHit hit, float i)
+    void StopAI(RaycastHit hit, float distanceFactor)
     {
-        if (hit.distance < i*WayMaximumSpeed && MoveRear == false)
+        if (hit.distance < distanceFactor*WayMaximumSpeed && MoveRear == false)
         {
             MoveForvard = false;
             MoveBrake = true;
@@ -490,7 +490,7 @@ public class AITraficCarController : MonoBehaviour
         // Once the tight ray no longer holds a stop, the retag made in StopCollider is undone.
         if (RaycasForStop == false && StopColliderNum != 0)
         {
-            tTime = false;
+            stopColliderSeen = false;
             StopColliderNum = 0;
             carControllerPretty.deformableMeshFilters[0].tag = "Car_bot";
         }
@@ -675,7 +675,7 @@ public class AITraficCarController : MonoBehaviour
                 StopCollider(hit, StopColDistMilt);
                 // Set after the call, so the retag in StopCollider happens from the second
                 // consecutive step on.
-                tTime = true;
+                stopColliderSeen = true;
                 RaycasForStop = true;
             }
             else if (hit.collider.tag == "Car_bot" || hit.collider.tag == "StopCollider")
