@@ -524,9 +524,7 @@ public class CarUpgrade : MonoBehaviour
 	}
 
 	public float GetUpgradeStageFactor(int UpgaradeStage){
-		float Stage = 0f;
 		// The factor for an upgrade level 0..10 comes from Stages.
-		Stage = Stages[UpgaradeStage];
-		return Stage;
+		return Stages[UpgaradeStage];
 	}
 }

@@ -117,10 +117,8 @@ public class CarUpgradeApplyer : MonoBehaviour {
 
 	float GetUpgradeFactor (float Stage)
 	{
-		int temp = (int)Stage;
 		// The level must be 0..10 to index Stages.
-		float CarUpgradeFactor = CarUpgrade.Stages[temp]; 
-		return CarUpgradeFactor;
+		return CarUpgrade.Stages[(int)Stage];
 	}
 
 	void ApplyTupicalConfig (){
