@@ -194,15 +194,15 @@ public class Cars_Parameters_MeshAndIcon : ScriptableObject
     {
         string StringOpenCar = string.Empty;
         var characters = PlayerPrefs.GetString(GetCarsGrouNameForSave(CarsGroupNum, string.Empty));
-        string[] a = new string[characters.Length];
-        for (int i = 0; i < a.Length; i++)
+        string[] CarsList = new string[characters.Length];
+        for (int i = 0; i < CarsList.Length; i++)
         {
 
-            a[i] = characters[i].ToString();
+            CarsList[i] = characters[i].ToString();
 
             if (i == IconCar)
             {
-                StringOpenCar = a[IconCar].ToString();
+                StringOpenCar = CarsList[IconCar].ToString();
             }
 
 
@@ -216,23 +216,23 @@ public class Cars_Parameters_MeshAndIcon : ScriptableObject
     /// </summary>
     public static int GetSumUnlokedCars_forPlayerPrefs(int CarsGroupNum)
     {
-        int StringOpenCar = 0;
+        int SumUnloked = 0;
         var characters = PlayerPrefs.GetString(GetCarsGrouNameForSave(CarsGroupNum, string.Empty));
-        string[] a = new string[characters.Length];
-        for (int i = 0; i < a.Length; i++)
+        string[] CarsList = new string[characters.Length];
+        for (int i = 0; i < CarsList.Length; i++)
         {
 
-            a[i] = characters[i].ToString();
+            CarsList[i] = characters[i].ToString();
 
             // Counts "*" and the digit "1" as unlocked.
-            if (a[i].ToString() == "1" || a[i] == "*")
+            if (CarsList[i].ToString() == "1" || CarsList[i] == "*")
             {
-                StringOpenCar += 1;
+                SumUnloked += 1;
             }
 
         }
        
-        return StringOpenCar;
+        return SumUnloked;
     }
 
     /// <summary>
@@ -247,13 +247,13 @@ public class Cars_Parameters_MeshAndIcon : ScriptableObject
         for (int i = 0; i < AllCarsIcon_Container.AllGroup.Count; i++)
         {
             var characters = PlayerPrefs.GetString(GetCarsGrouNameForSave(i, string.Empty));
-            string[] a = new string[characters.Length];
-            for (int d = 0; d < a.Length; d++)
+            string[] CarsList = new string[characters.Length];
+            for (int d = 0; d < CarsList.Length; d++)
             {
 
-                a[d] = characters[d].ToString();
+                CarsList[d] = characters[d].ToString();
 
-                if (a[d].ToString() == "1" || a[d] == "*")
+                if (CarsList[d].ToString() == "1" || CarsList[d] == "*")
                 {
                     SumAllUnlokedCars += 1;
                 }
@@ -292,17 +292,17 @@ public class Cars_Parameters_MeshAndIcon : ScriptableObject
     /// </summary>
     public static bool CheckedWarning_Image(int GroupCarsNum)
     {
-        bool OpenNumCarInGroup = false;
+        bool ShowWarning = false;
         AllCarsIcon_Container = Resources.Load("Cars_Parameters_MeshAndIcon", typeof(Cars_Parameters_MeshAndIcon)) as Cars_Parameters_MeshAndIcon;
 
         for (int b = 0; b < AllCarsIcon_Container.AllGroup[GroupCarsNum].Cars.Count; b++)
         {
             if (GetUnlokedCars_forPlayerPrefs(GroupCarsNum, b) == "*")
             {
-                OpenNumCarInGroup = true;
+                ShowWarning = true;
             }
         }
-        return OpenNumCarInGroup;
+        return ShowWarning;
     }
 
 
