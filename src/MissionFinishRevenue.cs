@@ -154,10 +154,10 @@ public class MissionFinishRevenue : MonoBehaviour
                 // 5, which appears to mean opened.
                 for (int i = 0; i < 4; i++)
                 {
-                    var FindCloseCars = LevelManager_Functions.Find_isOpenLootBox_forPlayerPref(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum);
-                    if (FindCloseCars != 0 && FindCloseCars < 5)
+                    var FindLootBox = LevelManager_Functions.Find_isOpenLootBox_forPlayerPref(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum);
+                    if (FindLootBox != 0 && FindLootBox < 5)
                     {
-                        LevelManager_Functions.Set_LootBoxData_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum, FindCloseCars, 5);
+                        LevelManager_Functions.Set_LootBoxData_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum, FindLootBox, 5);
                     }
                 }
             }
@@ -186,9 +186,9 @@ public class MissionFinishRevenue : MonoBehaviour
 
             // In versus mode the group number plus 1 is used as the level key under group 3 to
             // count wins.
-            int num = (int)LevelManager_Functions.GetMissionData_forPlayerPrefs(3, LevelManager_Data.MissionGroupNum + 1);
-            num = num + 1;
-            LevelManager_Functions.SetMissionData_forPlayerPrefs(3, LevelManager_Data.MissionGroupNum + 1, num);
+            int VersusWins = (int)LevelManager_Functions.GetMissionData_forPlayerPrefs(3, LevelManager_Data.MissionGroupNum + 1);
+            VersusWins = VersusWins + 1;
+            LevelManager_Functions.SetMissionData_forPlayerPrefs(3, LevelManager_Data.MissionGroupNum + 1, VersusWins);
             LevelManager_Functions.SetMissionData2_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum, 1);
             LevelManager_Data.LevelManager_SelectedButton = UI_MissionSelectMenu.VersusBattleButtonSelect;
             LevelCompletedMenu.GetComponent<UI_LevelInfoMenu>().VersusBattleComplite();
@@ -202,15 +202,15 @@ public class MissionFinishRevenue : MonoBehaviour
     {
         for (int i = 0; i < 4; i++)
         {
-            var FindCloseCars = LevelManager_Functions.Find_isOpenLootBox_forPlayerPref(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum);
-            if (FindCloseCars != 0 && FindCloseCars < 5)
+            var FindLootBox = LevelManager_Functions.Find_isOpenLootBox_forPlayerPref(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum);
+            if (FindLootBox != 0 && FindLootBox < 5)
             {
-                LevelManager_Functions.Set_LootBoxData_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum, FindCloseCars, 5);
+                LevelManager_Functions.Set_LootBoxData_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum, FindLootBox, 5);
             }
         }
 
         LockedGroupCars.Clear();
-        int x = 0;
+        int LockedGroupCount = 0;
 
         for (int i = 0; i < Cars_Parameters_MeshAndIcon.AllGroup.Count; i++)
         {
@@ -224,8 +224,8 @@ public class MissionFinishRevenue : MonoBehaviour
                     if (int.Parse(IsUnlock) == 0 || int.Parse(IsUnlock) != 1)
                     {
                         LockedGroupCars.Add(new LockedCars());
-                        LockedGroupCars[x].GroupNum = i;
-                        x++;
+                        LockedGroupCars[LockedGroupCount].GroupNum = i;
+                        LockedGroupCount++;
                         // Setting j to the count ends the inner loop, so each group with a locked
                         // car is listed once.
                         j = Cars_Parameters_MeshAndIcon.AllGroup[i].Cars.Count;

@@ -63,7 +63,7 @@ public class UI_LootBox_Windows : MonoBehaviour
 		LockedGroupCars.Clear();
 		// Each group with at least one locked car is added once; setting l to the count ends the
 		// inner loop after the first match.
-		int someint = 0;
+		int LockedGroupCount = 0;
 		for (int i = 0; i < Cars_Parameters_MeshAndIcon.AllGroup.Count; i++)
 		{
 			for (int l = 0; l < Cars_Parameters_MeshAndIcon.AllGroup [i].Cars.Count; l++)
@@ -76,8 +76,8 @@ public class UI_LootBox_Windows : MonoBehaviour
 					if (int.Parse (GetUnlocked) == 0)
 					{
 						LockedGroupCars.Add (new LockedCars ());
-						LockedGroupCars [someint].GroupNum = i;
-						someint++;
+						LockedGroupCars [LockedGroupCount].GroupNum = i;
+						LockedGroupCount++;
 						l = Cars_Parameters_MeshAndIcon.AllGroup [i].Cars.Count;
 					}
 				}  
