@@ -68,7 +68,7 @@ public class MissionFinishRevenue : MonoBehaviour
                 }
                 Data.FindLootBoxInLevel[i] = 0;
             }
-            BestTimeText.text = "TIME"; ;
+            BestTimeText.text = "TIME";
 
 
             SumOpenLootBox = LevelManager_Functions.Get_SumOpenLootBox_forPlayerPref(LevelManager_Data.MissionLoadGroupsNum);
@@ -89,7 +89,7 @@ public class MissionFinishRevenue : MonoBehaviour
                 BestTime = GameManager.UsedTime;
 
                 LevelManager_Functions.SetMissionData_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum, GameManager.UsedTime);
-                BestTimeText.text = "BEST TIME"; ;
+                BestTimeText.text = "BEST TIME";
             }
 
 
