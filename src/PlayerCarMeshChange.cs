@@ -4,7 +4,7 @@ public class PlayerCarMeshChange : MonoBehaviour {
 	public MeshFilter PlayerBodyMesh;
 	public MeshFilter[] PlayerWheels;
 	public CarsMesh[] AllCarsMesh;
-	int s;
+	int CarMeshNum;
 
 	[System.Serializable]
 	public class CarsMesh{
@@ -13,14 +13,14 @@ public class PlayerCarMeshChange : MonoBehaviour {
 	}
 
 	void Awake(){
-		// Random.Range with int arguments excludes the upper bound, so s is a valid index whenever
+		// Random.Range with int arguments excludes the upper bound, so CarMeshNum is a valid index whenever
 		// the array is not empty.
-		s = Random.Range (0, AllCarsMesh.Length);
+		CarMeshNum = Random.Range (0, AllCarsMesh.Length);
 		if(AllCarsMesh.Length > 0){
-			if(AllCarsMesh[s] != null){
-				PlayerBodyMesh.mesh = AllCarsMesh[s].CarMesh;
+			if(AllCarsMesh[CarMeshNum] != null){
+				PlayerBodyMesh.mesh = AllCarsMesh[CarMeshNum].CarMesh;
 				for (int i = 0; i < PlayerWheels.Length; i++)
-					PlayerWheels[i].mesh = AllCarsMesh[s].wheelMesh[i];
+					PlayerWheels[i].mesh = AllCarsMesh[CarMeshNum].wheelMesh[i];
 			}
 		}
 	}

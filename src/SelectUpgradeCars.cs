@@ -3,7 +3,7 @@ using UnityEngine;
 public class SelectUpgradeCars : MonoBehaviour {
 
 	public GameObject[] Cars;
-	int parametr;
+	int ShownGroupNum;
 
 	void Start(){
 
@@ -13,7 +13,7 @@ public class SelectUpgradeCars : MonoBehaviour {
 
 		// MissionGroupNum must be a valid index into Cars.
 		Cars[LevelManager_Data.MissionGroupNum].SetActive (true);
-		parametr = LevelManager_Data.MissionGroupNum;
+		ShownGroupNum = LevelManager_Data.MissionGroupNum;
 	}
 
 	void OnEnable()
@@ -23,14 +23,14 @@ public class SelectUpgradeCars : MonoBehaviour {
 
 	void FixedUpdate(){
 		// Polls for a group change and swaps the displayed car only when the number differs.
-		if(parametr != LevelManager_Data.MissionGroupNum){
+		if(ShownGroupNum != LevelManager_Data.MissionGroupNum){
 
 			for (int i=0; i<Cars.Length; i++){
 				Cars[i].SetActive (false);
 			}
 
 			Cars[LevelManager_Data.MissionGroupNum].SetActive (true);
-			parametr = LevelManager_Data.MissionGroupNum;
+			ShownGroupNum = LevelManager_Data.MissionGroupNum;
 
 		}
 	}
