@@ -1,5 +1,4 @@
 using SWS;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 /// <summary>
