@@ -89,8 +89,8 @@ public class OnActiveTrain : MonoBehaviour
     Trai_Barrier.trainTransform_last = this.trains[this.timeAdd.Length - 1].transform;
     // Barrier thresholds grow with car count. Example: 4 cars give 60 units for closing and 10
     // units for the tail to clear.
-    Trai_Barrier.offsetrain_first = (float) (this.timeAdd.Length * 15);
-    Trai_Barrier.offsetrainT_last = (float) this.timeAdd.Length * 2.5f;
+    Trai_Barrier.offsetrain_first = this.timeAdd.Length * 15;
+    Trai_Barrier.offsetrainT_last = this.timeAdd.Length * 2.5f;
     if (this.StopMove)
     {
       ++this.timerStopMove;

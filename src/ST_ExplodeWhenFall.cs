@@ -15,7 +15,7 @@ public class ST_ExplodeWhenFall : MonoBehaviour
     void Start()
     {
         // The effect is spawned once far off-screen at start and then left there.
-        GameObject Expolde = (GameObject)Instantiate(ExpoldeEffect);
+        GameObject Expolde = Instantiate(ExpoldeEffect);
         Expolde.transform.position = new Vector3(-999, -999, -999);
         _PauseMenu = FindObjectOfType(typeof(PauseMenu)) as PauseMenu;
 
@@ -66,7 +66,7 @@ public class ST_ExplodeWhenFall : MonoBehaviour
         {
             // Loose wheel copies get convex colliders, the rubber material and an upward force of
             // 100000 on a 50 mass, while the original wheels are hidden.
-            GameObject _Wheels = (GameObject)Instantiate(Wheels[i]);
+            GameObject _Wheels = Instantiate(Wheels[i]);
             _Wheels.transform.position = Wheels[i].transform.position;
             _Wheels.transform.rotation = Wheels[i].transform.rotation;
 
@@ -88,7 +88,7 @@ public class ST_ExplodeWhenFall : MonoBehaviour
 
         // Set before spawning the effect so later triggers cannot explode the car again.
         isExplode = true;
-        GameObject Expolde = (GameObject)Instantiate(ExpoldeEffect);
+        GameObject Expolde = Instantiate(ExpoldeEffect);
         Expolde.transform.position = CarBody.transform.position;
     }
 

@@ -23,7 +23,7 @@ public class Ticket_Booth_Open : MonoBehaviour
     {
       // With DontWorkForPlayer set, the gate only reacts to objects tagged "Car_bot" or
       // "StopCollider"; anything else leaves the pole where it is.
-      if (!((UnityEngine.Object) this.TrigerCheck.objectCollider != (UnityEngine.Object) null) || !(this.TrigerCheck.objectCollider.tag == "Car_bot") && !(this.TrigerCheck.objectCollider.tag == "StopCollider"))
+      if (!(this.TrigerCheck.objectCollider != null) || !(this.TrigerCheck.objectCollider.tag == "Car_bot") && !(this.TrigerCheck.objectCollider.tag == "StopCollider"))
         return;
       this.WorkPole();
     }
@@ -39,13 +39,13 @@ public class Ticket_Booth_Open : MonoBehaviour
       // steps per second that is about 0.6 s.
       if (this.timer > 30)
         --this.Angles;
-      if ((double) this.Angles < -89.0)
+      if (this.Angles < -89.0)
       {
         this.Angles = -90;
         this.timer = 0;
         this.StopCollider.enabled = false;
       }
-      this.Pole.transform.localEulerAngles = new Vector3(0.0f, 0.0f, (float) this.Angles);
+      this.Pole.transform.localEulerAngles = new Vector3(0.0f, 0.0f, this.Angles);
     }
     else
       this.timer = 0;
@@ -59,6 +59,6 @@ public class Ticket_Booth_Open : MonoBehaviour
       this.Angles = 0;
       this.StopCollider.enabled = true;
     }
-    this.Pole.transform.localEulerAngles = new Vector3(0.0f, 0.0f, (float) this.Angles);
+    this.Pole.transform.localEulerAngles = new Vector3(0.0f, 0.0f, this.Angles);
   }
 }

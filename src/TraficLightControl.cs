@@ -28,14 +28,14 @@ public class TraficLightControl : MonoBehaviour
     // array.
     if (this.Traficlight.Length != 0)
       return;
-    Object.Destroy((Object) this);
+    Object.Destroy(this);
   }
 
   private void Start()
   {
     for (int index = 0; index < this.Traficlight.Length; ++index)
     {
-      if ((UnityEngine.Object) this.Traficlight[index] != (UnityEngine.Object) null)
+      if (this.Traficlight[index] != null)
         this.Traficlight[index].StartWork();
     }
     // The inspector values count in units of 50 physics steps, about one second each at the
@@ -53,7 +53,7 @@ public class TraficLightControl : MonoBehaviour
       if (this.Number >= this.Traficlight.Length)
         this.Number = 0;
       // A missing entry returns early; Number then never advances, so this slot stalls the cycle.
-      if (!((UnityEngine.Object) this.Traficlight[this.Number] != (UnityEngine.Object) null))
+      if (!(this.Traficlight[this.Number] != null))
         return;
       this.Traficlight[this.Number].LightsWork(this.timerRed, this.timerGreen);
     }
@@ -62,7 +62,7 @@ public class TraficLightControl : MonoBehaviour
       if (this.Number >= this.Traficlight.Length)
         this.Number = 0;
       this.Number2 = this.Number + 1;
-      if ((UnityEngine.Object) this.Traficlight[this.Number] != (UnityEngine.Object) null)
+      if (this.Traficlight[this.Number] != null)
       {
         this.Traficlight[this.Number].LightsWork(this.timerRed, this.timerGreen);
         // The last light has no partner, so the pair does not wrap round to index 0.
@@ -75,7 +75,7 @@ public class TraficLightControl : MonoBehaviour
       if (this.Number >= this.Traficlight.Length)
         this.Number = 0;
       this.Number2 = this.Number + 1;
-      if ((UnityEngine.Object) this.Traficlight[this.Number] != (UnityEngine.Object) null)
+      if (this.Traficlight[this.Number] != null)
       {
         this.Traficlight[this.Number].LightsWork(this.timerRed, this.timerGreen);
         if (this.Number2 == this.Traficlight.Length)

@@ -48,25 +48,25 @@ public class Trai_Barrier : MonoBehaviour
 
   private void FixedUpdate()
   {
-    if ((Object) Trai_Barrier.trainTransform_first != (Object) null && (Object) this.BarrierTransform != (Object) null)
+    if (Trai_Barrier.trainTransform_first != null && this.BarrierTransform != null)
     {
       Vector3 vector3 = Trai_Barrier.trainTransform_first.position - this.BarrierTransform.position;
       this.offseMagnitude_first = vector3.magnitude;
       // The Close flag keeps a second OpenBarrier coroutine from starting while one is already
       // running.
-      if ((double) this.offseMagnitude_first < (double) Trai_Barrier.offsetrain_first && (double) this.offseMagnitude_last > (double) Trai_Barrier.offsetrainT_last && !this.Close)
+      if (this.offseMagnitude_first < Trai_Barrier.offsetrain_first && this.offseMagnitude_last > Trai_Barrier.offsetrainT_last && !this.Close)
       {
         this.Close = true;
         this.StartCoroutine("OpenBarrier");
       }
     }
-    if ((Object) Trai_Barrier.trainTransform_last != (Object) null && (Object) this.BarrierTransform != (Object) null)
+    if (Trai_Barrier.trainTransform_last != null && this.BarrierTransform != null)
     {
       Vector3 vector3 = Trai_Barrier.trainTransform_last.position - this.BarrierTransform.position;
       this.offseMagnitude_last = vector3.magnitude;
       // Reopening needs both the lead beyond offsetrain_first and the tail beyond
       // offsetrainT_last, so the barrier stays down while the middle of the train crosses.
-      if ((double) this.offseMagnitude_first > (double) Trai_Barrier.offsetrain_first && (double) this.offseMagnitude_last > (double) Trai_Barrier.offsetrainT_last && this.Close)
+      if (this.offseMagnitude_first > Trai_Barrier.offsetrain_first && this.offseMagnitude_last > Trai_Barrier.offsetrainT_last && this.Close)
         this.Close = false;
     }
     this.publicoffsetrain_first = Trai_Barrier.offsetrain_first;
@@ -109,7 +109,7 @@ public class Trai_Barrier : MonoBehaviour
     while (this.Close)
     {
       --this.Angles;
-      if ((double) this.Angles < 1.0)
+      if (this.Angles < 1.0)
         this.Angles = 0.0f;
       for (int index = 0; index < this.Barrier_Pole.Length; ++index)
         this.Barrier_Pole[index].transform.localEulerAngles = new Vector3(0.0f, 0.0f, this.Angles);
@@ -121,7 +121,7 @@ public class Trai_Barrier : MonoBehaviour
       this.HeadLights();
       // Assigns Close = true on every frame, so the loop does not end here even when FixedUpdate
       // clears Close.
-      yield return (object) (this.Close = true);
+      yield return (this.Close = true);
     }
     this.StartCoroutine("CloseBarrier");
     this.StopCoroutine("OpenBarrier");
@@ -139,7 +139,7 @@ public class Trai_Barrier : MonoBehaviour
     {
       this.HeadLights();
       ++this.Angles;
-      if ((double) this.Angles > 89.0)
+      if (this.Angles > 89.0)
       {
         this.Angles = 90f;
         stopClose = true;
