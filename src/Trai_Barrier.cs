@@ -50,8 +50,7 @@ public class Trai_Barrier : MonoBehaviour
   {
     if (Trai_Barrier.trainTransform_first != null && this.BarrierTransform != null)
     {
-      Vector3 vector3 = Trai_Barrier.trainTransform_first.position - this.BarrierTransform.position;
-      this.offseMagnitude_first = vector3.magnitude;
+      this.offseMagnitude_first = (Trai_Barrier.trainTransform_first.position - this.BarrierTransform.position).magnitude;
       // The Close flag keeps a second OpenBarrier coroutine from starting while one is already
       // running.
       if (this.offseMagnitude_first < Trai_Barrier.offsetrain_first && this.offseMagnitude_last > Trai_Barrier.offsetrainT_last && !this.Close)
@@ -62,8 +61,7 @@ public class Trai_Barrier : MonoBehaviour
     }
     if (Trai_Barrier.trainTransform_last != null && this.BarrierTransform != null)
     {
-      Vector3 vector3 = Trai_Barrier.trainTransform_last.position - this.BarrierTransform.position;
-      this.offseMagnitude_last = vector3.magnitude;
+      this.offseMagnitude_last = (Trai_Barrier.trainTransform_last.position - this.BarrierTransform.position).magnitude;
       // Reopening needs both the lead beyond offsetrain_first and the tail beyond
       // offsetrainT_last, so the barrier stays down while the middle of the train crosses.
       if (this.offseMagnitude_first > Trai_Barrier.offsetrain_first && this.offseMagnitude_last > Trai_Barrier.offsetrainT_last && this.Close)
