@@ -31,8 +31,8 @@ public class StaticCarAlarm : MonoBehaviour
 		}
 
 		// AlarmClip must hold at least one clip or this indexing throws.
-		int temp = Random.Range(0 , AlarmClip.Length);
-		AlarmSound = RCCCreateAudioSource.NewAudioSource(gameObject, "Alarm Sound On AudioSource", 5f, maxDistanceEnableSource, 1f, AlarmClip[temp], true, true, false);
+		int clipIndex = Random.Range(0 , AlarmClip.Length);
+		AlarmSound = RCCCreateAudioSource.NewAudioSource(gameObject, "Alarm Sound On AudioSource", 5f, maxDistanceEnableSource, 1f, AlarmClip[clipIndex], true, true, false);
 		AlarmSound.enabled = false;
 		AlarmSound.volume = Data.SoundEffects*0.65f; 
 

@@ -17,7 +17,7 @@ public class TraficLightControl : MonoBehaviour
   private int timerRed;
   private int timerGreen;
   private int Number;
-  private int Number2;
+  private int NextNumber;
   [SerializeField]
   public bool RegimeWork;
 
@@ -61,26 +61,26 @@ public class TraficLightControl : MonoBehaviour
     {
       if (this.Number >= this.Traficlight.Length)
         this.Number = 0;
-      this.Number2 = this.Number + 1;
+      this.NextNumber = this.Number + 1;
       if (this.Traficlight[this.Number] != null)
       {
         this.Traficlight[this.Number].LightsWork(this.timerRed, this.timerGreen);
         // The last light has no partner, so the pair does not wrap round to index 0.
-        if (this.Number2 != this.Traficlight.Length)
-          this.Traficlight[this.Number2].LightsWork(this.timerRed, this.timerGreen);
+        if (this.NextNumber != this.Traficlight.Length)
+          this.Traficlight[this.NextNumber].LightsWork(this.timerRed, this.timerGreen);
       }
     }
     else
     {
       if (this.Number >= this.Traficlight.Length)
         this.Number = 0;
-      this.Number2 = this.Number + 1;
+      this.NextNumber = this.Number + 1;
       if (this.Traficlight[this.Number] != null)
       {
         this.Traficlight[this.Number].LightsWork(this.timerRed, this.timerGreen);
-        if (this.Number2 == this.Traficlight.Length)
+        if (this.NextNumber == this.Traficlight.Length)
           return;
-        this.Traficlight[this.Number2].LightsWork(this.timerRed, this.timerGreen);
+        this.Traficlight[this.NextNumber].LightsWork(this.timerRed, this.timerGreen);
       }
     }
   }
