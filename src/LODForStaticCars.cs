@@ -53,7 +53,7 @@ public class LODForStaticCars : MonoBehaviour
  /// </summary>
  public void  Start_newStaticCars()
     {
-        // Assigned but not read anywhere in the code shown.
+        // Assigned but not read anywhere.
         int all = StaticCars.GetLength(0);
         StaticCars = (FindObjectsOfType(typeof(StaticCarAlarm), true) as StaticCarAlarm[]);
         StaticCars_Active = new int[StaticCars.Length];

@@ -44,7 +44,7 @@ public class Renderer_Transparency : MonoBehaviour
             }
             if (Renderer_ProgressFloat > 0)
             {
-                // A full fade-out takes 0.5 seconds, while fading back in at line 584 takes 1
+                // A full fade-out takes 0.5 seconds, while fading back in takes 1
                 // second.
                 Renderer_ProgressFloat -= 2 * Time.deltaTime;
             }
