@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 /// <summary>
@@ -18,7 +17,7 @@ public class TraficLightControl : MonoBehaviour
   private int timerRed;
   private int timerGreen;
   private int Number;
-  private int Number2;
+  private int NextNumber;
   [SerializeField]
   public bool RegimeWork;
 
@@ -29,14 +28,14 @@ public class TraficLightControl : MonoBehaviour
     // array.
     if (this.Traficlight.Length != 0)
       return;
-    Object.Destroy((Object) this);
+    Object.Destroy(this);
   }
 
   private void Start()
   {
     for (int index = 0; index < this.Traficlight.Length; ++index)
     {
-      if ((UnityEngine.Object) this.Traficlight[index] != (UnityEngine.Object) null)
+      if (this.Traficlight[index] != null)
         this.Traficlight[index].StartWork();
     }
     // The inspector values count in units of 50 physics steps, about one second each at the
@@ -54,7 +53,7 @@ public class TraficLightControl : MonoBehaviour
       if (this.Number >= this.Traficlight.Length)
         this.Number = 0;
       // A missing entry returns early; Number then never advances, so this slot stalls the cycle.
-      if (!((UnityEngine.Object) this.Traficlight[this.Number] != (UnityEngine.Object) null))
+      if (!(this.Traficlight[this.Number] != null))
         return;
       this.Traficlight[this.Number].LightsWork(this.timerRed, this.timerGreen);
     }
@@ -62,26 +61,26 @@ public class TraficLightControl : MonoBehaviour
     {
       if (this.Number >= this.Traficlight.Length)
         this.Number = 0;
-      this.Number2 = this.Number + 1;
-      if ((UnityEngine.Object) this.Traficlight[this.Number] != (UnityEngine.Object) null)
+      this.NextNumber = this.Number + 1;
+      if (this.Traficlight[this.Number] != null)
       {
         this.Traficlight[this.Number].LightsWork(this.timerRed, this.timerGreen);
         // The last light has no partner, so the pair does not wrap round to index 0.
-        if (this.Number2 != this.Traficlight.Length)
-          this.Traficlight[this.Number2].LightsWork(this.timerRed, this.timerGreen);
+        if (this.NextNumber != this.Traficlight.Length)
+          this.Traficlight[this.NextNumber].LightsWork(this.timerRed, this.timerGreen);
       }
     }
     else
     {
       if (this.Number >= this.Traficlight.Length)
         this.Number = 0;
-      this.Number2 = this.Number + 1;
-      if ((UnityEngine.Object) this.Traficlight[this.Number] != (UnityEngine.Object) null)
+      this.NextNumber = this.Number + 1;
+      if (this.Traficlight[this.Number] != null)
       {
         this.Traficlight[this.Number].LightsWork(this.timerRed, this.timerGreen);
-        if (this.Number2 == this.Traficlight.Length)
+        if (this.NextNumber == this.Traficlight.Length)
           return;
-        this.Traficlight[this.Number2].LightsWork(this.timerRed, this.timerGreen);
+        this.Traficlight[this.NextNumber].LightsWork(this.timerRed, this.timerGreen);
       }
     }
   }
