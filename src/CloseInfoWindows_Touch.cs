@@ -15,7 +15,7 @@ public class CloseInfoWindows_Touch : MonoBehaviour
     public List<GameObject> All_WindowsClose;
 
     private UI_OpenAnimation _UI_OpenAnimation;
-    private Open_UnlockedLevel[] _object1;
+    private Open_UnlockedLevel[] _Open_UnlockedLevels;
 
     private EventSystem _EventSystem;
     private void Start()
@@ -24,12 +24,12 @@ public class CloseInfoWindows_Touch : MonoBehaviour
         All_WindowsClose = new List<GameObject>();
         // The window list is rebuilt on every enable, so windows created later join only after the
         // next enable.
-        _object1 = GameObject.FindObjectsOfType(typeof(Open_UnlockedLevel)) as Open_UnlockedLevel[];
+        _Open_UnlockedLevels = GameObject.FindObjectsOfType(typeof(Open_UnlockedLevel)) as Open_UnlockedLevel[];
 
-        for (int i = 0; i < _object1.Length; i++)
+        for (int i = 0; i < _Open_UnlockedLevels.Length; i++)
         {
            
-            All_WindowsClose.Add(_object1[i].gameObject);
+            All_WindowsClose.Add(_Open_UnlockedLevels[i].gameObject);
         }
         _EventSystem = GameObject.FindObjectOfType(typeof(EventSystem)) as EventSystem;
     }
