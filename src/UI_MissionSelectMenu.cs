@@ -326,17 +326,17 @@ public class UI_MissionSelectMenu : MonoBehaviour {
         LevelManager_Data.GroupArgument = LM_ModeLevelGroups.ModeObject_[LevelManager_Data.MissionGroupNum].Argument;
         
         float StatusBarSeasons_ = 0;
-        int T = 0;
+        int Completed = 0;
         // Counts levels with saved data above 0 as completed. Saved data uses 1-based level
         // numbers.
         for (int i = 0; i < LM_LevelsContainer.Groups[LevelManager_Data.MissionLoadGroupsNum].SceneObject_.Count; i++) {
             if (LevelManager_Functions.GetMissionData_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, i + 1) > 0) {
-                T += 1;
+                Completed += 1;
             }
         }
         // Progress from levels alone, for example 9 of 10 gives 0.9. An empty group would divide
         // by zero here.
-        StatusBarSeasons_ = (float)T / LM_LevelsContainer.Groups[LevelManager_Data.MissionLoadGroupsNum].SceneObject_.Count;
+        StatusBarSeasons_ = (float)Completed / LM_LevelsContainer.Groups[LevelManager_Data.MissionLoadGroupsNum].SceneObject_.Count;
         
 
         //Versus Battle Button
@@ -346,11 +346,11 @@ public class UI_MissionSelectMenu : MonoBehaviour {
         }
 
         //VersusBattleWin
-        int T_VersusWin = (int)LevelManager_Functions.GetMissionData_forPlayerPrefs(3, LevelManager_Data.MissionGroupNum + 1);
-        T += T_VersusWin;
+        int VersusWins = (int)LevelManager_Functions.GetMissionData_forPlayerPrefs(3, LevelManager_Data.MissionGroupNum + 1);
+        Completed += VersusWins;
         // Versus wins count toward the total. For example, with 10 levels, 9 completed, 1 win and
         // VersusBattleWin 2, progress is 10/12, about 0.83, shown as 83%.
-        StatusBarSeasons_ = (float)T / (LM_LevelsContainer.Groups[LevelManager_Data.MissionLoadGroupsNum].SceneObject_.Count + LM_ModeLevelGroups.ModeObject_[LevelManager_Data.MissionGroupNum].VersusBattleWin);
+        StatusBarSeasons_ = (float)Completed / (LM_LevelsContainer.Groups[LevelManager_Data.MissionLoadGroupsNum].SceneObject_.Count + LM_ModeLevelGroups.ModeObject_[LevelManager_Data.MissionGroupNum].VersusBattleWin);
 
         StatusBarSeasons.fillAmount = StatusBarSeasons_;
         SeasonsName.text = "SEASON " + (LevelManager_Data.MissionGroupNum + 1);
@@ -370,10 +370,10 @@ public class UI_MissionSelectMenu : MonoBehaviour {
             Play_Button.SetActive(false);
             SwithSeasonsButton.SetActive(false);
 
-            T_VersusWin = (int)LevelManager_Functions.GetMissionData_forPlayerPrefs(3, LevelManager_Data.MissionGroupNum + 1);
-            T_VersusWin += 1;
-            LevelManager_Functions.SetMissionData_forPlayerPrefs(3, LevelManager_Data.MissionGroupNum + 1, T_VersusWin);
-            T_VersusWin = (int)LevelManager_Functions.GetMissionData_forPlayerPrefs(3, LevelManager_Data.MissionGroupNum + 1);
+            VersusWins = (int)LevelManager_Functions.GetMissionData_forPlayerPrefs(3, LevelManager_Data.MissionGroupNum + 1);
+            VersusWins += 1;
+            LevelManager_Functions.SetMissionData_forPlayerPrefs(3, LevelManager_Data.MissionGroupNum + 1, VersusWins);
+            VersusWins = (int)LevelManager_Functions.GetMissionData_forPlayerPrefs(3, LevelManager_Data.MissionGroupNum + 1);
             // Next_Season calls this method again, so the rest of this block runs with
             // MissionGroupNum already advanced.
             Next_Season();
