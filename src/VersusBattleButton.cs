@@ -89,26 +89,26 @@ public class VersusBattleButton : MonoBehaviour
         // Until the group's win target is reached, only scenes whose saved value is 0 are offered.
         if ( MissionCount < LM_ModeLevelGroups.ModeObject_[LevelManager_Data.MissionGroupNum].VersusBattleWin)
         {
-            int MissionLoadLevelNum = LevelManager_Functions.GetMissionData2_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum);
+            int MissionData2 = LevelManager_Functions.GetMissionData2_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum);
 
-            // Sized for the whole range; only the first y slots are filled, and Random.Range(0, y)
-            // never reaches y.
-            int[] FreeMissions = new int[MaxNumLoadScene-nunLoadScene+1]; int y =0;
+            // Sized for the whole range; only the first FreeCount slots are filled, and
+            // Random.Range(0, FreeCount) never reaches FreeCount.
+            int[] FreeMissions = new int[MaxNumLoadScene-nunLoadScene+1]; int FreeCount =0;
 
             for (int tt = nunLoadScene; tt <= MaxNumLoadScene; tt++)
             {
                 // Overwritten on each pass; the pick below replaces it.
                 LevelManager_Data.MissionLoadLevelNum = tt;
-                MissionLoadLevelNum = LevelManager_Functions.GetMissionData2_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum);
+                MissionData2 = LevelManager_Functions.GetMissionData2_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum);
 
-                if (MissionLoadLevelNum == 0)
+                if (MissionData2 == 0)
                 {
-                    FreeMissions[y] = tt;
-                    y++;
+                    FreeMissions[FreeCount] = tt;
+                    FreeCount++;
                 }
             }
 
-            LevelManager_Data.MissionLoadLevelNum = FreeMissions[Random.Range(0, y)];
+            LevelManager_Data.MissionLoadLevelNum = FreeMissions[Random.Range(0, FreeCount)];
 
             // Scene numbers are 1-based and SceneObject_ is 0-based.
             LevelManager_Data.LevelManager_LevelNameToLoad = LevelManager_Functions._LM_LevelsContainer.Groups[LevelManager_Data.MissionLoadGroupsNum].SceneObject_[LevelManager_Data.MissionLoadLevelNum - 1].NameScene;
