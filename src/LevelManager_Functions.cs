@@ -212,15 +212,15 @@ public class LevelManager_Functions:MonoBehaviour
 	{
 		_LM_LevelsContainer = LevelManager_LevelsContainerFind(_LM_LevelsContainer);
 		_LM_ModeLevelGroups = LevelManager_ModeLevelGroupsFind(_LM_ModeLevelGroups);
-		int s = 0;
+		int ModeNum = 0;
 		for (int x = 0; x < _LM_ModeLevelGroups.ModeObject_.Count; x++)
 		{
 			if (GroupName == _LM_ModeLevelGroups.ModeObject_[x].GroupName)
 			{
-				s = x;
+				ModeNum = x;
 			}
 		}
-		int i = FindGroupNumForMode(0, _LM_ModeLevelGroups.ModeObject_[s].GroupName);
+		int i = FindGroupNumForMode(0, _LM_ModeLevelGroups.ModeObject_[ModeNum].GroupName);
 
 		string GroupName_data = "";
 		string GroupName_data_2 = "";
@@ -239,7 +239,7 @@ public class LevelManager_Functions:MonoBehaviour
 				{
 					GroupName_data += "****/"; 
 					GroupName_data_2 += "*/";
-					if (ii == 0) GroupName_data_3 += _LM_ModeLevelGroups.ModeObject_[s].UnLockedAds + "/";
+					if (ii == 0) GroupName_data_3 += _LM_ModeLevelGroups.ModeObject_[ModeNum].UnLockedAds + "/";
 					else GroupName_data_3 += "3/";
 				}
 			}
@@ -253,15 +253,15 @@ public class LevelManager_Functions:MonoBehaviour
 	{
 		_LM_LevelsContainer = LevelManager_LevelsContainerFind(_LM_LevelsContainer);
 		_LM_ModeLevelGroups = LevelManager_ModeLevelGroupsFind(_LM_ModeLevelGroups);
-		int s = 0;
+		int ModeNum = 0;
 		for (int x = 0; x < _LM_ModeLevelGroups.ModeObject_.Count; x++)
 		{
 			if (GroupName == _LM_ModeLevelGroups.ModeObject_[x].GroupName)
 			{
-				s = x;
+				ModeNum = x;
 			}
 		}
-		int i = FindGroupNumForMode(0, _LM_ModeLevelGroups.ModeObject_[s].GroupName);
+		int i = FindGroupNumForMode(0, _LM_ModeLevelGroups.ModeObject_[ModeNum].GroupName);
 		string GroupName_data = PlayerPrefs.GetString(GetGroupNameForSave(i,""));
 		string GroupName_data_2 = PlayerPrefs.GetString(GetGroupNameForMissionDataSave(i,""));
 		string GroupName_data_3 = PlayerPrefs.GetString(GetGroupNameForMissionData2Save(i,""));
@@ -335,17 +335,17 @@ public class LevelManager_Functions:MonoBehaviour
 	{
 		_LM_LevelsContainer = LevelManager_LevelsContainerFind(_LM_LevelsContainer);
 		_LM_ModeLevelGroups = LevelManager_ModeLevelGroupsFind(_LM_ModeLevelGroups);
-		int s = 0;
+		int ModeNum = 0;
 		for (int x = 0; x < _LM_ModeLevelGroups.ModeObject_.Count; x++)
 		{
 			if (GroupName == _LM_ModeLevelGroups.ModeObject_[x].GroupName)
 			{
-				s = x;
+				ModeNum = x;
 			}
 		}
-		if (IsNextGroup_Mode(s+1,false))
+		if (IsNextGroup_Mode(ModeNum+1,false))
 		{
-			int i = FindGroupNumForMode(0, _LM_ModeLevelGroups.ModeObject_[s+1].GroupName);
+			int i = FindGroupNumForMode(0, _LM_ModeLevelGroups.ModeObject_[ModeNum+1].GroupName);
 			int XP = PlayerPrefs.GetInt("XP");
 			if (!PlayerPrefs.HasKey(GetGroupNameForSave(i, "")) && XP >= YouXP)
 			{
