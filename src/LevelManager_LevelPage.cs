@@ -154,7 +154,7 @@ public class LevelManager_LevelPage : MonoBehaviour {
 
         if (VersusBattleIcon != null)
         {
-            GameObject VersusBattleButtonClone = Instantiate(VersusBattleIcon) as GameObject;
+            GameObject VersusBattleButtonClone = Instantiate(VersusBattleIcon);
             VersusBattleButtonClone.name = "VersusBattle";
             VersusBattleButtonClone.transform.SetParent(gameObject.transform);
 
