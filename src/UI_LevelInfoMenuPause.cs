@@ -64,20 +64,20 @@ public class UI_LevelInfoMenuPause : MonoBehaviour
             }
 
             float MissionData_forPlayerPrefs = LevelManager_Functions.GetMissionData_forPlayerPrefs(LevelManager_Data.MissionLoadGroupsNum, LevelManager_Data.MissionLoadLevelNum);
-            float plusTime;
+            float finishTime;
             if (LevelManager_Data.Argument_2 != string.Empty)
             {
                 // Argument_2 must hold a whole number when not empty, or int.Parse throws and the
                 // panel stops filling.
-                plusTime = int.Parse(LevelManager_Data.Argument_2);
+                finishTime = int.Parse(LevelManager_Data.Argument_2);
             }
             else
             {
-                plusTime = 0;
+                finishTime = 0;
             }
 
             TimeData_text.text = Data.floatTimeToString(GameManager.UsedTime, string.Empty);
-            Finish_In_Data_text.text = Data.floatTimeToString(plusTime, string.Empty);
+            Finish_In_Data_text.text = Data.floatTimeToString(finishTime, string.Empty);
 
             // A stored value above zero counts as completed and earns the first goal.
             if (MissionData_forPlayerPrefs > 0)
@@ -92,7 +92,7 @@ public class UI_LevelInfoMenuPause : MonoBehaviour
 
             // A stored time of zero means no saved result, so it must not count as beating the
             // finish-in time.
-            if ((MissionData_forPlayerPrefs <= plusTime) && (MissionData_forPlayerPrefs != 0))
+            if ((MissionData_forPlayerPrefs <= finishTime) && (MissionData_forPlayerPrefs != 0))
             {
                 GoalNum++;
             }
