@@ -77,14 +77,6 @@ public class ADs_Iron
     static System.Action<int> _RewardedCompleted;
     static bool _rewardedFinished = false;
 
-    static System.Action cb;
-    static System.Action cc;
-    static System.Action<IronSourcePlacement> cd;
-    static System.Action ce;
-    static System.Action cf;
-    static System.Action cg;
-    static System.Action<IronSourceError> ci;
-
     public static void Cache(ADType adType)
     {
         if (adType == ADType.Interstitial )
