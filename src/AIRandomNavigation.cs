@@ -140,7 +140,7 @@ public class AIRandomNavigation : MonoBehaviour {
             AICarController.WayMaximumSpeed = waypointsMaxSpeed[waypointsInt];
             waypointsInt++;
             
-            // Reaching slot 8 moves that waypoint to slot 0 and rebuilds the chain.
+            // Reaching slot 8 moves the next target, the last slot, to slot 0 and rebuilds the chain.
             if (waypointsInt == waypointsCont.Length - 1)
             {
                 waypointsCont[0] = waypointsCont[waypointsInt];
